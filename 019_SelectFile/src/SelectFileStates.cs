@@ -1,0 +1,8 @@
+namespace _SelectFile
+{
+    public enum SelectFileStates
+    {
+        Inerte = 1,
+        Open = 10
+    }
+}

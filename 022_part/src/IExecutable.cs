@@ -1,0 +1,3 @@
+internal interface IExecutable {
+    void Execute();
+}

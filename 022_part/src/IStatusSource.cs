@@ -1,0 +1,5 @@
+internal interface IStatusSource {
+    bool IsReady();
+    object GetState();
+    void Reset();
+}
