@@ -38,3 +38,17 @@ options |=(StringTable.StringOptions)16;
 			counter += 549437191;
 		}
 		}
+// Accessors of the hidden strings: each returns the id as text and nothing else (no table is shipped).
+internal static partial class StringTable
+{
+	[System.Flags]
+	internal enum StringOptions
+	{
+	}
+
+	internal static string cv(int id) { return id.ToString(); }
+
+	internal static string cc(int id) { return id.ToString(); }
+
+	internal static string Get(int id) { return id.ToString(); }
+}

@@ -4,7 +4,7 @@ using TypesPoint;
 
 namespace _GarnoRa
 {
-    public static partial class BrinoVel
+    public static partial class GeometryGua
     {
 
         public static float GetDeltaRadThreePoint0(CPointF P0, CPointF P1, CPointF P2)
@@ -931,7 +931,7 @@ namespace _GarnoRa
 
                 for (k = 0; k < Count; k++)
                 {
-                    float Ang = BrinoVel.ConvertGradesToRadFull(ArrayGrados[k]);
+                    float Ang = GeometryGua.ConvertGradesToRadFull(ArrayGrados[k]);
                     float SinAux = (float)Math.Cos(Ang);
                     float cos = (float)Math.Sin(Ang);
 
@@ -945,7 +945,7 @@ namespace _GarnoRa
                     Tot_Rad = (float)(Tot_Rad + (2d * Math.PI));
                 }
 
-                Tot_Rad = BrinoVel.ConvertRadToGrades(Tot_Rad);
+                Tot_Rad = GeometryGua.ConvertRadToGrades(Tot_Rad);
 
 
                 return Tot_Rad;

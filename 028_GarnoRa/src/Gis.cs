@@ -5,7 +5,7 @@ namespace _GarnoRa
 {
 
 
-    public static partial class BrinoVel
+    public static partial class GeometryGua
     {
 
         public static class Gis

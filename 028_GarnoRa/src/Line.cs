@@ -1,7 +1,7 @@
 using TypesPoint;
 
 namespace _GarnoRa {
-    public static partial class BrinoVel
+    public static partial class GeometryGua
     {
         public static class Line
         {

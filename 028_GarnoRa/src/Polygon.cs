@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using TypesPoint;
 
 namespace _GarnoRa {
-    public static partial class BrinoVel
+    public static partial class GeometryGua
     {
         public static class Polygon
         {

@@ -1354,7 +1354,7 @@ namespace _GestionWorksSectEx
         {
             if (this.rbGuiaSem1.Checked)
             {
-                this.VarGuiaSem = TypeCuves.Head;                           // Definir a linea activa
+                this.VarGuiaSem = TypeCuves.Headland;                           // Definir a linea activa
                 MapJob.MainFileHeader.TypeGuie = (int)this.VarGuiaSem;      // Cargar en la cabecera del archivo
                 MapJob.SaveListsToFileV1(false);                            // Guardar cabecera
             }
@@ -1367,7 +1367,7 @@ namespace _GestionWorksSectEx
         {
             if (this.rbGuiaSem2.Checked)
             {
-                this.VarGuiaSem = TypeCuves.Line;                           // Definir a linea activa
+                this.VarGuiaSem = TypeCuves.CreateAB;                           // Definir a linea activa
                 MapJob.MainFileHeader.TypeGuie = (int)this.VarGuiaSem;      // Cargar en la cabecera del archivo
                 MapJob.SaveListsToFileV1(false);                            // Guardar cabecera
             }
@@ -1380,7 +1380,7 @@ namespace _GestionWorksSectEx
         {
             if (this.rbGuiaSem3.Checked)
             {
-                this.VarGuiaSem = TypeCuves.Curve;                          // Definir a linea activa
+                this.VarGuiaSem = TypeCuves.CreateAB_Curvy;                          // Definir a linea activa
                 MapJob.MainFileHeader.TypeGuie = (int)this.VarGuiaSem;      // Cargar en la cabecera del archivo
                 MapJob.SaveListsToFileV1(false);                            // Guardar cabecera
             }
@@ -2147,16 +2147,16 @@ namespace _GestionWorksSectEx
                 this.VarGuiaSem = (TypeCuves)MapJob.MainFileHeader.TypeGuie;                // Carga la variable del radio selecionado
                 switch (this.VarGuiaSem)                                                    // Identificando radio por el número
                 {
-                    case TypeCuves.Head:
+                    case TypeCuves.Headland:
                         this.rbGuiaSem1.Checked = true;                                     // Head seleccionado
                         break;
-                    case TypeCuves.Line:
+                    case TypeCuves.CreateAB:
                         this.rbGuiaSem2.Checked = true;                                     // Line seleccionado
                         break;
-                    case TypeCuves.Curve:
+                    case TypeCuves.CreateAB_Curvy:
                         this.rbGuiaSem3.Checked = true;
                         break;
-                    case TypeCuves.Parallel:
+                    case TypeCuves.ParallelLine:
                         this.rbGuiaSem4.Checked = true;
                         break;
                 }

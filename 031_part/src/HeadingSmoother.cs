@@ -18,7 +18,7 @@ internal sealed class HeadingSmoother
 
 	public void Filter(float NewHeadingValue)
 	{
-		Heading = _GarnoRa.BrinoVel.Angle.HeadingFilter(Heading, NewHeadingValue, KAlFaGainInForwardDirection);
+		Heading = _GarnoRa.GeometryGua.Angle.HeadingFilter(Heading, NewHeadingValue, KAlFaGainInForwardDirection);
 	}
 
     public float GetSmoothing()

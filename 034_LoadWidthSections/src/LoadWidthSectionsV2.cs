@@ -37,6 +37,14 @@ internal static partial class Crypto {
 			this.buffer = new byte[4];
 		}
 	}
+
+	// Accessor of the hidden strings: returns the id as text and nothing else (no table is shipped).
+	internal static string dw(int id) { return id.ToString(); }
+
+	[System.Flags]
+	internal enum ResourceOptions
+	{
+	}
 }
 namespace _LoadWidthSections {
 	public class LoadWidthSections : System.Windows.Forms.Form {

@@ -169,7 +169,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form {
         // A stored guide type of Error is replaced by Line in the store before CurvaClass.ModoGuia
         // is set from it, so the guide module never receives Error.
         if (_BackInfoSect.BackInfoSect.TypeOfGuie == TypesPoint.TypeCuves.Error) {
-            _BackInfoSect.BackInfoSect.TypeOfGuie = TypesPoint.TypeCuves.Line;
+            _BackInfoSect.BackInfoSect.TypeOfGuie = TypesPoint.TypeCuves.CreateAB;
         }
         _MapJob.MapJob.PathWorks = _BackInfoSect.BackInfoSect.PathWorksJob;
         _MapJob.MapJob.WidthWork = (float)_BackInfoSect.BackInfoSect.AnchoLabor;

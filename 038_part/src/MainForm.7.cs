@@ -457,13 +457,13 @@ public sealed partial class MainForm
 		guideCurveKey.Visible = false;
 		switch(_BackInfoSect.BackInfoSect.TypeOfGuie)
 		{
-			case TypeCuves.Sinusoidal:
+			case TypeCuves.CreateAB_Curvy:
 				guideKey.ImageBack0 = ButtonImages.GetLineal();
 				break;
-			case TypeCuves.Sinusoidal2:
+			case TypeCuves.ParallelLine:
 				guideKey.ImageBack0 = ButtonImages.GetSinus2();
 				break;
-			case TypeCuves.Line:
+			case TypeCuves.CreateAB:
 				guideKey.ImageBack0 = ButtonImages.GetSinus1();
 				break;
 		}
@@ -533,31 +533,31 @@ public sealed partial class MainForm
 		{
 			switch(_BackInfoSect.BackInfoSect.TypeOfGuie)
 			{
-				case TypeCuves.Sinusoidal:
-				case TypeCuves.Sinusoidal2:
+				case TypeCuves.CreateAB_Curvy:
+				case TypeCuves.ParallelLine:
 					if(!_Curvas.CurvaClass.IsProcessCurve)
 					{
 						guideCurveKey.Visible = true;
-						_Curvas.CurvaClass.ProcessTypePoint(MessageCodes.CurrentPoint, TypePointCuves.Point1, TypeReferToGenerateCurve.Equipo);
+						_Curvas.CurvaClass.ProcessTypePoint(MessageCodes.CurrentPoint, TypePointCuves.StartCurve, TypeReferToGenerateCurve.REFER_IS_DEL_FULL_WITTH);
 						//Generar el punto 1
 					}
 					else
 					{
 						guideCurveKey.Visible = false;
-						_Curvas.CurvaClass.ProcessTypePoint(MessageCodes.CurrentPoint, TypePointCuves.Point2, TypeReferToGenerateCurve.Equipo);
+						_Curvas.CurvaClass.ProcessTypePoint(MessageCodes.CurrentPoint, TypePointCuves.EndCurve, TypeReferToGenerateCurve.REFER_IS_DEL_FULL_WITTH);
 						//Toma el punto 2
 					}
 					break;
-				case TypeCuves.Line:
+				case TypeCuves.CreateAB:
 					if(!_Curvas.CurvaClass.IsProcessLine)
 					{
 						guideCurveKey.Visible = true;
-						_Curvas.CurvaClass.ProcessTypePoint(MessageCodes.CurrentPoint, TypePointCuves.LineA, TypeReferToGenerateCurve.Equipo);
+						_Curvas.CurvaClass.ProcessTypePoint(MessageCodes.CurrentPoint, TypePointCuves.StartLine, TypeReferToGenerateCurve.REFER_IS_DEL_FULL_WITTH);
 						//toma el punto A
 					}
 					else
 					{
-						_Curvas.CurvaClass.ProcessTypePoint(MessageCodes.CurrentPoint, TypePointCuves.LineB, TypeReferToGenerateCurve.Equipo);
+						_Curvas.CurvaClass.ProcessTypePoint(MessageCodes.CurrentPoint, TypePointCuves.EndLine, TypeReferToGenerateCurve.REFER_IS_DEL_FULL_WITTH);
 						guideCurveKey.Visible = false;
 						//Toma el Punto B
 					}
@@ -912,7 +912,7 @@ public sealed partial class MainForm
 	/// </summary>
 	private void UpdateCorrection(float correction)
 	{
-		if(_BackInfoSect.BackInfoSect.TypeOfGuie == TypeCuves.Line)
+		if(_BackInfoSect.BackInfoSect.TypeOfGuie == TypeCuves.CreateAB)
 		{
 			double wf_angle = _GarnoRa.GeometryGua.GetRadianFromTwoPoint(_Curvas.CurvaClass.GetPointA(), _Curvas.CurvaClass.GetPointB()) + Math.PI / 2.0;
 			float wf_x = (float)(correction * Math.Sin(wf_angle));
@@ -920,7 +920,7 @@ public sealed partial class MainForm
 			_Gps.Gps.Correction = new CPointF(wf_x, wf_y);
 			return;
 		}
-		if(_BackInfoSect.BackInfoSect.TypeOfGuie == TypeCuves.Sinusoidal || _BackInfoSect.BackInfoSect.TypeOfGuie == TypeCuves.Sinusoidal2)
+		if(_BackInfoSect.BackInfoSect.TypeOfGuie == TypeCuves.CreateAB_Curvy || _BackInfoSect.BackInfoSect.TypeOfGuie == TypeCuves.ParallelLine)
 		{
 			double wf_angle = _GarnoRa.GeometryGua.GetRadianFromTwoPoint(_Gps.Gps.GuiePointA, _Gps.Gps.GuiePointB) + Math.PI / 2.0;
 			float wf_x = (float)(correction * Math.Sin(wf_angle));

@@ -32,7 +32,7 @@ public sealed partial class MainForm : Form
 		// and ConfigSettings state.
 		if (e.X > area.X && e.X < area.X + area.Width && e.Y > area.Y && e.Y < area.Y + area.Height && ValidateOperation(false, false, false, !sectionControl.UEnableModulo, !ConfigSettings.cs, true))
 		{
-			if (_BackInfoSect.BackInfoSect.TypeOfGuie == TypesPoint.TypeCuves.LineAB)
+			if (_BackInfoSect.BackInfoSect.TypeOfGuie == TypesPoint.TypeCuves.CreateAB)
 			{
 				if (_Curvas.CurvaClass.IsLineABLoad())
 				{
@@ -50,7 +50,7 @@ public sealed partial class MainForm : Form
 					messageBox.MostrarOK(_BackInfoSect.BackInfoSect.Idioma, 198, 199);
 				}
 			}
-			else if (_BackInfoSect.BackInfoSect.TypeOfGuie == TypesPoint.TypeCuves.Curve || _BackInfoSect.BackInfoSect.TypeOfGuie == TypesPoint.TypeCuves.CurveIdenty)
+			else if (_BackInfoSect.BackInfoSect.TypeOfGuie == TypesPoint.TypeCuves.CreateAB_Curvy || _BackInfoSect.BackInfoSect.TypeOfGuie == TypesPoint.TypeCuves.ParallelLine)
 			{
 				// Either kind of loaded curve guide allows the confirmation for both Curve and
 				// CurveIdenty guide types.
@@ -287,11 +287,11 @@ public sealed partial class MainForm : Form
 		// Only curve and line AB guide types load a guide; other types load none.
 		switch (_BackInfoSect.BackInfoSect.TypeOfGuie)
 		{
-			case TypesPoint.TypeCuves.Curve:
-			case TypesPoint.TypeCuves.CurveIdenty:
+			case TypesPoint.TypeCuves.CreateAB_Curvy:
+			case TypesPoint.TypeCuves.ParallelLine:
 				_Curvas.CurvaClass.LoadCurveGuie();
 				break;
-			case TypesPoint.TypeCuves.LineAB:
+			case TypesPoint.TypeCuves.CreateAB:
 				_Curvas.CurvaClass.LoadLineGuie();
 				break;
 		}

@@ -677,16 +677,16 @@ namespace _OpenGL
                 List<CPointF> PolyLine = new List<CPointF>();
                 for (var i = 0; i < Points.Length - 1; i++)
                 {
-                    var Angle = GeometryMeltabex.GetRadianFromTwoPoint(Points[i], Points[i + 1]);
+                    var Angle = GeometryGua.GetRadianFromTwoPoint(Points[i], Points[i + 1]);
                     if (i == 0)
                     {
-                        var PolyPoint1 = GeometryMeltabex.GetNewPointOrgRadLong(Points[0], Angle - (float)Math.PI / 2, Width / 2);
-                        var PolyPoint2 = GeometryMeltabex.GetNewPointOrgRadLong(Points[0], Angle + (float)Math.PI / 2, Width / 2);
+                        var PolyPoint1 = GeometryGua.GetNewPointOrgRadLong(Points[0], Angle - (float)Math.PI / 2, Width / 2);
+                        var PolyPoint2 = GeometryGua.GetNewPointOrgRadLong(Points[0], Angle + (float)Math.PI / 2, Width / 2);
                         PolyLine.Add(PolyPoint1);
                         PolyLine.Add(PolyPoint2);
                     }
-                    var PolyPoint3 = GeometryMeltabex.GetNewPointOrgRadLong(Points[i + 1], Angle - (float)Math.PI / 2, Width / 2);
-                    var PolyPoint4 = GeometryMeltabex.GetNewPointOrgRadLong(Points[i + 1], Angle + (float)Math.PI / 2, Width / 2);
+                    var PolyPoint3 = GeometryGua.GetNewPointOrgRadLong(Points[i + 1], Angle - (float)Math.PI / 2, Width / 2);
+                    var PolyPoint4 = GeometryGua.GetNewPointOrgRadLong(Points[i + 1], Angle + (float)Math.PI / 2, Width / 2);
                     PolyLine.Add(PolyPoint3);
                     PolyLine.Add(PolyPoint4);
                 }
