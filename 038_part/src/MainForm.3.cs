@@ -8,19 +8,19 @@
  * flags.
  */
 using System;
-using _TypesPoint;
+using TypesPoint;
 using System.Windows.Forms;
 using _GetStringIdiomaLight;
 using _TeclaFPSimple;
 using _GetID;
-using _TecSimpleTxt;
+using _TeclaSimTxt;
 using CMensajesFP;
-using _FuncionesRs232;
+using _FuncionesRS232;
 using _Gps;
 using _VirtualAntenna;
 using _SectClassAux;
 using _BackInfoSect;
-using _MapCsvFile;
+using _MapCsv;
 using _SelectVersionModule;
 using _LicenseLoadSpecial;
 using _SyncDeviceToModuloEE;
@@ -30,12 +30,6 @@ using System.Runtime.InteropServices;
 public sealed partial class MainForm : System.Windows.Forms.Form
 {
     #region "System"
-    /// <summary>
-    /// Imports the Windows CE GetSystemTime call, which fills the SystemTime structure passed by
-    /// reference with the current UTC time.
-    /// </summary>
-    [DllImport("coredll.dll", EntryPoint = "GetSystemTime")]
-    static extern void GetSystemTime(ref SystemTime time);
     /// <summary>
     /// Clean up any resources being used.
     /// </summary>

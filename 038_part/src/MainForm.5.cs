@@ -24,13 +24,6 @@ using _MasterFlowRs232Com;
 
 public sealed partial class MainForm : Form
 {
-	/// <summary>
-	/// P/Invoke into the Windows CE core library; fills the SystemTime structure passed by
-	/// reference with the system clock in UTC.
-	/// </summary>
-	[DllImport("coredll.dll", EntryPoint = "GetSystemTime")]
-	extern static void GetSystemTime(ref SystemTime wlt);
-
 	private void ProcessGpsData()
 	{
 		if (session.FlagMsnRmcAvailable && Gps.IsSignAvailable)

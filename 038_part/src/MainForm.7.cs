@@ -21,13 +21,6 @@ public sealed partial class MainForm
 	: Form
 {
 	/// <summary>
-	/// P/Invoke into the Windows CE core library; GetSystemTime fills the struct with the current
-	/// UTC time.
-	/// </summary>
-	[System.Runtime.InteropServices.DllImport("coredll.dll")]
-	private static extern void GetSystemTime(ref SystemTime systemTime);
-	
-	/// <summary>
 	/// Rebuilds all section, flow and antenna state from the current settings; it first clears
 	/// every flag and hides every panel, so repeated calls after a configuration change never keep
 	/// stale state.

@@ -15,13 +15,6 @@ using System.Runtime.InteropServices;
 
 public sealed partial class MainForm : Form
 {
-	/// <summary>
-	/// Win32 GetSystemTime from the Windows CE core library, which fills the passed struct with the
-	/// current UTC time.
-	/// </summary>
-	[DllImport("coredll.dll", EntryPoint = "GetSystemTime")]
-	private static extern void GetSystemTime(ref MainForm.SystemTime time);
-
 	private void ShowConfirmOverlay(object sender, MouseEventArgs e)
 	{
 		// Fixed screen rectangle for the confirm hotspot. The bounds are exclusive, so a tap

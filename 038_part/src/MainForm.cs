@@ -234,7 +234,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 
 
 		// Actualizamos la ruta de la aplicacion actual
-		_BackInfoSect.BackInfoSect.PathRunApplication = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+		_BackInfoSect.BackInfoSect.PathRunApplication = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 		// The job and app work folders are built on the freshly computed executable directory, so
 		// they follow the program's current location rather than a stored one.
 		_BackInfoSect.BackInfoSect.PathWorksJob = _BackInfoSect.BackInfoSect.PathRunApplication + ResourceLookup.fv(-2042917772);
@@ -348,10 +348,10 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 
 			// The dialog is shown modally and closed. The loop then returns to the top to run the
 			// check again.
-			_LicenseLoadSpecial.LicenseLoadSpecial _LicenseLoadSpecial = new _LicenseLoadSpecial.LicenseLoadSpecial(_BackInfoSect.BackInfoSect.Idioma, FileCheckState.AppPaths.pl, _text, 0, _text2); // Esto da seguridad
+			_LicenseLoadSpecial.LicenseLoadSpecial licenseLoad = new _LicenseLoadSpecial.LicenseLoadSpecial(_BackInfoSect.BackInfoSect.Idioma, FileCheckState.AppPaths.pl, _text, 0, _text2); // Esto da seguridad
 
-			((System.Windows.Forms.Form)_LicenseLoadSpecial).ShowDialog();
-			((System.Windows.Forms.Form)_LicenseLoadSpecial).Close();
+			((System.Windows.Forms.Form)licenseLoad).ShowDialog();
+			((System.Windows.Forms.Form)licenseLoad).Close();
 
 		}
 
