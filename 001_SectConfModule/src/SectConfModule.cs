@@ -76,7 +76,7 @@ namespace _SectConfModule
 		private string Mensaje2;
 		private string Mensaje3;
 		private string Mensaje4;
-		private _MensajesPro.Mensaje MP;
+		private CMensajesFP.Mensaje MP;
 		/// <summary>
 		/// Working copy of the module settings. Every key edits this object, and it is also the
 		/// marshalled source for Version400 and Version600.
@@ -114,7 +114,7 @@ namespace _SectConfModule
 			//
 			//  Inicializacion de variables
 			//	
-			MP = new _MensajesPro.Mensaje();
+			MP = new CMensajesFP.Mensaje();
 
 			// Both registry loads and the message texts must be ready before MuetraInfo, which
 			// formats RegFram and labels bits with Mensaje3 and Mensaje4.

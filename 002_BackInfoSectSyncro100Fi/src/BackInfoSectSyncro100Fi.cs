@@ -1,6 +1,6 @@
 using System;
 using Microsoft.Win32;
-using _MensajesPro;
+using CMensajesFP;
 using System.Reflection;
 using _SectClassAux;
 

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
-using _CargarNum;
+using CargarNum = CMensajesFP.CEnterValue;
 namespace _TeclaConfIbTdLight;
 
 

@@ -9,7 +9,7 @@ namespace _LoaderFirmware
     /// </summary>
     public partial class LoaderFirmware : System.Windows.Forms.Form
     {
-        private _MensajesPro.Mensaje guiMessage = new _MensajesPro.Mensaje();
+        private CMensajesFP.Mensaje guiMessage = new CMensajesFP.Mensaje();
         private string pathExe;
         private string pathDefaultImage;
         private int LanguageToUse;

@@ -68,7 +68,7 @@ namespace _LoadWidthSections {
 
 		private System.Windows.Forms.Label totalWidthValueLabel;
 
-		private _MensajesPro.Mensaje messages;
+		private CMensajesFP.Mensaje messages;
 
 		public int ResuSectionsCount;
 
@@ -81,7 +81,7 @@ namespace _LoadWidthSections {
 		public float SectionsOverPorcentMin;
 
 		public LoadWidthSections(float SectionsOverPorcent, int SectionsCount, float[] SectionsLength, int idioma, float SectionsOverPorcentMin) {
-			this.messages = (new _MensajesPro.Mensaje());
+			this.messages = (new CMensajesFP.Mensaje());
 			this.ResuSectionsLength = new float[7];
 			this.InitializeComponent();
 			base.Location = new System.Drawing.Point((System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width - base.Width) / 2, (System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height - base.Height) / 2);
@@ -257,7 +257,7 @@ namespace _LoadWidthSections {
 		}
 
 		private void SectionButton_Click(object sender, System.EventArgs e) {
-			_CargarNum.CargarNum keypad;
+			CMensajesFP.CEnterValue keypad;
 			int section;
 			System.Windows.Forms.Button button = ((System.Windows.Forms.Button)(sender));
 			string text = button.Text;
@@ -265,7 +265,7 @@ namespace _LoadWidthSections {
 			separators[0] = ' ';
 			var parts = text.Split(separators);
 			section = System.Convert.ToInt32(button.Tag);
-			keypad = (new _CargarNum.CargarNum(Crypto.dw(-160623108) + (section + 1).ToString(), parts[1]));
+			keypad = (new CMensajesFP.CEnterValue(Crypto.dw(-160623108) + (section + 1).ToString(), parts[1]));
 			keypad.ShowDialog();
 			if (keypad.Resu && keypad.ResuValue != string.Empty) {
 				try {
@@ -286,7 +286,7 @@ namespace _LoadWidthSections {
 			char[] separators = new char[1];
 			separators[0] = ' ';
 			var parts = text.Split(separators);
-			_CargarNum.CargarNum keypad = (new _CargarNum.CargarNum(Crypto.dw(-160623133), parts[0]));
+			CMensajesFP.CEnterValue keypad = (new CMensajesFP.CEnterValue(Crypto.dw(-160623133), parts[0]));
 			keypad.ShowDialog();
 			if (keypad.Resu && keypad.ResuValue != string.Empty) {
 				try {

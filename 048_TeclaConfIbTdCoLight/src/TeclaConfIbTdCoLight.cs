@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using _CargarNum;
+using CargarNum = CMensajesFP.CEnterValue;
 
 namespace _TeclaConfIbTdCoLight
 {
