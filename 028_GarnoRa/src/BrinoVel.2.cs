@@ -371,7 +371,7 @@ namespace _GarnoRa
             ArrayGrados[0] = NewRad;
             TotalRad = TotalRad + ArrayGrados[0];
 
-            TotalRad = TotalRad / 3;
+            TotalRad = TotalRad / Count;
             return TotalRad;
         }
 
