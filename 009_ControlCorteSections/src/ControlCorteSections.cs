@@ -100,7 +100,7 @@ namespace _ControlCorteSections
         //Variables
         bool cEnableModulo = false;
         bool cEnableAddControls = false;
-        SectionsModeWork cModeWork = SectionsModeWork.Invalid;
+        SectionsModeWork cModeWork = SectionsModeWork.NoUse;
         int cCountSections = 7;
         int cMarginTopBotton = 2;
         int cMarginInterSection = 5;
@@ -201,22 +201,22 @@ namespace _ControlCorteSections
 
                 switch (cModeWork)
                 {
+                    case SectionsModeWork.Test3State:
+                        labelInfoSec.Text = "MANUAL";
+                        break;
+                    case SectionsModeWork.Virtual:
+                        labelInfoSec.Text = "AUTOMATICO";
+                        break;
+                    case SectionsModeWork.NoUse:
+                        labelInfoSec.Text = "INVÁLIDO";
+                        break;
+                    case SectionsModeWork.TestOnOff:
+                        labelInfoSec.Text = "TEST";
+                        break;
                     case SectionsModeWork.Manual:
                         labelInfoSec.Text = "MANUAL";
                         break;
-                    case SectionsModeWork.Automatic:
-                        labelInfoSec.Text = "AUTOMATICO";
-                        break;
-                    case SectionsModeWork.Invalid:
-                        labelInfoSec.Text = "INVÁLIDO";
-                        break;
-                    case SectionsModeWork.Test:
-                        labelInfoSec.Text = "TEST";
-                        break;
-                    case SectionsModeWork.SimpleManual:
-                        labelInfoSec.Text = "MANUAL";
-                        break;
-                    case SectionsModeWork.SimpleAuto:
+                    case SectionsModeWork.Auto:
                         labelInfoSec.Text = "AUTOMATICO";
                         break;
                 }
@@ -778,41 +778,41 @@ namespace _ControlCorteSections
 
             switch (cModeWork)
             {
-                case SectionsModeWork.Manual:
+                case SectionsModeWork.Test3State:
                     {
-                        if (ParentSection.UStateFull == SectionState.StateOff)
+                        if (ParentSection.UStateFull == SectionState.Off)
                         {
-                            if (ParentSection.UStateFullLast == SectionState.StateOnRight)
+                            if (ParentSection.UStateFullLast == SectionState.OnRight)
                             {
-                                ParentSection.UStateFull = SectionState.StateOnLeft;
-                                ParentSection.UStateFullLast = SectionState.StateOnLeft;
+                                ParentSection.UStateFull = SectionState.OnLeft;
+                                ParentSection.UStateFullLast = SectionState.OnLeft;
                             }
                             else
                             {
-                                ParentSection.UStateFull = SectionState.StateOnRight;
-                                ParentSection.UStateFullLast = SectionState.StateOnRight;
+                                ParentSection.UStateFull = SectionState.OnRight;
+                                ParentSection.UStateFullLast = SectionState.OnRight;
                             }
                         }
                         else
                         {
-                            ParentSection.UStateFull = SectionState.StateOff;
+                            ParentSection.UStateFull = SectionState.Off;
                         }
                         break;
                     }
-                case SectionsModeWork.SimpleManual:
+                case SectionsModeWork.Manual:
                     {
                         ParentSection.UStateSimpleManual = !ParentSection.UStateSimpleManual;
                         break;
                     }
-                case SectionsModeWork.SimpleAuto:
+                case SectionsModeWork.Auto:
                     {
                         break;
                     }
-                case SectionsModeWork.Automatic:
+                case SectionsModeWork.Virtual:
                     {
                         break;
                     }
-                case SectionsModeWork.Test:
+                case SectionsModeWork.TestOnOff:
                     {
                         ParentSection.UStateSimpleManual = !ParentSection.UStateSimpleManual;
                         break;
@@ -835,7 +835,7 @@ namespace _ControlCorteSections
 
             ControlSection pControl;
 
-            if (cModeWork == SectionsModeWork.Invalid)
+            if (cModeWork == SectionsModeWork.NoUse)
             {
                 //Eliminar la todos los controles
                 foreach (Control Ctrl in this.Controls.Cast<Control>().ToList())
@@ -846,7 +846,7 @@ namespace _ControlCorteSections
                 ListSections.Clear();
             }
 
-            if (cModeWork != SectionsModeWork.Invalid)
+            if (cModeWork != SectionsModeWork.NoUse)
             {
 
                 if (cEnableAddControls == true)
@@ -892,8 +892,8 @@ namespace _ControlCorteSections
                         pControl.UStateOnLeftColor = cSectionStateOnLeftColor;
                         pControl.UStateOnRightColor = cSectionStateOnRightColor;
                         pControl.UStateOffColor = cSectionStateOffColor;
-                        pControl.UStateFull = SectionState.StateOff;
-                        pControl.UStateFullLast = SectionState.StateOff;
+                        pControl.UStateFull = SectionState.Off;
+                        pControl.UStateFullLast = SectionState.Off;
                         pControl.UStateSimpleManual = false;
                         pControl.UStateSimpleAuto = false;
                         pControl.UModeWork = cModeWork;
@@ -1357,7 +1357,7 @@ namespace _ControlCorteSections
                     Msn = string.Empty;
 
                     //Modo Manual del test, if, si no entonces simple manual(no se hace nada).
-                    if (cModeWork == SectionsModeWork.Test)
+                    if (cModeWork == SectionsModeWork.TestOnOff)
                     {
                         for (int i = 0; i < ListSections.Count; i++)
                         {
@@ -1406,7 +1406,7 @@ namespace _ControlCorteSections
                     Msn = string.Empty;
 
                     //Modo Manual del test, if, si no entonces simple manual(no se hace nada).
-                    if (cModeWork == SectionsModeWork.Test)
+                    if (cModeWork == SectionsModeWork.TestOnOff)
                     {
                         for (int i = 0; i < ListSections.Count; i++)
                         {
@@ -1444,7 +1444,7 @@ namespace _ControlCorteSections
                     break;
             }
 
-            if (cModeWork == SectionsModeWork.Manual)
+            if (cModeWork == SectionsModeWork.Test3State)
             {
                 Msn = string.Empty;
 
@@ -1461,13 +1461,13 @@ namespace _ControlCorteSections
                     {
                         switch (ListSections[i].UStateFull)
                         {
-                            case SectionState.StateOff:
+                            case SectionState.Off:
                                 Msn = Msn + "0" + ",";
                                 break;
-                            case SectionState.StateOnLeft:
+                            case SectionState.OnLeft:
                                 Msn = Msn + "1" + ",";
                                 break;
-                            case SectionState.StateOnRight:
+                            case SectionState.OnRight:
                                 Msn = Msn + "2" + ",";
                                 break;
                         }

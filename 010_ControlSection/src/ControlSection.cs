@@ -14,7 +14,7 @@ namespace _ControlSection
         public System.Drawing.Point[] Dibujo = new System.Drawing.Point[4];
         private bool stateSimpleAuto = true;
         private bool stateSimpleManual = true;
-        private _SectClassAux.SectionsModeWork modeWork = _SectClassAux.SectionsModeWork.Three;
+        private _SectClassAux.SectionsModeWork modeWork = _SectClassAux.SectionsModeWork.Test3State;
         private bool forceSectionVirtualSpecial;
         public SectionState UStateFullLast;
         private System.Drawing.SolidBrush sectionBrush = new System.Drawing.SolidBrush(Color.Red);
@@ -73,9 +73,9 @@ namespace _ControlSection
             try {
                 canvasGraphics.Clear(this.BackColor);
                 switch (modeWork) {
-                    case _SectClassAux.SectionsModeWork.Dos:
+                    case _SectClassAux.SectionsModeWork.Auto:
                         
-                    case _SectClassAux.SectionsModeWork.DosWith:
+                    case _SectClassAux.SectionsModeWork.Virtual:
                         if (playing
                                     && stateSimpleAuto) {
                             sectionBrush.Color = stateOnLeftColor;
@@ -84,7 +84,7 @@ namespace _ControlSection
                             sectionBrush.Color = stateOnRightColor;
                         }
                         break;
-                    case _SectClassAux.SectionsModeWork.Uno:
+                    case _SectClassAux.SectionsModeWork.Manual:
                         if (playing
                                     && stateSimpleManual) {
                             sectionBrush.Color = stateOnLeftColor;
@@ -93,7 +93,7 @@ namespace _ControlSection
                             sectionBrush.Color = stateOnRightColor;
                         }
                         break;
-                    case _SectClassAux.SectionsModeWork.Three:
+                    case _SectClassAux.SectionsModeWork.Test3State:
                         switch (stateFull) {
                             case SectionState.Off:
                                 sectionBrush.Color = stateOffColor;
@@ -106,7 +106,7 @@ namespace _ControlSection
                                 break;
                         }
                         break;
-                    case _SectClassAux.SectionsModeWork.with:
+                    case _SectClassAux.SectionsModeWork.TestOnOff:
                         if (UStateSimpleManual) {
                             sectionBrush.Color = stateOnLeftColor;
                         }
@@ -176,8 +176,8 @@ namespace _ControlSection
                 return modeWork;
             }
             set {
-                if ((((value == _SectClassAux.SectionsModeWork.Uno)
-                            && (modeWork == _SectClassAux.SectionsModeWork.Dos))
+                if ((((value == _SectClassAux.SectionsModeWork.Manual)
+                            && (modeWork == _SectClassAux.SectionsModeWork.Auto))
                             && stateSimpleAuto)) {
                     stateSimpleManual = true;
                 }
