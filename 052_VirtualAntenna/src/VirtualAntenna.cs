@@ -262,9 +262,9 @@ namespace _VirtualAntenna
                 if (forceReverse_ForceDirection)
                 {
                     RadKalman += (float)Math.PI;
-                    if (RadKalman < 0)
+                    if (RadKalman > 2 * Math.PI)
                     {
-                        RadKalman += (float)(2 * Math.PI);
+                        RadKalman -= (float)(2 * Math.PI);
                     }
                 }
             }
