@@ -5,7 +5,7 @@ namespace _MachinesFP
   using System.Xml.Serialization;
   using TypesPoint;
   using OpenGLES;
-  using OpenGL;
+  using _OpenGL;
 
   public static class MachineFP
   {

@@ -40,6 +40,7 @@ namespace _OpenGL
         static private EGLDisplay eglDisplay;
         static private EGLConfig[] eglConfigs = new EGLConfig[10];
         static private EGLSurface eglSurface;
+        static private IntPtr eglWindow;
         static float[] TexturePoints = new float[] {
 															0.0f,1.0f,
 															1.0f,1.0f,
@@ -58,6 +59,10 @@ namespace _OpenGL
         /// <param name="colorFondo"></param>
         static public void OpenGlAux(Form vista, Color colorFondo)
         {
+            // La ventana se prepara una sola vez; las siguientes llamadas solo cambian el fondo.
+            if (eglWindow != vista.Handle)
+            {
+            eglWindow = vista.Handle;
             // Obtiene el dispositivo OpenGL.
             eglDisplay = OpenGLES.egl.GetDisplay(new EGLNativeDisplayType(vista));
 
@@ -77,6 +82,7 @@ namespace _OpenGL
             // Configura el contexto grafico.
             EGLContext glContext = OpenGLES.egl.CreateContext(eglDisplay, eglConfigs[0], EGLContext.None, null);
             OpenGLES.egl.MakeCurrent(eglDisplay, eglSurface, eglSurface, glContext);
+            }
 
             // Inicializa aceleraciones para anialiasing.
             OpenGLES.gl.ClearColor((float)(colorFondo.R / 255.999), (float)(colorFondo.G / 255.999), (float)(colorFondo.B / 255.999), 1.0f);
@@ -362,7 +368,7 @@ namespace _OpenGL
                 OpenGLES.gl.TexCoordPointer(2, (int)OpenGLES.TexturePointerDataType.Float, 0, (IntPtr)TexturePointer);
                 OpenGLES.gl.VertexPointer(3, (int)OpenGLES.VertexPointerDataType.Float, 0, (IntPtr)Points2Draw);
 
-                OpenGLES.gl.DrawArrays((uint)OpenGLES.BeginMode.TriangleFan, 0, 4);
+                OpenGLES.gl.DrawArrays((uint)OpenGLES.BeginMode.TriangleStrip, 0, 4);
 
                 OpenGLES.gl.DisableClientState((int)OpenGLES.VertexPointerType.VertexArray);
                 OpenGLES.gl.DisableClientState((int)OpenGLES.TexturePointerType.TextureCoordArray);
@@ -600,7 +606,7 @@ namespace _OpenGL
                     OpenGLES.gl.EnableClientState((int)OpenGLES.ColorPointerType.ColorArray);
                     OpenGLES.gl.ColorPointer(4, (int)OpenGLES.ColorPointerDataType.Float, 0, (IntPtr)Color2Draw);
 
-                    OpenGLES.gl.DrawArrays((uint)OpenGLES.BeginMode.TriangleFan, 0, PointsList.Length / 3);
+                    OpenGLES.gl.DrawArrays((uint)OpenGLES.BeginMode.TriangleStrip, 0, PointsList.Length / 3);
 
                     OpenGLES.gl.DisableClientState((int)OpenGLES.VertexPointerType.VertexArray);
                     OpenGLES.gl.DisableClientState((int)OpenGLES.ColorPointerType.ColorArray);
@@ -720,7 +726,7 @@ namespace _OpenGL
                         OpenGLES.gl.EnableClientState((int)OpenGLES.ColorPointerType.ColorArray);
                         OpenGLES.gl.ColorPointer(4, (int)OpenGLES.ColorPointerDataType.Float, 0, (IntPtr)Color2Draw);
 
-                        OpenGLES.gl.DrawArrays((uint)OpenGLES.BeginMode.TriangleFan, 0, PointsList.Length / 3);
+                        OpenGLES.gl.DrawArrays((uint)OpenGLES.BeginMode.TriangleStrip, 0, PointsList.Length / 3);
 
                         OpenGLES.gl.DisableClientState((int)OpenGLES.VertexPointerType.VertexArray);
                         OpenGLES.gl.DisableClientState((int)OpenGLES.ColorPointerType.ColorArray);
