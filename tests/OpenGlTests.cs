@@ -45,12 +45,16 @@ public class OpenGlTests
             // A square 20 m wide at the camera, its corners in strip order as the machine and flags give them.
             OpenGl.DibujarPoligono(new[] { new CPointF(-10, 10), new CPointF(-10, -10), new CPointF(10, 10), new CPointF(10, -10) }, Color.Red, 1f);
             OpenGl.DibujarLinea(new[] { new CPointF(-40, 15), new CPointF(40, 15) }, Color.Black, 1f);
+            // A guide 6 m wide along x = 30 m, as the guidance curves draw theirs.
+            OpenGl.DrawLineAsPolygone(new[] { new CPointF(30, -20), new CPointF(30, 20) }, Color.Lime, 6f, 1f);
             OpenGl.DibujarTexto("1", new Font("Arial", 18, FontStyle.Bold));
             OpenGl.CloseModelView();
 
             // (0, -7) m, inside the square's lower half, is (200, 148) on the form; the corner is background.
             AssertNear(Color.Red, ScreenPixel(form, 200, 148));
             AssertNear(Color.Blue, ScreenPixel(form, 5, 5));
+            // (32, 0) m, inside the guide's right half, is (310, 124).
+            AssertNear(Color.Lime, ScreenPixel(form, 310, 124));
         }
     }
 }
