@@ -1957,7 +1957,7 @@ namespace _GestionWorksSectEx
                 this.CounterTimerLoadWorkInfo = 0;
 
                 ShpApp.LoadListsFromFile(Name, false, default(CPointD));
-                if (ShpApp.InfoMap.ErrorsShp == ErrorsShpApp.None)
+                if (ShpApp.InfoMap.ErrorsShp == ErrorsShpApp.OK)
                 {
                     ShpApp.DrawPolygonsGrfLight();
                 }
@@ -2036,16 +2036,16 @@ namespace _GestionWorksSectEx
                 case ErrorsShpApp.NotEnoughPoints:
                     Mesg.MostrarOK("Shapefile Error", "El archivo tiene muy pocos puntos "); // Aumentar # de puntos.
                     break;
-                case ErrorsShpApp.NotEachRow:
+                case ErrorsShpApp.ProblemTableDosisVsTablePolygone:
                     Mesg.MostrarOK("Shapefile Error", "El archivo para DGPS presenta piezas fuera de lugar, la aplicación no tiene atributos");
                     break;
-                case ErrorsShpApp.NotLoadType:
+                case ErrorsShpApp.FalloCargaPoligonos:
                     Mesg.MostrarOK("Shapefile Error", "No carga este tipo de shapefile de forma hijo");
                     break;
                 case ErrorsShpApp.PointNotInCuadrante:
                     Mesg.MostrarOK("Shapefile Error", "Todos los puntos de la aplicación no presentan cuadrante");
                     break;
-                case ErrorsShpApp.NullSource:
+                case ErrorsShpApp.NoMatchTypeShape:
                     Mesg.MostrarOK("Shapefile Error", "El archivo no es un polígono de forma hijo");     // El archivo no es un Shapefile de polígonos.
                     break;
             }

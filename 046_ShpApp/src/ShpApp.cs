@@ -19,7 +19,9 @@ namespace _ShpApp
         ProblemTableDosisVsTablePolygone,
         ProblemTablaDosis,
         NoMatchTypeShape,
-        FalloCargaPoligonos
+        FalloCargaPoligonos,
+        NotEnoughPoints,
+        PointNotInCuadrante
     }
 
     public static partial class ShpApp
@@ -41,7 +43,7 @@ namespace _ShpApp
             public static float DoseFactorColor;
 
         };  
-        public static MainFileHeader MainFileHeader1 = new MainFileHeader();
+        public static _MapJob.CMainFileHeader MainFileHeader1 = new _MapJob.CMainFileHeader();
         
         static string path = @"c:/PaPru/";
 
@@ -88,7 +90,7 @@ namespace _ShpApp
                 InfoMap.ErrorsShp = ErrorsShpApp.OK;
 
                 //Lectura de la Tabla Principal
-                MainFileHeader1.LoadMainFileHeader(path + @"files/" + file + @".shp");
+                MainFileHeader1.GetMainFileHeader(path + @"files/" + file + @".shp");
 
                 FieldDosisCol = MainFileHeader1.ColDosis;
 
@@ -154,7 +156,7 @@ namespace _ShpApp
 
                         for (int i = 0; i < InfoMap.CountShapes; i++)
                         {
-                            StartPos = ShpSupport.ExtractInt32(my_all_polygons, (int)(100 + (i * 8)), true);
+                            StartPos = ByteConverter.ReadInt32(my_all_polygons, (int)(100 + (i * 8)), true);
                             StartPos *= 2; //regla de los file de gis
                             StartPos += 8;
 
@@ -163,9 +165,9 @@ namespace _ShpApp
                             //5=POLYGON xmin, ymin, xmax, ymax, nrparts, nrpoints, data uit integer, data (alleen lezen data)
                             //8=MULTIPOINT xmin, ymin, xmax, ymax, nrpoints (max 2048), data
 
-                            int handle = ShpSupport.ExtractInt32(my_all_data, StartPos, false);
-                            PntrPolygons = ShpSupport.ExtractInt32(my_all_data, StartPos + 36, false);
-                            int mytotalpuntos = ShpSupport.ExtractInt32(my_all_data, StartPos + 40, false);
+                            int handle = ByteConverter.ReadInt32(my_all_data, StartPos, false);
+                            PntrPolygons = ByteConverter.ReadInt32(my_all_data, StartPos + 36, false);
+                            int mytotalpuntos = ByteConverter.ReadInt32(my_all_data, StartPos + 40, false);
 
                             my_ListTotal.Add(mytotalpuntos);
                             my_ListStartPos.Add(start);
@@ -176,8 +178,8 @@ namespace _ShpApp
                                 posPointy = posPointx + 8;
 
                                 TypesPoint.CPointD PointRead = new CPointD();
-                                PointRead.X =  ShpSupport.ExtractDouble(my_all_data, posPointx, false);
-                                PointRead.Y =  ShpSupport.ExtractDouble(my_all_data, posPointy, false);
+                                PointRead.X =  ByteConverter.ReadDouble(my_all_data, posPointx, false);
+                                PointRead.Y =  ByteConverter.ReadDouble(my_all_data, posPointy, false);
 
                                 PointAbsF_Utm = ShpSupport.ConvertGradeToUtmV0(PointReferenceUtm, PointRead);
 

@@ -12,6 +12,7 @@ namespace _MapJob
         public int iNoUsado2;
         public int iNoUsado3;
         public int TypeFile;
+        public int ColDosis;
         public int iFileLength;
         public int iVerssion;
         public int iShapeType;
@@ -38,6 +39,8 @@ namespace _MapJob
                 iFileCode = ByteConverter.ReadInt32(buf, 0, true);
                 // Obtiene el Tipo de archivo que si usa esta variable
                 TypeFile = ByteConverter.ReadInt32(buf, 4, true);
+                // Obtiene la columna de dosis de la tabla (bytes sin uso del formato)
+                ColDosis = ByteConverter.ReadInt32(buf, 8, true);
                 // Obtiene la longitud del archivo
                 iFileLength = ByteConverter.ReadInt32(buf, 24, true);
                 // Obtiene el número de versión
@@ -63,6 +66,16 @@ namespace _MapJob
             catch
             {
                 return -1;
+            }
+        }
+
+        // Graba la columna de dosis en el Main File Header
+        public void SaveMainFileHeader(string Archivo)
+        {
+            using (var bw = new BinaryWriter(File.OpenWrite(Archivo)))
+            {
+                bw.Seek(8, SeekOrigin.Begin);
+                bw.Write(ByteConverter.ReadInt32(BitConverter.GetBytes(ColDosis), 0, true));
             }
         }
     }
