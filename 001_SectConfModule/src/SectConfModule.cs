@@ -1756,13 +1756,13 @@ namespace _SectConfModule
 			// unchanged.
 			switch (RegFram.CorteGeneralModeWork1)
 			{
-				case CorteGeneralModeWork.Operacion:
+				case CorteGeneralModeWork.NoUse:
 					TeclaConfVerManualAuto.Dato = Mensaje0;
 					break;
-				case CorteGeneralModeWork.ConfigurarAltura:
+				case CorteGeneralModeWork.WithPlay:
 					TeclaConfVerManualAuto.Dato = Mensaje1;
 					break;
-				case CorteGeneralModeWork.ConfigurarBase:
+				case CorteGeneralModeWork.WithPlayEnable:
 					TeclaConfVerManualAuto.Dato = Mensaje2;
 					break;
 			}
@@ -2192,28 +2192,28 @@ namespace _SectConfModule
 		}
 
 		/// <summary>
-		/// Cycles Operacion, then ConfigurarAltura, then ConfigurarBase, then back to Operacion.
-		/// Any unknown value restarts at Operacion. Unlike most keys, it saves to the registry on
+		/// Cycles NoUse, then WithPlay, then WithPlayEnable, then back to NoUse.
+		/// Any unknown value restarts at NoUse. Unlike most keys, it saves to the registry on
 		/// every press.
 		/// </summary>
 		private void TeclaManualAuto(Object Sender, EventArgs e)
 		{
 			switch (RegFram.CorteGeneralModeWork1)
 			{
-				case CorteGeneralModeWork.Operacion:
-					RegFram.CorteGeneralModeWork1 = CorteGeneralModeWork.ConfigurarAltura;
+				case CorteGeneralModeWork.NoUse:
+					RegFram.CorteGeneralModeWork1 = CorteGeneralModeWork.WithPlay;
 					TeclaConfVerManualAuto.Dato = Mensaje1;
 					break;
-				case CorteGeneralModeWork.ConfigurarAltura:
-					RegFram.CorteGeneralModeWork1 = CorteGeneralModeWork.ConfigurarBase;
+				case CorteGeneralModeWork.WithPlay:
+					RegFram.CorteGeneralModeWork1 = CorteGeneralModeWork.WithPlayEnable;
 					TeclaConfVerManualAuto.Dato = Mensaje2;
 					break;
-				case CorteGeneralModeWork.ConfigurarBase:
-					RegFram.CorteGeneralModeWork1 = CorteGeneralModeWork.Operacion;
+				case CorteGeneralModeWork.WithPlayEnable:
+					RegFram.CorteGeneralModeWork1 = CorteGeneralModeWork.NoUse;
 					TeclaConfVerManualAuto.Dato = Mensaje0;
 					break;
 				default:
-					RegFram.CorteGeneralModeWork1 = CorteGeneralModeWork.Operacion;
+					RegFram.CorteGeneralModeWork1 = CorteGeneralModeWork.NoUse;
 					TeclaConfVerManualAuto.Dato = Mensaje0;
 					break;
 			}

@@ -55,10 +55,10 @@ namespace _BackInfoSectSyncro100Fi
 			this.AnchoLabor = 1000;
 			this.cTestigo = 0;
 			this.ModesJob = 11;
-			this.SectionsModeWork1 = SectionsModeWork.SectionAutomatic;
-			this.ValvuleRegModeWork1 = ValvuleRegModeWork.ValvuleAutomatic;
-			this.CorteGeneralModeWork1 = CorteGeneralModeWork.CorteGeneralAutomatic;
-			this.CaudalimetroModeWork1 = CaudalimetroModeWork.Disabled;
+			this.SectionsModeWork1 = SectionsModeWork.Auto;
+			this.ValvuleRegModeWork1 = ValvuleRegModeWork.Pit;
+			this.CorteGeneralModeWork1 = CorteGeneralModeWork.NoUse;
+			this.CaudalimetroModeWork1 = CaudalimetroModeWork.NoUse;
 			this.cPitUmbralIntegral = 15;
 			this.cMasterAddrValvule = (byte)20;
 			this.LevelTank = 3200;

@@ -142,7 +142,7 @@ public sealed partial class MainForm:Form
 
                     case MarchaRController.HeadlandState.HeadlandPhase.Event :
                       // The phase waits for the switch and for actual movement. If sections are in
-                      // Auto, they are forced to SyncroManual and a countdown starts before Auto
+                      // Auto, they are forced to Manual and a countdown starts before Auto
                       // returns.
                       if (MarchaRController.ChangeToReferenceDone && RunFlags.IsMoving)
                       {
@@ -153,7 +153,7 @@ public sealed partial class MainForm:Form
                           {
                             MarchaRController.HeadlandState.Counter = 0;
                             MarchaRController.HeadlandState.TimeToChangeMode = _BackInfoSect.BackInfoSect.MarchaR.TimeModeManual * 2;   // Because its timer is 500ms
-                            SetModeSectionsWork(SectionsModeWork.SyncroManual);
+                            SetModeSectionsWork(SectionsModeWork.Manual);
                             MarchaRController.HeadlandState.Phase = MarchaRController.HeadlandState.HeadlandPhase.EventWaitTimeToChangeMode;
                           }
                           else
@@ -783,21 +783,21 @@ public sealed partial class MainForm:Form
         }
       }
 
-      // The missing-file counters for the other systems are reset on every pass. Only Sistem3
+      // The missing-file counters for the other systems are reset on every pass. Only MapSections
       // checks its module file on disk.
       FileCheckState.MissingTemplateCount = 0;
 
       switch (_BackInfoSect.BackInfoSect.VariModeWorkSystem)
       {
-        case _BackInfoSect.ModeWorkSystem.Sistem2: 
+        case _BackInfoSect.ModeWorkSystem.MapFull: 
           FileCheckState.MissingModuleCount = 0;
           break;
 
-        case _BackInfoSect.ModeWorkSystem.Sistem4:
+        case _BackInfoSect.ModeWorkSystem.MapFlow:
           FileCheckState.MissingModuleV4Count = 0;
           break;
 
-        case _BackInfoSect.ModeWorkSystem.Sistem3 :
+        case _BackInfoSect.ModeWorkSystem.MapSections :
 
           if (System.IO.File.Exists(FileCheckState.AppPaths.DataPath + "Mtc_Module_V2.mtc") == false)
           {
@@ -869,8 +869,8 @@ public sealed partial class MainForm:Form
     {
       minValue = 0 ;
 
-      // The section message sent to the module depends on its work mode. Manual sends only when
-      // sync mode is on, SyncroManual reads the manual section keys, and Auto takes the sections
+      // The section message sent to the module depends on its work mode. NoUse sends only when
+      // sync mode is on, Manual reads the manual section keys, and Auto takes the sections
       // from the map.
       if (AppFlags.MappingActive)
             { UpdatePlayState() ;}
@@ -879,12 +879,12 @@ public sealed partial class MainForm:Form
       {
         switch (sectionControl.UModeWork)
         {
-          case SectionsModeWork.Manual:
+          case SectionsModeWork.NoUse:
             if (ConfigSettings.ModeSyncro)
                   { sectionControl.SendMsnToSyncroManual(AppFlags.WorkActive,AppState.SyncFlagOne,AppState.SyncFlagTwo,RunFlags.Speed,AppState.DosisTarget);}
             break;
             
-          case SectionsModeWork.SyncroManual :
+          case SectionsModeWork.Manual :
             AppState.SectionsBits = sectionControl.UpdateGetSectionsManual();
             sectionControl.SendMsnToSyncroManual(AppFlags.WorkActive,AppState.SyncFlagOne,AppState.SyncFlagTwo,RunFlags.Speed,AppState.DosisTarget);
             break;
@@ -908,15 +908,15 @@ public sealed partial class MainForm:Form
             break;
 
           // Both test modes send the same message with a fixed last argument of 100.
-          case SectionsModeWork.TestPrimaryCut:
+          case SectionsModeWork.TestOnOff:
             sectionControl.SendMsnTest(AppFlags.WorkActive,AppState.SyncFlagOne,AppState.SyncFlagOne,false,(byte)RunFlags.Speed,(short)AppState.DosisTarget,100);
             break;
 
-          case SectionsModeWork.TestSecondaryCut :
+          case SectionsModeWork.Test3State :
             sectionControl.SendMsnTest(AppFlags.WorkActive,AppState.SyncFlagOne,AppState.SyncFlagOne,false,(byte)RunFlags.Speed,(short)AppState.DosisTarget,100);
             break;
 
-          case SectionsModeWork.SyncroManualWithTest :
+          case SectionsModeWork.Virtual :
 
             if (_BackInfoSect.BackInfoSect.ForceSectionVirtualSpecial)
             {
@@ -934,9 +934,9 @@ public sealed partial class MainForm:Form
       }
       else
       {
-          // Even without the module, SyncroManualWithTest still produces section bits and
+          // Even without the module, Virtual still produces section bits and
           // messages, so painting and logging keep working.
-          if (SectionStatus.SectionsModeWork1 == SectionsModeWork.SyncroManualWithTest)
+          if (SectionStatus.SectionsModeWork1 == SectionsModeWork.Virtual)
           {
             if (_BackInfoSect.BackInfoSect.ForceSectionVirtualSpecial)
             {
@@ -1094,11 +1094,11 @@ public sealed partial class MainForm:Form
     {
       AppState.SectionsModePending = false;
       // The section mode follows the module's report, using Auto when its sections are automatic
-      // and SyncroManual otherwise.
+      // and Manual otherwise.
       if (sectionControl.InfoModule.SectionsAuto)
             { sectionControl.UModeWork = SectionsModeWork.Auto; }
       else
-            { sectionControl.UModeWork = SectionsModeWork.SyncroManual; }
+            { sectionControl.UModeWork = SectionsModeWork.Manual; }
       UpdateSectionsIcon();
     }
 

@@ -59,7 +59,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
     /// </summary>
     private _BackInfoSect.BackInfoSect.FirmwareModulePulve GetFirmwareModule()
     {
-        _BackInfoSect.BackInfoSect.FirmwareModulePulve Var = _BackInfoSect.BackInfoSect.FirmwareModulePulve.Ver100;
+        _BackInfoSect.BackInfoSect.FirmwareModulePulve Var = _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version100;
         _GetVersionModuleGeneral.GetVersionModuleGeneral A = new _GetVersionModuleGeneral.GetVersionModuleGeneral(_BackInfoSect.BackInfoSect.PortModuleNumber, _BackInfoSect.BackInfoSect.PortModuleSpeed, _BackInfoSect.BackInfoSect.Idioma, false, _GetVersionModuleGeneral.GetVersionModuleGeneral.TypeModule.Pulverizacion);
         A.ShowDialog();
         if (_GetVersionModuleGeneral.GetVersionModuleGeneral.Resu.FailComm)
@@ -74,24 +74,24 @@ public sealed partial class MainForm : System.Windows.Forms.Form
         {
             UInt16 CodVer = (UInt16)A.ResuVersion.Code;
             A.Close();
-            // Codes map by range: below 260 gives Ver100, 260 to 399 gives Ver260, 400 to 599
-            // gives Ver400, and 600 or more gives Ver600. For example, a code of 415 yields
-            // Ver400.
+            // Codes map by range: below 260 gives Version100, 260 to 399 gives Version260, 400 to 599
+            // gives Version400, and 600 or more gives Version600. For example, a code of 415 yields
+            // Version400.
             if (CodVer < 260)
             {
-                Var = _BackInfoSect.BackInfoSect.FirmwareModulePulve.Ver100;
+                Var = _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version100;
             }
             else if (CodVer >= 260 && CodVer < 400)
             {
-                Var = _BackInfoSect.BackInfoSect.FirmwareModulePulve.Ver260;
+                Var = _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version260;
             }
             else if (CodVer >= 400 && CodVer < 600)
             {
-                Var = _BackInfoSect.BackInfoSect.FirmwareModulePulve.Ver400;
+                Var = _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version400;
             }
             else
             {
-                Var = _BackInfoSect.BackInfoSect.FirmwareModulePulve.Ver600;
+                Var = _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version600;
             }
         }
         return Var;

@@ -314,7 +314,7 @@ public sealed partial class MainForm : Form
 			jobDisplay.DatoText = string.Empty;
 		}
 		
-		if(BackInfoSect.VariModeConsigna == ModeConsigna.Porcentual)
+		if(BackInfoSect.VariModeConsigna == ModeConsigna.Map)
 			iconBoxFive.Image = ButtonImages.IndeSimulacionPorcentual();
 		else
 			iconBoxFive.Image = ButtonImages.IndeSimulacionM3Ha();
@@ -325,7 +325,7 @@ public sealed partial class MainForm : Form
 		else
 			gpsIcon.Image = ButtonImages.IndeGpsAntena();
 		
-		if(BackInfoSect.VariModeConsigna == ModeConsigna.Porcentual)
+		if(BackInfoSect.VariModeConsigna == ModeConsigna.Map)
 			bottomKey.ImageBack0 = ButtonImages.IndeSimulacionPorcentual();
 		else
 			bottomKey.ImageBack0 = ButtonImages.IndeSimulacionM3Ha();

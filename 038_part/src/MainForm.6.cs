@@ -367,34 +367,34 @@ public sealed partial class MainForm : System.Windows.Forms.Form {
         this.masterFlowPort.serialPort1.PortName = _BackInfoSect.BackInfoSect.PortModuleMFRNumber;
         this.masterFlowPort.AnchoLabor = (float)_BackInfoSect.BackInfoSect.AnchoLabor;
         this.masterFlowPort.Resolution = this.syncInfo.FlowResolution;
-        // The three flow module flags start false and the stored mode turns on a subset. Flow1
-        // enables the module and the master, Flow1Testing enables all three, Testing enables the
+        // The three flow module flags start false and the stored mode turns on a subset. OnlyMaster
+        // enables the module and the master, MasteAndFlow enables all three, OnlyFlow enables the
         // module and flow, and any other mode leaves the module off.
         this.masterFlowPort.EnableModulo = false;
         this.masterFlowPort.EnableUseMaster = false;
         this.masterFlowPort.EnableUseFlow = false;
         switch (_BackInfoSect.BackInfoSect.ModuleMFRMode1) {
-        case _BackInfoSect.ModuleMFRMode.Flow1:
+        case _BackInfoSect.ModuleMFRMode.OnlyMaster:
             this.masterFlowPort.EnableModulo = true;
             this.masterFlowPort.EnableUseMaster = true;
             break;
-        case _BackInfoSect.ModuleMFRMode.Flow1Testing:
+        case _BackInfoSect.ModuleMFRMode.MasteAndFlow:
             this.masterFlowPort.EnableModulo = true;
             this.masterFlowPort.EnableUseMaster = true;
             this.masterFlowPort.EnableUseFlow = true;
             break;
-        case _BackInfoSect.ModuleMFRMode.Testing:
+        case _BackInfoSect.ModuleMFRMode.OnlyFlow:
             this.masterFlowPort.EnableModulo = true;
             this.masterFlowPort.EnableUseFlow = true;
             break;
         }
         this.switcherPort.serialPort1.BaudRate = _BackInfoSect.BackInfoSect.PortModuleSwicheraSpeed;
         this.switcherPort.serialPort1.PortName = _BackInfoSect.BackInfoSect.PortModuleSwicheraNumber;
-        // The switch module is enabled only when the stored mode is Enabled. Every other value
+        // The switch module is enabled only when the stored mode is Active. Every other value
         // leaves it disabled.
         _SwicherRs232Com.SwicherRs232Com.EnableModulo = false;
         switch (_BackInfoSect.BackInfoSect.ModuleSwichera1) {
-        case _BackInfoSect.ModuleSwichera.Enabled:
+        case _BackInfoSect.ModuleSwichera.Active:
             _SwicherRs232Com.SwicherRs232Com.EnableModulo = true;
             break;
         }

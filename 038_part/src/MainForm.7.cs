@@ -51,19 +51,19 @@ public sealed partial class MainForm
 		_MachinesFP.MachineFP.SectionsToUse = false;
 		_MapJob.MapJob.ProcessSects.ModeAuto = false;
 		sectionControl.UModeWork = syncInfo.SectionsModeWork1;
-		// Complete and OnOff both enable the module and the flow display, while Drift leaves them
+		// MapFull and MapSections both enable the module and the flow display, while Map leaves them
 		// disabled.
 		switch(_BackInfoSect.BackInfoSect.VariModeWorkSystem)
 		{
-			case ModeWorkSystem.Complete:
+			case ModeWorkSystem.MapFull:
 				ConfigSettings.SecRgbNoPlay = true;
 				sectionControl.UEnableModulo = true;
 				break;
-			case ModeWorkSystem.OnOff:
+			case ModeWorkSystem.MapSections:
 				ConfigSettings.SecRgbNoPlay = true;
 				sectionControl.UEnableModulo = true;
 				break;
-			case ModeWorkSystem.Drift:
+			case ModeWorkSystem.Map:
 				break;
 		}
 		// The cut and consign panels swap their Tag values depending on which one is shown, so any
@@ -72,23 +72,23 @@ public sealed partial class MainForm
 		{
 			switch(syncInfo.ValvuleRegModeWork1)
 			{
-				case ValvuleRegModeWork.Debug:
+				case ValvuleRegModeWork.Manual:
 					cutPanel.Visible = true;
 					cutPanel.BringToFront();
 					cutPanel.Tag = "Opt082";
 					consignPanel.Tag = "Opt085";
 					break;
-				case ValvuleRegModeWork.Flow:
+				case ValvuleRegModeWork.Pit:
 					switch(_BackInfoSect.BackInfoSect.VariModeConsigna)
 					{
-						case ModeConsigna.SectionNormal:
+						case ModeConsigna.Manual:
 							consignPanel.Visible = true;
 							consignPanel.BringToFront();
 							cutPanel.Tag = "Opt085";
 							consignPanel.Tag = "Opt082";
 							ConfigSettings.SecRgbAutoActivate = _BackInfoShpApp.BackInfoShpApp.SectionOffWithFlowEnable;
 							break;
-						case ModeConsigna.PulseMeter:
+						case ModeConsigna.Map:
 							// The consigna panel appears only when a positive dosifier is in use
 							// and a job is open; otherwise no flow panel is shown, even though
 							// flowPicture still becomes visible below.
@@ -106,7 +106,7 @@ public sealed partial class MainForm
 		}
 		switch(syncInfo.SectionsModeWork1)
 		{
-			case SectionsModeWork.Project:
+			case SectionsModeWork.Virtual:
 				ConfigSettings.SecRgbPlayLinesEnable = true;
 				sectionControl.UCountSections = _BackInfoSect.BackInfoSect.SectionsCount;
 				AppState.UseManualSections = true;
@@ -114,7 +114,7 @@ public sealed partial class MainForm
 				_MachinesFP.MachineFP.SectionsToUse = true;
 				_MapJob.MapJob.ProcessSects.ModeAuto = true;
 				AppFlags.SecRgbAutoDeactivate = true;
-				// The special forced virtual mode shows Project to the rest of the job but drives
+				// The special forced virtual mode shows Virtual to the rest of the job but drives
 				// the module manually, with automatic processing turned off.
 				if(_BackInfoSect.BackInfoSect.ForceSectionVirtualSpecial)
 				{
@@ -162,7 +162,7 @@ public sealed partial class MainForm
 				AppFlags.SecRgbAutoDeactivate = true;
 				sectionControl.UEnableModulo = true;
 				break;
-			case SectionsModeWork.NoSections:
+			case SectionsModeWork.NoUse:
 				break;
 		}
 		ConfigSettings.UseVirtualAntenna = false;
@@ -199,7 +199,7 @@ public sealed partial class MainForm
 		{
 			AppFlags.SecRgbAutoDeactivate = false;
 		}
-		if(syncInfo.SectionsModeWork1 == SectionsModeWork.Project &&
+		if(syncInfo.SectionsModeWork1 == SectionsModeWork.Virtual &&
 			_BackInfoSect.BackInfoSect.ForceSectionVirtualSpecial)
 		{
 			AppFlags.SecRgbAutoDeactivate = false;
@@ -222,11 +222,11 @@ public sealed partial class MainForm
 		syncInfo.AnchoLaborSect5 = (ushort)(_BackInfoSect.BackInfoSect.SectionsLength[5]*100F);
 		syncInfo.AnchoLaborSect6 = (ushort)(_BackInfoSect.BackInfoSect.SectionsLength[6]*100F);
 		syncInfo.AnchoLaborSect7 = 0;
-		// Only Project, Manual and Auto use sections; in the other modes AnchoLabor keeps its
+		// Only Virtual, Manual and Auto use sections; in the other modes AnchoLabor keeps its
 		// previous value.
 		switch(sectionControl.UModeWork)
 		{
-			case SectionsModeWork.Project:
+			case SectionsModeWork.Virtual:
 				wf_useSecciones = true;
 				break;
 			case SectionsModeWork.Manual:
@@ -235,11 +235,11 @@ public sealed partial class MainForm
 			case SectionsModeWork.Auto:
 				wf_useSecciones = true;
 				break;
-			case SectionsModeWork.NoSections:
+			case SectionsModeWork.NoUse:
 				break;
-			case SectionsModeWork.AutoGPS:
+			case SectionsModeWork.TestOnOff:
 				break;
-			case SectionsModeWork.External:
+			case SectionsModeWork.Test3State:
 				break;
 		}
 		if(wf_useSecciones)

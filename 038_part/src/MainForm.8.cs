@@ -694,13 +694,13 @@ public sealed partial class MainForm : Form
 		_BackInfoSectSyncro260Fi.BackInfoSectSyncro260Fi backInfoSectSyncro260Fi = default(_BackInfoSectSyncro260Fi.BackInfoSectSyncro260Fi);
 		_BackInfoSectSyncro400Fi.BackInfoSectSyncro400Fi backInfoSectSyncro400Fi = default(_BackInfoSectSyncro400Fi.BackInfoSectSyncro400Fi);
 		_BackInfoSect.BackInfoSect.FirmwareModulePulve firmwareModulePulve = _BackInfoSect.BackInfoSect.FirmwareModulePulve1;
-		// FWMP_400 and FWMP_600 share one struct. Any other firmware leaves num at 0 and produces
+		// Version400 and Version600 share one struct. Any other firmware leaves num at 0 and produces
 		// an empty array.
-		if (firmwareModulePulve != _BackInfoSect.BackInfoSect.FirmwareModulePulve.FWMP_100)
+		if (firmwareModulePulve != _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version100)
 		{
-			if (firmwareModulePulve != _BackInfoSect.BackInfoSect.FirmwareModulePulve.FWMP_260)
+			if (firmwareModulePulve != _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version260)
 			{
-				if (firmwareModulePulve == _BackInfoSect.BackInfoSect.FirmwareModulePulve.FWMP_400 || firmwareModulePulve == _BackInfoSect.BackInfoSect.FirmwareModulePulve.FWMP_600)
+				if (firmwareModulePulve == _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version400 || firmwareModulePulve == _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version600)
 				{
 					backInfoSectSyncro400Fi.GetInfoFromRegistry();
 					num = Marshal.SizeOf((object)backInfoSectSyncro400Fi);
@@ -725,11 +725,11 @@ public sealed partial class MainForm : Form
 		try
 		{
 			firmwareModulePulve = _BackInfoSect.BackInfoSect.FirmwareModulePulve1;
-			if (firmwareModulePulve != _BackInfoSect.BackInfoSect.FirmwareModulePulve.FWMP_100)
+			if (firmwareModulePulve != _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version100)
 			{
-				if (firmwareModulePulve != _BackInfoSect.BackInfoSect.FirmwareModulePulve.FWMP_260)
+				if (firmwareModulePulve != _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version260)
 				{
-					if (firmwareModulePulve == _BackInfoSect.BackInfoSect.FirmwareModulePulve.FWMP_400 || firmwareModulePulve == _BackInfoSect.BackInfoSect.FirmwareModulePulve.FWMP_600)
+					if (firmwareModulePulve == _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version400 || firmwareModulePulve == _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version600)
 					{
 						Marshal.StructureToPtr((object)backInfoSectSyncro400Fi, intPtr, false);
 					}
@@ -882,7 +882,7 @@ public sealed partial class MainForm : Form
 	{
 		// There are three icons: automatic with the module reporting automatic or a comm failure,
 		// automatic with the module not reporting automatic, and manual.
-		if (syncInfo.ValvuleRegModeWork1 == _SectClassAux.ValvuleRegModeWork.Auto)
+		if (syncInfo.ValvuleRegModeWork1 == _SectClassAux.ValvuleRegModeWork.Pit)
 		{
 			if (sectionControl.InfoModule.ReguladoraAuto || sectionControl.StatusRs232.Fail)
 			{
@@ -922,13 +922,13 @@ public sealed partial class MainForm : Form
 
 	private void OnValveModeClick(object sender, MouseEventArgs e)
 	{
-		if (syncInfo.ValvuleRegModeWork1 == _SectClassAux.ValvuleRegModeWork.Auto)
+		if (syncInfo.ValvuleRegModeWork1 == _SectClassAux.ValvuleRegModeWork.Pit)
 		{
 			syncInfo.ValvuleRegModeWork1 = _SectClassAux.ValvuleRegModeWork.Manual;
 		}
 		else
 		{
-			syncInfo.ValvuleRegModeWork1 = _SectClassAux.ValvuleRegModeWork.Auto;
+			syncInfo.ValvuleRegModeWork1 = _SectClassAux.ValvuleRegModeWork.Pit;
 		}
 		UpdateValveIcon();
 		mc(false);
@@ -936,12 +936,12 @@ public sealed partial class MainForm : Form
 		// only the regulator mode. Any other firmware receives nothing.
 		switch (_BackInfoSect.BackInfoSect.FirmwareModulePulve1)
 		{
-			case _BackInfoSect.BackInfoSect.FirmwareModulePulve.FWMP_100:
-			case _BackInfoSect.BackInfoSect.FirmwareModulePulve.FWMP_260:
+			case _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version100:
+			case _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version260:
 				sectionControl.SendMsnSetModesWork(syncInfo.ValvuleRegModeWork1, syncInfo.SectionsModeWork1);
 				break;
-			case _BackInfoSect.BackInfoSect.FirmwareModulePulve.FWMP_400:
-			case _BackInfoSect.BackInfoSect.FirmwareModulePulve.FWMP_600:
+			case _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version400:
+			case _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version600:
 				sectionControl.SendMsnSetModesWorkRegulator(syncInfo.ValvuleRegModeWork1);
 				break;
 		}

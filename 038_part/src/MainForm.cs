@@ -374,15 +374,15 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			FileCheckState.af.pg = FileCheckState.pd();
 		}
 
-		// Without pf, a Headland section mode is kept as it is. Any other mode is forced to Auto
+		// Without pf, a Virtual section mode is kept as it is. Any other mode is forced to Auto
 		// with the normal general cut. For example, a stored Manual mode becomes Auto on start.
 		// ConfigSettings.cp is turned off in both cases.
 		if (FileCheckState.af.pf == false)
 		{
-			if (this.syncInfo.SectionsModeWork1 != _SectClassAux.SectionsModeWork.SectionsApplicationHeadland)
+			if (this.syncInfo.SectionsModeWork1 != _SectClassAux.SectionsModeWork.Virtual)
 			{
-				this.syncInfo.SectionsModeWork1 = _SectClassAux.SectionsModeWork.SectionsApplicationAuto;
-				this.syncInfo.CorteGeneralModeWork1 = _SectClassAux.CorteGeneralModeWork.CorteGeneralWorkNormal;
+				this.syncInfo.SectionsModeWork1 = _SectClassAux.SectionsModeWork.Auto;
+				this.syncInfo.CorteGeneralModeWork1 = _SectClassAux.CorteGeneralModeWork.NoUse;
 			}
 			ConfigSettings.cp = false;
 		}
@@ -391,8 +391,8 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		// and ConfigSettings.co is turned off, whatever the stored settings were.
 		if (FileCheckState.af.pg == false)
 		{
-			this.syncInfo.ValvuleRegModeWork1 = _SectClassAux.ValvuleRegModeWork.ValvuleRegModeAuto;
-			this.syncInfo.CaudalimetroModeWork1 = _SectClassAux.CaudalimetroModeWork.CaudalimetroModeWorkAuto;
+			this.syncInfo.ValvuleRegModeWork1 = _SectClassAux.ValvuleRegModeWork.Pit;
+			this.syncInfo.CaudalimetroModeWork1 = _SectClassAux.CaudalimetroModeWork.Std;
 			ConfigSettings.co = false;
 		}
 
