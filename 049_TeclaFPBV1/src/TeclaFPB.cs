@@ -88,7 +88,7 @@ namespace _TeclaFP_B_V1
             // Initialize the component.
             InitializeComponent();
 
-            string sDirectorio = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string sDirectorio = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
             this.sFile = sDirectorio + "\\Textos.txt";
             //heading
             ImPrimaria = new System.Drawing.Bitmap(this.Width, this.Height);
