@@ -5,21 +5,7 @@ public class TeclaFPTests
     [Fact]
     public void RaisesEvent3SecOnceAfterAHoldNotAfterAShortPress()
     {
-        var key = new _TeclaFP.TeclaFP();
-        int held = 0;
-        key.Event3Sec += (s, e) => held++;
-        key.TimerCurrent = 1000;
-        Ui.Press(key);
-        key.TimerCurrent = 2000;
-        Ui.Release(key);
-        key.TimerCurrent = 9000;
-        Assert.Equal(0, held);
-        Ui.Press(key);
-        key.TimerCurrent = 11000;
-        Assert.Equal(0, held);
-        key.TimerCurrent = 11500;
-        key.TimerCurrent = 11600;
-        Assert.Equal(1, held);
+        Assert.Equal(new[] { 0, 0, 1 }, Ui.Event3SecCounts(new _TeclaFP.TeclaFP()));
     }
 
     [Fact]

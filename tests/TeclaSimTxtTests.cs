@@ -6,20 +6,7 @@ public class TeclaSimTxtTests
     [Fact]
     public void RaisesEvent3SecOnceAfterAHoldNotAfterAShortPress()
     {
-        var key = new _TeclaSimTxt.TeclaSimTxt();
-        int held = 0;
-        key.Event3Sec += (s, e) => held++;
-        key.TimerCurrent = 1000;
-        Ui.Press(key);
-        Ui.Release(key);
-        key.TimerCurrent = 4000;
-        Assert.Equal(0, held);
-        Ui.Press(key);
-        key.TimerCurrent = 6000;
-        Assert.Equal(0, held);
-        key.TimerCurrent = 6500;
-        key.TimerCurrent = 6600;
-        Assert.Equal(1, held);
+        Assert.Equal(new[] { 0, 0, 1 }, Ui.Event3SecCounts(new _TeclaSimTxt.TeclaSimTxt()));
     }
 
     [Fact]

@@ -24,6 +24,29 @@ static class Ui
 
     public static void Release(Control c) { Call(c, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)); }
 
+    /// <summary>Event3Sec count of a key after a short press, part of a hold, and the rest of the hold
+    /// (ticks of the program's clock through TimerCurrent).</summary>
+    public static int[] Event3SecCounts(Control key)
+    {
+        int held = 0;
+        int[] seen = new int[3];
+        key.GetType().GetEvent("Event3Sec").AddEventHandler(key, new EventHandler((s, e) => held++));
+        PropertyInfo timer = key.GetType().GetProperty("TimerCurrent");
+        timer.SetValue(key, 1000);
+        Press(key);
+        timer.SetValue(key, 2000);
+        Release(key);
+        timer.SetValue(key, 9000);
+        seen[0] = held;
+        Press(key);
+        timer.SetValue(key, 11000);
+        seen[1] = held;
+        timer.SetValue(key, 11500);
+        timer.SetValue(key, 11600);
+        seen[2] = held;
+        return seen;
+    }
+
     public static T Get<T>(object o, string field)
     {
         for (Type t = o.GetType(); t != null; t = t.BaseType)
