@@ -196,7 +196,7 @@ namespace _Gps
                 return;
             NumberOfGpsUsed = sats;
             HorizontalDilutionPresicion = hdop.ToString("F1", CultureInfo.InvariantCulture);
-            TypeSignAvailable = quality < TypesFix.Length ? TypesFix[quality] : quality.ToString();
+            TypeSignAvailable = (quality >= 0 && quality < TypesFix.Length) ? TypesFix[quality] : quality.ToString();
             IsSignAvailable = (quality > 0) && (sats >= MinSatellitesForSign);
         }
 
