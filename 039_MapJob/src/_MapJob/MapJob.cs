@@ -9,7 +9,7 @@ using CMensajesFP;
 using _GarnoRa;
 using TypesPoint;
 using _OpenGL;
-using _CorVirPro;
+using SectionCorrector = _CorVirPro.CorVirPro;
 
 namespace _MapJob
 {
@@ -1374,6 +1374,7 @@ namespace _MapJob
                 {
                     m_FileName = file;
                     FileNameFullPath = PathProyect + "\\Obras\\" + m_FileName;
+                    Directory.CreateDirectory(PathProyect + "\\Obras");
 
                     if (File.Exists(FileNameFullPath + ".mbr2"))
                     {
