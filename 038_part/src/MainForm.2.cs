@@ -30,7 +30,7 @@ public sealed partial class MainForm:Form
     {
       lastValue = 0 ;
       if (_Gps.Gps.SimulatorEnable)
-            { UpdateGpsFromSimulator( ) ; }
+            { ReplaySimulatorAll() ; }
       else
             { ProcessGpsData( ) ; }
 
@@ -72,7 +72,7 @@ public sealed partial class MainForm:Form
           Img_1.Dispose() ; 
       }
 
-      if ((AppState.MapReady) && (consignaPanel.Visible))
+      if ((AppState.br) && (consignaPanel.Visible))
       {
 
         // When the map is tied to GPS, MaquinaShow flips on each pass, so the machine marker
@@ -104,7 +104,7 @@ public sealed partial class MainForm:Form
       // images and make a blink.
       isLoaded = !isLoaded ;
 
-      if (ConfigSettings.VirtualAntennaEnabled)
+      if (ConfigSettings.UseVirtualAntenna)
       {
           if (_VirtualAntenna.VirtualAntenna.Status.IsValid)
           {
@@ -149,7 +149,7 @@ public sealed partial class MainForm:Form
                           MarchaRController.PendingChangeVirtualToReference = false ;
                           sideIcon.Visible = false;
 
-                          if (SectionStatus.SectionsModeWork1 == SectionsModeWork.Auto)
+                          if (syncInfo.SectionsModeWork1 == SectionsModeWork.Auto)
                           {
                             MarchaRController.HeadlandState.Counter = 0;
                             MarchaRController.HeadlandState.TimeToChangeMode = _BackInfoSect.BackInfoSect.MarchaR.TimeModeManual * 2;   // Because its timer is 500ms
@@ -219,7 +219,7 @@ public sealed partial class MainForm:Form
                         MarchaRController.NormalMarchaState.Phase = MarchaRController.NormalMarchaState.NormalMarchaPhase.InvertAngle;
                         // Once the switch is done, Auto is applied again when it is already the
                         // current mode, rather than passing through a manual phase.
-                        if (SectionStatus.SectionsModeWork1 == SectionsModeWork.Auto)
+                        if (syncInfo.SectionsModeWork1 == SectionsModeWork.Auto)
                         {
                             SetModeSectionsWork(SectionsModeWork.Auto);
                         }
@@ -239,7 +239,7 @@ public sealed partial class MainForm:Form
           } 
       }
 
-      if (ConfigSettings.VirtualAntennaEnabled)
+      if (ConfigSettings.UseVirtualAntenna)
       {
         // Angular speed is computed only from a valid antenna. When the antenna is invalid the
         // speed is forced to zero, so the drawing code never uses a stale value.
@@ -279,8 +279,8 @@ public sealed partial class MainForm:Form
         ResourceLookup.GetString(-2042917047) + _MapJob.MapJob.DiscrPolygonAll.ToString() ;
         statusLabelOne.Text = ResourceLookup.GetString(-2042916996) + _MapJob.MapJob.CountPointMap().ToString();
         statusLabelThree.Text =ResourceLookup.GetString(-2042917009) + _BackInfoSect.BackInfoSect.Zoom.ToString("F2");
-        infoLabelTwo.Text =  ResourceLookup.GetString(-2042917244) + session.Rjs_A1.ToString();
-        infoLabelOne.Text = ResourceLookup.GetString(-2042917200) + session.Rjs_A2.ToString();
+        infoLabelTwo.Text =  ResourceLookup.GetString(-2042917244) + session.ChecksumErrors.ToString();
+        infoLabelOne.Text = ResourceLookup.GetString(-2042917200) + session.ReadErrors.ToString();
         infoLabelFive.Text= ResourceLookup.GetString(-2042917213) + _Gps.Gps.PointSpeedEdgeDelta.X.ToString("F2") ;
         infoLabelFour.Text = ResourceLookup.GetString(-2042917156) +_Gps.Gps.PointSpeedEdgeDelta.Y.ToString("F2");
       }
@@ -319,7 +319,7 @@ public sealed partial class MainForm:Form
       // otherwise from the map.
       if (_BackInfoSect.BackInfoSect.EnablePanelCorteVirtualInfoTest)
       {
-        if (ConfigSettings.VirtualAntennaEnabled)
+        if (ConfigSettings.UseVirtualAntenna)
               { valveLabel.Text = _VirtualAntenna.VirtualAntenna.SpeedAngular.ToString("F2");} 
         else
               { valveLabel.Text = _MapJob.MapJob.SpeedAngularFromMap.ToString("F2"); } 
@@ -431,7 +431,7 @@ public sealed partial class MainForm:Form
         // The perimeter is updated only above a speed of 1, so a stationary machine does not add
         // points.
         if (RunFlags.Speed > 1.0f) 
-              { perimeterArea.UpdateInfo(MessageCodes.RelativePosition, (double)MessageCodes.Heading) ; } 
+              { perimeterArea.UpdateInfo(MessageCodes.Position, (double)MessageCodes.Heading) ; } 
       }
 
       if (_BackInfoSect.BackInfoSect.TypeOfGuie == TypesPoint.TypeCuves.Headland)
@@ -468,7 +468,7 @@ public sealed partial class MainForm:Form
           // The width counts only the sections whose bit is set. For example, bits 0b101 with
           // lengths 2, 3 and 2 give a width of 4.0. Without bit mode, the full working width is
           // used.
-          if (AppState.SectionsByBits)
+          if (AppState.UseManualSections)
           {
             WidthToIgnore = 0.0f;
             for (int i = 0; i < _BackInfoSect.BackInfoSect.SectionsCount; i++)
@@ -486,7 +486,7 @@ public sealed partial class MainForm:Form
           if (WidthToIgnore< 0.1)
             { WidthToIgnore = 0.05f ;}
 
-          _MapCsv.MapCsv.AddLine(Long_G + "," + Lat_G + "," + startTime.ToString() + "," + RunFlags.Speed.ToString( "F0" ) + "," + WidthToIgnore.ToString( "F2" ) + "," + AppState.DosisReal.ToString("F1"));
+          _MapCsv.MapCsv.AddLine(Long_G + "," + Lat_G + "," + startTime.ToString() + "," + RunFlags.Speed.ToString( "F0" ) + "," + WidthToIgnore.ToString( "F2" ) + "," + AppState.LoteAppDosisGlobalM3Ha.ToString("F1"));
         }
       }
     }
@@ -537,21 +537,21 @@ public sealed partial class MainForm:Form
 
       // The GGA and GSA sentences flagged by the serial session are parsed here, and each flag is
       // cleared first so a sentence is handled only once.
-      if (session.ProccesGGA )
+      if (session.GgaReceived )
       {
-        session.ProccesGGA = false ;
-        _Gps.Gps.ProcessMsnGGA( session.GGA);
+        session.GgaReceived = false ;
+        _Gps.Gps.ProcessMsnGGA( session.GgaMessage);
       }
 
-      if(session.ProccesGSA)
+      if(session.GsaReceived)
       {
-        session.ProccesGSA = false;
-        _Gps.Gps.ProcessMsnGSA(session.GSA);
+        session.GsaReceived = false;
+        _Gps.Gps.ProcessMsnGSA(session.GsaMessage);
       }
 
       // The first time the map is ready while work is active, drawing switches to GPS reference
       // and the background is scheduled for redraw. After that, the flag blocks any repeat.
-      if ((AppState.MapReady) && (AppFlags.WorkActive) && (!_ShpApp.ShpApp.ToReferenceToGps))
+      if ((AppState.br) && (AppFlags.WorkActive) && (!_ShpApp.ShpApp.ToReferenceToGps))
       { 
         _ShpApp.ShpApp.ToReferenceToGps = true; 
         AppState.RefreshBackgroundPending = true;
@@ -564,7 +564,7 @@ public sealed partial class MainForm:Form
       AppState.DrawEnabled = false;
       if ((isAutoRefresh) && (AppState.IsJobOpen))
       {
-        if (ConfigSettings.VirtualAntennaEnabled)
+        if (ConfigSettings.UseVirtualAntenna)
         {
                if (_VirtualAntenna.VirtualAntenna.Status.IsValid)
                { AppState.DrawEnabled = true ;
@@ -622,7 +622,7 @@ public sealed partial class MainForm:Form
         this.infoLabelThree.Text = "N/SS";
       }
 
-      if ((AppState.IsJobOpen) && (AppFlags.MappingActive))
+      if ((AppState.IsJobOpen) && (AppFlags.LClFPAut))
       {
         _MapJob.MapJob.UpdateDiscriminate();
       }
@@ -665,9 +665,9 @@ public sealed partial class MainForm:Form
       TankAlarms.LevelCritical = false;
       if (AppFlags.WorkActive)
       {
-        if ((ConfigSettings.ModeSyncro) || (masterFlowPort.EnableUseFlow) )
+        if ((ConfigSettings.SecRgbNoPlay) || (masterFlowPort.EnableUseFlow) )
         {
-          if (RegulationState.CheckTolerance)
+          if (RegulationAlarms.ToleranceEnabled)
           {
             if((sectionControl.InfoModule.ReguladoraAuto) ||(masterFlowPort.EnableUseFlow))
             {
@@ -675,7 +675,7 @@ public sealed partial class MainForm:Form
               {
                 // The error is relative to the target. A target of 100 and a real dose of 88 gives
                 // 12 percent, which sounds the alarm when the tolerance is 10.
-                float p3 =System.Math.Abs(AppState.DosisTarget - AppState.DosisReal);
+                float p3 =System.Math.Abs(AppState.DosisTarget - AppState.LoteAppDosisGlobalM3Ha);
                 p3 = p3 / AppState.DosisTarget * 100 ;
                 if(p3 >_BackInfoSect.BackInfoSect.RegPorcentToleranceRegulation)
                 {
@@ -686,13 +686,13 @@ public sealed partial class MainForm:Form
             }          
           }
           
-          if (TankAlarms.Armed)
+          if (TankAlarms.MinimumLevelEnabled)
           {
               // The low level is compared with the configured minimum, while below 10 counts as
               // critical.
-              if (SectionStatus.LevelTank < _BackInfoSect.BackInfoSect.RegLevelMinimumTank)
+              if (syncInfo.LevelTank < _BackInfoSect.BackInfoSect.RegLevelMinimumTank)
                 { TankAlarms.LevelLow = true;}
-              if (SectionStatus.LevelTank < 10)
+              if (syncInfo.LevelTank < 10)
                 { TankAlarms.LevelCritical = true; }
           }
 
@@ -758,11 +758,11 @@ public sealed partial class MainForm:Form
 
       // If reference distance is lost or map capacity is reached, mapping and work stop and a save
       // is queued. isCalibrated and isConnected latch so each message appears only once.
-      if ((AppState.IsJobOpen) && (AppFlags.MappingActive))
+      if ((AppState.IsJobOpen) && (AppFlags.LClFPAut))
       {
         if ((!_Gps.Gps.ReferenceDistanceOk) && (!isCalibrated))
         {
-          AppFlags.MappingActive = false;
+          AppFlags.LClFPAut = false;
           AppFlags.WorkActive = false;
           AppState.SavePending = true;
           _MapJob.MapJob.PlayMapeo = false;
@@ -774,7 +774,7 @@ public sealed partial class MainForm:Form
         if ((_MapJob.MapJob.LimitCapacityReached) && (!isConnected))
         {
           AppFlags.WorkActive = false;
-          AppFlags.MappingActive = false;
+          AppFlags.LClFPAut = false;
           AppState.SavePending = true;
           _MapJob.MapJob.PlayMapeo = false;
           _Gps.Gps.PlayMapeo = false;
@@ -872,7 +872,7 @@ public sealed partial class MainForm:Form
       // The section message sent to the module depends on its work mode. NoUse sends only when
       // sync mode is on, Manual reads the manual section keys, and Auto takes the sections
       // from the map.
-      if (AppFlags.MappingActive)
+      if (AppFlags.LClFPAut)
             { UpdatePlayState() ;}
 
       if (sectionControl.UEnableModulo)
@@ -880,7 +880,7 @@ public sealed partial class MainForm:Form
         switch (sectionControl.UModeWork)
         {
           case SectionsModeWork.NoUse:
-            if (ConfigSettings.ModeSyncro)
+            if (ConfigSettings.SecRgbNoPlay)
                   { sectionControl.SendMsnToSyncroManual(AppFlags.WorkActive,AppState.SyncFlagOne,AppState.SyncFlagTwo,RunFlags.Speed,AppState.DosisTarget);}
             break;
             
@@ -894,7 +894,7 @@ public sealed partial class MainForm:Form
 
             // When the target dose is below 0.1 and zero dose closes sections, an all-zero section
             // set is sent and the section bits are cleared instead of the map's active set.
-            if((AppState.DosisTarget < 0.1 ) && (ConfigSettings.ZeroDoseClosesSections))
+            if((AppState.DosisTarget < 0.1 ) && (ConfigSettings.SecRgbAutoActivate))
             {
               sectionControl.SendMsnToSyncroAuto(AppFlags.WorkActive,AppState.SyncFlagOne,AppState.SyncFlagTwo,RunFlags.Speed,AppState.DosisTarget,_MapJob.MapJob.GetSectionsActiveAllZero());
               AppState.SectionsBits =  0;
@@ -936,7 +936,7 @@ public sealed partial class MainForm:Form
       {
           // Even without the module, Virtual still produces section bits and
           // messages, so painting and logging keep working.
-          if (SectionStatus.SectionsModeWork1 == SectionsModeWork.Virtual)
+          if (syncInfo.SectionsModeWork1 == SectionsModeWork.Virtual)
           {
             if (_BackInfoSect.BackInfoSect.ForceSectionVirtualSpecial)
             {
@@ -977,7 +977,7 @@ public sealed partial class MainForm:Form
 
       if (AppState.DrawEnabled)
       {
-        if (ConfigSettings.VirtualAntennaEnabled) 
+        if (ConfigSettings.UseVirtualAntenna) 
               { _MapJob.MapJob.UpdateSpeeds(RunFlags.Speed, _VirtualAntenna.VirtualAntenna.SpeedAngular,_VirtualAntenna.VirtualAntenna.ResuAzimutRad); }
         else 
               { _MapJob.MapJob.UpdateSpeeds(RunFlags.Speed, _VirtualAntenna.VirtualAntenna.SpeedAngular,MessageCodes.Heading); }
@@ -985,13 +985,13 @@ public sealed partial class MainForm:Form
         
         // In bit mode only the active sections are painted. Otherwise 65535, with all sixteen low
         // bits set, paints every section.
-        if (AppState.SectionsByBits)  
+        if (AppState.UseManualSections)  
               { _MapJob.MapJob.ProcessSects.UpdateSectionsPaint((int)AppState.SectionsBits); }
         else  
               { _MapJob.MapJob.ProcessSects.UpdateSectionsPaint(65535); } 
 
-        _MapJob.MapJob.PointCurrentRelative = MessageCodes.RelativePosition ;
-        _Curvas.CurvaClass.PointCurrentRelative = MessageCodes.RelativePosition ;
+        _MapJob.MapJob.PointCurrentRelative = MessageCodes.Position ;
+        _Curvas.CurvaClass.PointCurrentRelative = MessageCodes.Position ;
         _Curvas.CurvaClass.Grados = (double)MessageCodes.Heading ;
 
         _Curvas.CurvaClass.CheckChangeSegemntAndThreeParallel() ;
@@ -1014,8 +1014,8 @@ public sealed partial class MainForm:Form
           // the map is not drawn.
           _Malla.Malla.Draw() ;
           
-          if (ConfigSettings.VirtualAntennaEnabled) 
-                { _MapJob.MapJob.DrawAllPolygones(MessageCodes.VirtualHeading); }
+          if (ConfigSettings.UseVirtualAntenna) 
+                { _MapJob.MapJob.DrawAllPolygones(MessageCodes.HeadingSection); }
           else  
                 { _MapJob.MapJob.DrawAllPolygones(MessageCodes.Heading); }
 
@@ -1028,7 +1028,7 @@ public sealed partial class MainForm:Form
 
       }
       
-      _MachinesFP.MachineFP.DrawMachine(MessageCodes.RelativePosition.X, MessageCodes.RelativePosition.Y,MessageCodes.VirtualHeading, MessageCodes.Heading);
+      _MachinesFP.MachineFP.DrawMachine(MessageCodes.Position.X, MessageCodes.Position.Y,MessageCodes.HeadingSection, MessageCodes.Heading);
       _OpenGL.OpenGl.CloseModelView();
       this.Refresh();
     }
@@ -1054,7 +1054,7 @@ public sealed partial class MainForm:Form
         _BackInfoSect.BackInfoSect.FirmwareModulePulve1 = GetFirmwareModule();
         _BackInfoSect.BackInfoSect.SaveToRegistry();
       }
-      sectionControl.FirmwareModule = _BackInfoSect.BackInfoSect.FirmwareModulePulve1;
+      sectionControl.FirmwareModule = (_ControlCorteSections.ControlCorteSections.FirmwareModulePulve)_BackInfoSect.BackInfoSect.FirmwareModulePulve1;
 
       if (ModuleSearch.SearchModuleCodeFind)
       {
@@ -1083,7 +1083,7 @@ public sealed partial class MainForm:Form
       HandleAutoMode();
     }
 
-    if ((AppState.ValveIconPending) && (ConfigSettings.ModeSyncro))
+    if ((AppState.ValveIconPending) && (ConfigSettings.SecRgbNoPlay))
     {
       AppState.ValveIconPending = false;
       UpdateValveIcon();

@@ -1,6 +1,6 @@
 /*
  * Works out the spraying module's firmware level and turns automatic recording of the worked area
- * on or off. AppFlags.LClFPAut holds whether automatic mode is on, and AppFlags.LClFPGps holds
+ * on or off. AppFlags.LClFPAut holds whether automatic mode is on, and AppFlags.WorkActive holds
  * whether recording is running. StartPlayback and StopPlayback set the PlayMapeo flags on MapJob
  * and Gps together, so those two never disagree. OnRefreshTick switches the mode, UpdatePlayState
  * starts or stops recording from the section, speed and GPS checks, and UpdateBackImage shows the
@@ -94,13 +94,13 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 
     #region "Auxiliares"
     /// <summary>
-    /// Restarts the elapsedTicks time base and marks recording as running in LClFPGps, MapJob and
+    /// Restarts the elapsedTicks time base and marks recording as running in WorkActive, MapJob and
     /// Gps.
     /// </summary>
     private void StartPlayback()
     {
         elapsedTicks = System.Environment.TickCount;
-        AppFlags.LClFPGps = true;
+        AppFlags.WorkActive = true;
         _MapJob.MapJob.PlayMapeo = true;
         _Gps.Gps.PlayMapeo = true;
         AppState.ModeActivate = true;
@@ -111,9 +111,9 @@ public sealed partial class MainForm : System.Windows.Forms.Form
     /// </summary>
     private void StopPlayback()
     {
-        if (AppFlags.LClFPGps)
+        if (AppFlags.WorkActive)
         {
-            AppFlags.LClFPGps = false;
+            AppFlags.WorkActive = false;
             AppState.ModeSave = true;
         }
         _MapJob.MapJob.PlayMapeo = false;
@@ -150,10 +150,10 @@ public sealed partial class MainForm : System.Windows.Forms.Form
             refreshTimer.Enabled = false;
             // The fourth argument is true when sectionControl reports the module as not enabled.
             AppFlags.LClFPAut = ValidateOperation(false, false, true, !(sectionControl.UEnableModulo), true, true);
-            // If validation passes while LFlTmpCoSe is false, the user is asked whether to open a
+            // If validation passes while IsJobOpen is false, the user is asked whether to open a
             // new job. Yes creates it under the next free name and clears isCalibrated and
             // isConnected; no cancels automatic mode.
-            if ((AppFlags.LClFPAut) && (AppState.LFlTmpCoSe == false))
+            if ((AppFlags.LClFPAut) && (AppState.IsJobOpen == false))
             {
                 if (messageBox.MostrarSiNo(_BackInfoSect.BackInfoSect.Idioma, 16, 24) == true)
                 {
@@ -177,7 +177,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
     }
     /// <summary>
     /// Each call toggles the mode: if automatic mode is on it is switched off and the method
-    /// returns early, so Iconitos runs only after HandleAutoMode.
+    /// returns early, so UpdateBackImage runs only after HandleAutoMode.
     /// </summary>
     private void OnRefreshTick(object sender, EventArgs e)
     {
@@ -190,7 +190,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
         {
             HandleAutoMode();
         }
-        MarchaRController.Iconitos();
+        UpdateBackImage();
     }
     #endregion
 
@@ -214,7 +214,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
         else
         {
             //Por GPS
-            if (AppState.LFlTmpCoSe == false)
+            if (AppState.IsJobOpen == false)
             {
                 simpleKeyNine.ImageBack0 = ButtonImages.ImgU1l22();
             }
@@ -222,12 +222,12 @@ public sealed partial class MainForm : System.Windows.Forms.Form
             {
                 // With LClFPSt and automatic mode both on, ImgU2l22 shows while recording and
                 // ImgU3l22 shows while not recording. When LClFPSt is clear, the image follows
-                // LClFPGps alone.
+                // WorkActive alone.
                 if (AppFlags.LClFPSt)
                 {
                     if (AppFlags.LClFPAut)
                     {
-                        if (AppFlags.LClFPGps)
+                        if (AppFlags.WorkActive)
                         {
                             simpleKeyNine.ImageBack0 = ButtonImages.ImgU2l22();
                         }
@@ -243,7 +243,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
                 }
                 else
                 {
-                    if (AppFlags.LClFPGps)
+                    if (AppFlags.WorkActive)
                     {
                         simpleKeyNine.ImageBack0 = ButtonImages.ImgU2l22();
                     }
@@ -299,7 +299,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
         {
             AppFlags.LClFPSt = true;
             // LFlGo notes that GPS is OK and LFlTM2 that it is not.
-            if (RunFlags.LFlGPSOk) { LFlGo = true; } else { LFlTM2 = true; }
+            if (RunFlags.IsMoving) { LFlGo = true; } else { LFlTM2 = true; }
         }
         //------------------------------------------------
         bool LFlRa = false;
@@ -309,7 +309,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
         }
         if (AppFlags.LClFPSt)
         {
-            if (AppFlags.LClFPGps)
+            if (AppFlags.WorkActive)
             {
                 bool LFlCond = false;
                 // While recording, any one of these stops it: no active section under LClPress,

@@ -26,13 +26,13 @@ public sealed partial class MainForm : Form
 {
 	private void ProcessGpsData()
 	{
-		if (session.FlagMsnRmcAvailable && Gps.IsSignAvailable)
+		if (session.RmcReceived && Gps.IsSignAvailable)
 		{
 			// The flag is cleared before processing, so each RMC sentence is handled once even if
 			// a later check returns early.
-			session.FlagMsnRmcAvailable = false;
+			session.RmcReceived = false;
 
-			Gps.ProcessMsnRMC(session.MsnRMCString);
+			Gps.ProcessMsnRMC(session.RmcMessage);
 
 			CPointF pg = Gps.PointCurrentUtmRelativeFiltered;
 
@@ -42,43 +42,43 @@ public sealed partial class MainForm : Form
 			if (float.IsNaN(pg.Y) || float.IsInfinity(pg.Y)) return;
 
 			MessageCodes.PointOrigen = pg;
-			MessageCodes.PointCentral = pg;
+			MessageCodes.Position = pg;
 
-			if (ConfigSettings.UseAntennaVirtual)
+			if (ConfigSettings.UseVirtualAntenna)
 			{
-				// If the antenna result is invalid or non-finite, PointOrigen and PointCentral
+				// If the antenna result is invalid or non-finite, PointOrigen and Position
 				// already hold the raw fix, but the headings below are not updated.
-				VirtualAntenna.UpdatePoint(MessageCodes.PointOrigen, RunFlags.AntennaOffsetMts);
+				VirtualAntenna.UpdatePoint(MessageCodes.PointOrigen, RunFlags.IsMoving);
 				if (VirtualAntenna.Status.IsValid == false) return;
 
 				if (float.IsNaN(VirtualAntenna.ResuPoint.X) || float.IsInfinity(VirtualAntenna.ResuPoint.X)) return;
 				if (float.IsNaN(VirtualAntenna.ResuPoint.Y) || float.IsInfinity(VirtualAntenna.ResuPoint.Y)) return;
 
 				MessageCodes.PointAntenne = VirtualAntenna.ResuPoint;
-				MessageCodes.PointCentral = VirtualAntenna.ResuPoint;
+				MessageCodes.Position = VirtualAntenna.ResuPoint;
 			}
 
-			MessageCodes.HeadingMaquina = Gps.GetHeadingDegrees();
+			MessageCodes.Heading = Gps.GetHeadingDegrees();
 			MessageCodes.HeadingSection = Gps.GetHeadingDegrees();
 
-			if (ConfigSettings.UseAntennaVirtual && VirtualAntenna.Status.IsValid)
+			if (ConfigSettings.UseVirtualAntenna && VirtualAntenna.Status.IsValid)
 			{
 				// A difference over 120 degrees means the GPS heading runs opposite the antenna
 				// azimuth. For example, 10° against 185° gives 175°, so the machine heading is
 				// inverted.
 				float ud = GeometryGua.Angle.GetDeltaDegreed360FromTwoAngleAbs(Gps.GetHeadingDegrees(), VirtualAntenna.ResuAzimutGrade);
 				if (ud > 120)
-					MessageCodes.HeadingMaquina = GeometryGua.Angle.InvertAngle360(Gps.GetHeadingDegrees());
+					MessageCodes.Heading = GeometryGua.Angle.InvertAngle360(Gps.GetHeadingDegrees());
 
 				MessageCodes.HeadingSection = VirtualAntenna.ResuAzimutGrade;
 			}
 		}
 
 		// Only reached when the RMC branch did not return early.
-		if (session.FlagMsnVtgAvailable)
+		if (session.AuxReceived)
 		{
-			session.FlagMsnVtgAvailable = false;
-			Gps.ProcessMsnVTG(session.MsnVTGString);
+			session.AuxReceived = false;
+			Gps.ProcessMsnVTG(session.AuxMessage);
 		}
 
 	}
@@ -110,8 +110,8 @@ public sealed partial class MainForm : Form
 
 	private void UpdateDisplays(bool ud)
 	{
-		session.FlagEnableImgSix = session.FlagGpsReceived;
-		session.FlagGpsReceived = false;
+		session.FlagEnableImgSix = session.DataReceived;
+		session.DataReceived = false;
 
 		keyPadA.SelectImage = session.FlagEnableImgSix;
 
@@ -144,9 +144,9 @@ public sealed partial class MainForm : Form
 		{
 			case 0:
 				if (false == frontKeyPad.ModoDisplay)
-					frontKeyPad.UpdateDato(0, RunFlags.Velocity.ToString("f2"), "");
+					frontKeyPad.UpdateDato(0, RunFlags.Speed.ToString("f2"), "");
 				else
-					frontKeyPad.UpdateDato(0, RunFlags.Velocity.ToString("f2"), "Vel km/h");
+					frontKeyPad.UpdateDato(0, RunFlags.Speed.ToString("f2"), "Vel km/h");
 				break;
 
 			case 1:
@@ -205,7 +205,7 @@ public sealed partial class MainForm : Form
 
 				// Sources in priority order are sync, then master, then area times the manual dose
 				// divided by 1000. For example, 2 ha at 150 gives 0.3.
-				if (ConfigSettings.FlagUseSync)
+				if (ConfigSettings.SecRgbNoPlay)
 					infoFile.MainInfoRenlarel.LoteMap.Fertilizante = sectionControl.InfoMain.Tn;
 
 				else if (masterFlowPort.EnableUseMaster)
@@ -235,9 +235,9 @@ public sealed partial class MainForm : Form
 			case 0:
 				AppState.LoteAppDosisGlobalM3Ha = 0;
 				// At speeds of 0.1 or below, the global dose stays 0.
-				if (RunFlags.Velocity > 0.1)
+				if (RunFlags.Speed > 0.1)
 				{
-					if (ConfigSettings.FlagUseSync)
+					if (ConfigSettings.SecRgbNoPlay)
 					{
 						AppState.LoteAppDosisGlobalM3Ha = sectionControl.InfoModule.LxHa;
 						// "XX" is shown when the section control serial link reports failure.
@@ -253,7 +253,7 @@ public sealed partial class MainForm : Form
 					}
 					else
 					{
-						AppState.LoteAppDosisGlobalM3Ha = AppState.LoteAppDosisManualM3Ha;
+						AppState.LoteAppDosisGlobalM3Ha = infoFile.MainInfoRenlarel.LoteMap.DosisManual;
 						temp = AppState.LoteAppDosisGlobalM3Ha.ToString("f1");
 					}
 				}
@@ -266,7 +266,7 @@ public sealed partial class MainForm : Form
 				break;
 
 			case 1:
-				menuKeyFour.UpdateDato(1, AppState.LoteAppDosisManualM3Ha.ToString("f1"));
+				menuKeyFour.UpdateDato(1, infoFile.MainInfoRenlarel.LoteMap.DosisManual.ToString("f1"));
 				break;
 		}
 	}

@@ -35,9 +35,9 @@ public sealed partial class MainForm : System.Windows.Forms.Form {
         this.driftObjectsView.UpdateValue(_BackInfoSect.BackInfoSect.DriftObjects.ValueInc);
         // The three warning texts are fetched by index from the language string table, so they
         // follow the selected language each time this runs.
-        WarningMessages.FirstText = _GetStringIdiomaLight.GetStringIdiomaLight.GetString(400);
-        WarningMessages.SecondText = _GetStringIdiomaLight.GetStringIdiomaLight.GetString(401);
-        WarningMessages.ThirdText = _GetStringIdiomaLight.GetStringIdiomaLight.GetString(420);
+        WarningMessages.ToleranceText = _GetStringIdiomaLight.GetStringIdiomaLight.GetString(400);
+        WarningMessages.LevelLowText = _GetStringIdiomaLight.GetStringIdiomaLight.GetString(401);
+        WarningMessages.ModuleFailText = _GetStringIdiomaLight.GetStringIdiomaLight.GetString(420);
         // Zoom is held between 46 and 80. Anything below 46 is raised to 46.8, while a value such
         // as 46.5 stays as it is. The clamped value is written back to the store, so the scales
         // below and any later save see it.

@@ -85,7 +85,7 @@ public sealed partial class MainForm
 							// The consigna panel appears only when a positive dosifier is in use
 							// and a job is open; otherwise no flow panel is shown, even though
 							// flowPicture still becomes visible below.
-							if(AppState.UseDosificadorPositivo && AppState.IsWorkOpen)
+							if(AppState.UseDosificadorPositivo && AppState.IsJobOpen)
 							{
 								consignaPanel.Visible = true;
 								consignaPanel.BringToFront();
@@ -395,7 +395,7 @@ public sealed partial class MainForm
 	/// </summary>
 	private void SaveAndExit(object sender, EventArgs e)
 	{
-		if(AppState.IsWorkOpen)
+		if(AppState.IsJobOpen)
 		{
 			_MapJob.MapJob.SaveListsToFileV1(true);
 			infoFile.MainInfoRenlarel.Varios.CorrectionAcum = _Gps.Gps.CorrectionAcum;
@@ -417,7 +417,7 @@ public sealed partial class MainForm
 		// The flag is added and written to the job file only when ValidateOperation passes.
 		if(ValidateOperation(false, false, false, true, !ConfigSettings.UseVirtualAntenna, true))
 		{
-			_Banderas.Bandera.SumarBandera(MessageCodes.MsnSent);
+			_Banderas.Bandera.SumarBandera(MessageCodes.Position);
 			_Banderas.Bandera.SaveToFile1(_BackInfoSect.BackInfoSect.FileToJob);
 		}
 	}
@@ -470,7 +470,7 @@ public sealed partial class MainForm
 		// closing.
 		if(e.X > 20 && e.X < 40 && e.Y > 0 && e.Y < 20)
 		{
-			if(AppState.IsWorkOpen)
+			if(AppState.IsJobOpen)
 			{
 				_MapJob.MapJob.SaveListsToFileV1(true);
 				infoFile.MainInfoRenlarel.Varios.CorrectionAcum = _Gps.Gps.CorrectionAcum;
@@ -531,13 +531,13 @@ public sealed partial class MainForm
 					if(!_Curvas.CurvaClass.IsProcessCurve)
 					{
 						guideCurveKey.Visible = true;
-						_Curvas.CurvaClass.ProcessTypePoint(MessageCodes.CurrentPoint, TypePointCuves.StartCurve, TypeReferToGenerateCurve.REFER_IS_DEL_FULL_WITTH);
+						_Curvas.CurvaClass.ProcessTypePoint(MessageCodes.Position, TypePointCuves.StartCurve, TypeReferToGenerateCurve.REFER_IS_DEL_FULL_WITTH);
 						//Generar el punto 1
 					}
 					else
 					{
 						guideCurveKey.Visible = false;
-						_Curvas.CurvaClass.ProcessTypePoint(MessageCodes.CurrentPoint, TypePointCuves.EndCurve, TypeReferToGenerateCurve.REFER_IS_DEL_FULL_WITTH);
+						_Curvas.CurvaClass.ProcessTypePoint(MessageCodes.Position, TypePointCuves.EndCurve, TypeReferToGenerateCurve.REFER_IS_DEL_FULL_WITTH);
 						//Toma el punto 2
 					}
 					break;
@@ -545,12 +545,12 @@ public sealed partial class MainForm
 					if(!_Curvas.CurvaClass.IsProcessLine)
 					{
 						guideCurveKey.Visible = true;
-						_Curvas.CurvaClass.ProcessTypePoint(MessageCodes.CurrentPoint, TypePointCuves.StartLine, TypeReferToGenerateCurve.REFER_IS_DEL_FULL_WITTH);
+						_Curvas.CurvaClass.ProcessTypePoint(MessageCodes.Position, TypePointCuves.StartLine, TypeReferToGenerateCurve.REFER_IS_DEL_FULL_WITTH);
 						//toma el punto A
 					}
 					else
 					{
-						_Curvas.CurvaClass.ProcessTypePoint(MessageCodes.CurrentPoint, TypePointCuves.EndLine, TypeReferToGenerateCurve.REFER_IS_DEL_FULL_WITTH);
+						_Curvas.CurvaClass.ProcessTypePoint(MessageCodes.Position, TypePointCuves.EndLine, TypeReferToGenerateCurve.REFER_IS_DEL_FULL_WITTH);
 						guideCurveKey.Visible = false;
 						//Toma el Punto B
 					}
@@ -646,7 +646,7 @@ public sealed partial class MainForm
 	/// </summary>
 	private void OpenConfiguration(object sender, EventArgs e)
 	{
-		if(!AppFlags.IsMapeo)
+		if(!AppFlags.LClFPAut)
 		{
 			SetSerialPortsOpen(false);
 			_BackInfoSect.BackInfoSect.SaveToRegistry();
@@ -658,7 +658,7 @@ public sealed partial class MainForm
 			syncInfo.GetInfoFromRegistry();
 			ResetSectionsState();
 			ApplyConfiguration();
-			if(AppState.IsWorkOpen)
+			if(AppState.IsJobOpen)
 			{
 				LoadWorkFromFile(_BackInfoSect.BackInfoSect.FileToJob, false, false);
 			}
@@ -845,7 +845,7 @@ public sealed partial class MainForm
 		}
 		_MapJob.MapJob.PlayMapeo = false;
 		AppFlags.IsMapeando = false;
-		AppFlags.IsMapeo = false;
+		AppFlags.LClFPAut = false;
 		AppState.RefreshMainPanel = true;
 	}
 	
@@ -870,12 +870,12 @@ public sealed partial class MainForm
 	private void CloseMainSession()
 	{
 		AppFlags.IsMapeando = false;
-		AppFlags.IsMapeo = false;
+		AppFlags.LClFPAut = false;
 		_BackInfoSect.BackInfoSect.SaveToRegistry();
 		syncInfo.SaveToRegistry();
-		if(AppState.IsWorkOpen)
+		if(AppState.IsJobOpen)
 		{
-			AppState.IsWorkOpen = false;
+			AppState.IsJobOpen = false;
 			_Gps.Gps.ReferenceActive = false;
 			_MapJob.MapJob.CloseMap();
 			infoFile.MainInfoRenlarel.Varios.CorrectionAcum = _Gps.Gps.CorrectionAcum;

@@ -23,7 +23,7 @@ public sealed partial class MainForm : Form
 		// The && chain short-circuits, so ValidateOperation and its message boxes run only for
 		// taps inside the rectangle. Comm and session checks are skipped according to the module
 		// and ConfigSettings state.
-		if (e.X > area.X && e.X < area.X + area.Width && e.Y > area.Y && e.Y < area.Y + area.Height && ValidateOperation(false, false, false, !sectionControl.UEnableModulo, !ConfigSettings.cs, true))
+		if (e.X > area.X && e.X < area.X + area.Width && e.Y > area.Y && e.Y < area.Y + area.Height && ValidateOperation(false, false, false, !sectionControl.UEnableModulo, !ConfigSettings.UseVirtualAntenna, true))
 		{
 			if (_BackInfoSect.BackInfoSect.TypeOfGuie == TypesPoint.TypeCuves.CreateAB)
 			{
@@ -93,15 +93,15 @@ public sealed partial class MainForm : Form
 	{
 		// This is the flag OnExternStopEnabled requires before calling ApplyManualStop. While it
 		// is set, the job dialog is refused with a message.
-		if (AppFlags.fi)
+		if (AppFlags.LClFPAut)
 		{
 			messageBox.MostrarOK(_BackInfoSect.BackInfoSect.Idioma, 16, 59);
 			return;
 		}
 		// Captured before the dialog runs, so the Current branches below act on whether a job was
 		// loaded when the dialog opened.
-		bool workLoaded = AppState.bq;
-		bool workLoadedForApp = AppState.bq;
+		bool workLoaded = AppState.IsJobOpen;
+		bool workLoadedForApp = AppState.IsJobOpen;
 		isAutoRefresh = false;
 		jobMode = 2;
 		// The serial ports stay closed and the session closed while jobs are being switched; both
@@ -153,9 +153,9 @@ public sealed partial class MainForm : Form
 				}
 				break;
 		}
-		_MapJob.MapJob.PointCurrentRelative = MessageCodes.gb;
-		_Curvas.CurvaClass.PointCurrentRelative = MessageCodes.gb;
-		_Curvas.CurvaClass.Grados = MessageCodes.gc;
+		_MapJob.MapJob.PointCurrentRelative = MessageCodes.Position;
+		_Curvas.CurvaClass.PointCurrentRelative = MessageCodes.Position;
+		_Curvas.CurvaClass.Grados = MessageCodes.Heading;
 		if (rangeResult == _GestionWorksSectEx.GestionMapStates.Open)
 		{
 			infoFile.SetNameRange(rangeItem);
@@ -177,18 +177,18 @@ public sealed partial class MainForm : Form
 			_ShpApp.ShpApp.LoadListsFromFile(_BackInfoSect.BackInfoSect.MapAppFile, true, _Gps.Gps.PointReferenceGrade);
 		}
 		_BackInfoShpApp.BackInfoShpApp.GetInfoFromRegistry();
-		backgroundKey.ImageBack0 = ButtonImages.dx();
+		backgroundKey.ImageBack0 = ButtonImages.GetNatural();
 		// The GPS icon reflects whether the app map is drawn referenced to GPS after the loads
 		// above.
 		if (_ShpApp.ShpApp.ToReferenceToGps)
 		{
-			gpsIcon.Image = ButtonImages.em();
+			gpsIcon.Image = ButtonImages.IndeCentroPasada();
 		}
 		else
 		{
-			gpsIcon.Image = ButtonImages.el();
+			gpsIcon.Image = ButtonImages.IndeGpsAntena();
 		}
-		AppState.bw = true;
+		AppState.RefreshBackgroundPending = true;
 		ResetSectionsState();
 		SetSerialPortsOpen(true);
 	}
@@ -208,7 +208,7 @@ public sealed partial class MainForm : Form
 		_MapJob.MapJob.CreateNewWork(_BackInfoSect.BackInfoSect.FileToJob, _Gps.Gps.PointReferenceGrade);
 		_Curvas.CurvaClass.CreateNewWork(_BackInfoSect.BackInfoSect.FileToJob);
 		_Banderas.Bandera.CreateNewWork(_BackInfoSect.BackInfoSect.FileToJob);
-		_Malla.Malla.CheckPoint(MessageCodes.fz, true);
+		_Malla.Malla.CheckPoint(MessageCodes.Position, true);
 		_MapCsv.MapCsv.CreateNewWork(_BackInfoSect.BackInfoSect.FileToJob);
 		// Two fixed header lines are written to the job's CSV before any data rows.
 		_MapCsv.MapCsv.AddLine(ResourceLookup.fv(-2042916820));
@@ -249,7 +249,7 @@ public sealed partial class MainForm : Form
 		}
 		_MapJob.MapJob.ListPointsHead.Clear();
 		// Sets the flag whose absence makes ValidateOperation report that no job is loaded.
-		AppState.bq = true;
+		AppState.IsJobOpen = true;
 		_VirtualAntenna.VirtualAntenna.ResetVirtualAntenna();
 		RunFlags.fc = false;
 	}
@@ -305,9 +305,9 @@ public sealed partial class MainForm : Form
 		// The stored value is multiplied by 10000 before SetHectares; 2.5 becomes 25000.
 		_MapJob.MapJob.SetHectares(infoFile.MainInfoRenlarel.LoteMap.Hectareas * 10000f);
 		_Banderas.Bandera.LoadFromFile1(_BackInfoSect.BackInfoSect.FileToJob);
-		_Malla.Malla.CheckPoint(MessageCodes.fz, true);
+		_Malla.Malla.CheckPoint(MessageCodes.Position, true);
 		_MapCsv.MapCsv.OpenFile(_BackInfoSect.BackInfoSect.FileToJob);
-		AppState.bq = true;
+		AppState.IsJobOpen = true;
 		// When paused, simulator messages are replayed from the offset saved in the file header.
 		if (isPaused)
 		{
@@ -321,7 +321,7 @@ public sealed partial class MainForm : Form
 		// Marking the antenna invalid makes the antenna check in ValidateOperation fail until
 		// something else sets it valid.
 		_VirtualAntenna.VirtualAntenna.Status.IsValid = false;
-		MarchaRController.qm();
+		MarchaRController.Reset();
 	}
 
 	private void SyncToModule()
@@ -359,7 +359,7 @@ public sealed partial class MainForm : Form
 			messageBox.MostrarOK(_BackInfoSect.BackInfoSect.Idioma, 20, 132);
 			valid = false;
 		}
-		if (!session.pw && !skipSession)
+		if (!session.PortAlive && !skipSession)
 		{
 			messageBox.MostrarOK(_BackInfoSect.BackInfoSect.Idioma, 20, 21);
 			valid = false;
@@ -369,7 +369,7 @@ public sealed partial class MainForm : Form
 			messageBox.MostrarOK(_BackInfoSect.BackInfoSect.Idioma, 20, 22);
 			valid = false;
 		}
-		else if (!AppState.bq && !skipWork)
+		else if (!AppState.IsJobOpen && !skipWork)
 		{
 			messageBox.MostrarOK(_BackInfoSect.BackInfoSect.Idioma, 16, 63);
 			valid = false;
@@ -546,7 +546,7 @@ public sealed partial class MainForm : Form
 			_ShpApp.ShpApp.LoadListsFromFile(_BackInfoSect.BackInfoSect.MapAppFile, true, _Gps.Gps.PointReferenceGrade);
 		}
 		// Set even when validation refused the change.
-		AppState.bw = true;
+		AppState.RefreshBackgroundPending = true;
 	}
 
 	private void ZoomInReference(object sender, EventArgs e)
@@ -750,25 +750,25 @@ public sealed partial class MainForm : Form
 	{
 		// The flag is held true only while the keypad is pressed, and every press restarts the
 		// keypad button's timeout.
-		AppState.cb = true;
+		AppState.SyncFlagOne = true;
 		keyPadButton.Visible = true;
 		keypadTimeout = 5;
 	}
 
 	private void OnKeyPadMouseUp(object sender, MouseEventArgs e)
 	{
-		AppState.cb = false;
+		AppState.SyncFlagOne = false;
 	}
 
 	private void OnSecondaryMouseDown(object sender, MouseEventArgs e)
 	{
-		AppState.cc = true;
+		AppState.SyncFlagTwo = true;
 	}
 
 	private void OnSecondaryMouseUp(object sender, MouseEventArgs e)
 	{
 		// The secondary flag is true only while pressed; the keypad button is shown on release.
-		AppState.cc = false;
+		AppState.SyncFlagTwo = false;
 		keyPadButton.Visible = true;
 		keypadTimeout = 5;
 	}
@@ -777,15 +777,15 @@ public sealed partial class MainForm : Form
 	{
 		// A start is requested only while the stop flag is clear, and a stop only while it is set,
 		// so each external signal acts in one state only.
-		if (!AppFlags.fi && _BackInfoSect.BackInfoSect.PlayStop.ExternEnable)
+		if (!AppFlags.LClFPAut && _BackInfoSect.BackInfoSect.PlayStop.ExternEnable)
 		{
-			AppState.bx = true;
+			AppState.AutoModePending = true;
 		}
 	}
 
 	private void OnExternStopEnabled(object sender, EventArgs e)
 	{
-		if (AppFlags.fi && _BackInfoSect.BackInfoSect.PlayStop.ExternEnable)
+		if (AppFlags.LClFPAut && _BackInfoSect.BackInfoSect.PlayStop.ExternEnable)
 		{
 			ApplyManualStop();
 		}
@@ -793,7 +793,7 @@ public sealed partial class MainForm : Form
 
 	private void OnResetOverlay(object sender, EventArgs e)
 	{
-		mc(false);
+		UpdateValveState(false);
 	}
 
 	private void OnModeConsignaClick(object sender, MouseEventArgs e)
@@ -820,7 +820,7 @@ public sealed partial class MainForm : Form
 			}
 		}
 		// Set and the right panels hidden whatever the outcome of the switch.
-		AppState.bw = true;
+		AppState.RefreshBackgroundPending = true;
 		SetRightPanelsVisible(false);
 	}
 
@@ -863,12 +863,12 @@ public sealed partial class MainForm : Form
 
 	private void OnBzActivated(object sender, EventArgs e)
 	{
-		AppState.bz = true;
+		AppState.ValveIconPending = true;
 	}
 
 	private void OnCaActivated(object sender, EventArgs e)
 	{
-		AppState.ca = true;
+		AppState.SectionsModePending = true;
 	}
 
 	private void UpdateValveIcon()
@@ -924,7 +924,7 @@ public sealed partial class MainForm : Form
 			syncInfo.ValvuleRegModeWork1 = _SectClassAux.ValvuleRegModeWork.Pit;
 		}
 		UpdateValveIcon();
-		mc(false);
+		UpdateValveState(false);
 		// Firmware 100 and 260 receive both valve and section modes. Firmware 400 and 600 receive
 		// only the regulator mode. Any other firmware receives nothing.
 		switch (_BackInfoSect.BackInfoSect.FirmwareModulePulve1)

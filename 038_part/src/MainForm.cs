@@ -404,7 +404,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		this.ResetSectionsState();
 
 		this.ApplyConfiguration();
-		AppState.bw = true;
+		AppState.RefreshBackgroundPending = true;
 		// Opened last, after the configuration is applied, so the ports start with the repaired
 		// antenna name and speed set earlier in the constructor.
 		SetSerialPortsOpen(true);
