@@ -356,10 +356,11 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		}
 
 		// Reached either after a successful check (true) or after the user declined (false). Only
-		// the second case closes the form.
+		// the second case closes the form, and nothing more is set up on it.
 		if (_boolTemp4 != true)
 		{
 			base.Close();
+			return;
 		}
 
 		// Both flags are cleared before they are set conditionally, so an ID that fails validation
