@@ -54,6 +54,8 @@ public class MainFormTests : IDisposable
         readonly Queue<string> keys;
         readonly Timer timer = new Timer { Interval = 50 };
 
+        public Action<Form> Dialog;
+
         public Answer(params string[] names)
         {
             keys = new Queue<string>(names);
@@ -61,7 +63,8 @@ public class MainFormTests : IDisposable
             {
                 foreach (Form f in Application.OpenForms)
                 {
-                    if (!(f is CMensajeOK) || !f.Visible) continue;
+                    if (!f.Visible || f is MainForm) continue;
+                    if (!(f is CMensajeOK)) { if (Dialog != null) Dialog(f); f.Close(); return; }
                     Shown.Add(f.Controls.Find("labelTitle", true)[0].Text + "|" + f.Controls.Find("labelText", true)[0].Text);
                     ((Button)f.Controls.Find(keys.Count > 0 ? keys.Dequeue() : "buttonOK", true)[0]).PerformClick();
                     return;
@@ -84,6 +87,74 @@ public class MainFormTests : IDisposable
             Assert.Equal(new[] { Text(389) + "|" + Text(14), Text(389) + "|" + Text(11) }, answer.Shown);
         }
         Assert.Empty(Application.OpenForms);
+    }
+
+    static void Set(object o, string field, object value)
+    {
+        for (Type t = o.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(field, Any | BindingFlags.DeclaredOnly);
+            if (f != null) { f.SetValue(o, value); return; }
+        }
+        throw new MissingFieldException(field);
+    }
+
+    static T Get<T>(object o, string field) { return Ui.Get<T>(o, field); }
+
+    // The window as its constructor leaves it once the licence passes (settings read, paths set,
+    // the rotating keys filled, InitializeComponent and ApplyConfiguration run), with jobs kept in
+    // a folder of the test; a GPS link that delivers and a fix.
+    MainForm NewForm()
+    {
+        MainForm f = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
+        typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(f, null);
+        Set(f, "session", new MainForm.GpsState());
+        Set(f, "cameraBar", new CWinceSpecial.CTalkBar());
+        Set(f, "messageBox", new Mensaje());
+        Set(f, "isAutoRefresh", true);
+        Set(f, "serialLineBuffer", string.Empty);
+        BackInfoSect.GetInfoFromRegistry();
+        BackInfoSect.PathRunApplication = dir;
+        BackInfoSect.PathWorksJob = dir;
+        BackInfoSect.PathWorksApp = dir;
+        Set(f, "startSound", new _Sound.Sound(dir + "a.wav"));
+        Set(f, "alarmSound", new _Sound.Sound(dir + "b.wav"));
+        Set(f, "infoFile", new _SeriInfoSect.SeriInfo(dir));
+        Ui.Call(f, "InitializeComponent");
+        foreach (string key in new[] { "frontKeyPad", "areaTankDisplay", "menuKeyThree", "menuKeyFour" })
+            for (int i = 0; i < 2; i++) Get<_TeclaFP.TeclaFP>(f, key).AddItem("t", "d", "u");
+        Ui.Call(f, "ApplyConfiguration");
+        Get<MainForm.GpsState>(f, "session").PortAlive = true;
+        _Gps.Gps.IsSignAvailable = true;
+        MainForm.AppState.IsJobOpen = false;
+        return f;
+    }
+
+    // Runs the job dialog from the job key and answers it with the result and the job name.
+    static void JobDialog(MainForm f, _GestionWorksSectEx.GestionMapStates result, string job)
+    {
+        using (Answer answer = new Answer())
+        {
+            answer.Dialog = d =>
+            {
+                var dialog = (_GestionWorksSectEx.GestionWorksSectEx)d;
+                dialog.ResuKeyGestionJob = result;
+                dialog.ResuItemSelectedJob = job;
+            };
+            Ui.Call(f, "OpenWorkDialog", f, EventArgs.Empty);
+        }
+    }
+
+    [Fact]
+    public void NewJobFromTheJobKeyOpensAnEmptyJobUnderTheNameGiven()
+    {
+        MainForm f = NewForm();
+        JobDialog(f, _GestionWorksSectEx.GestionMapStates.New, "job1");
+        Assert.True(MainForm.AppState.IsJobOpen);
+        Assert.Equal("job1", BackInfoSect.FileToJob);
+        Assert.True(_Gps.Gps.ReferenceActive);
+        Assert.NotEmpty(Directory.GetFileSystemEntries(dir, "*job1*", SearchOption.AllDirectories));
+        f.Dispose();
     }
 }
 #endif
