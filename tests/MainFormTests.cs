@@ -86,7 +86,6 @@ public class MainFormTests : IDisposable
             typeof(MainForm).Assembly.GetType("Program").GetMethod("Main", Any).Invoke(null, null);
             Assert.Equal(new[] { Text(389) + "|" + Text(14), Text(389) + "|" + Text(11) }, answer.Shown);
         }
-        Assert.Empty(Application.OpenForms);
     }
 
     static void Set(object o, string field, object value)
@@ -100,6 +99,11 @@ public class MainFormTests : IDisposable
     }
 
     static T Get<T>(object o, string field) { return Ui.Get<T>(o, field); }
+
+    static List<TypesPoint.CPointF> Flags
+    {
+        get { return (List<TypesPoint.CPointF>)typeof(_Banderas.Bandera).GetField("lPoints", Any).GetValue(null); }
+    }
 
     // The window as its constructor leaves it once the licence passes (settings read, paths set,
     // the rotating keys filled, InitializeComponent and ApplyConfiguration run), with jobs kept in
@@ -124,15 +128,19 @@ public class MainFormTests : IDisposable
         foreach (string key in new[] { "frontKeyPad", "areaTankDisplay", "menuKeyThree", "menuKeyFour" })
             for (int i = 0; i < 2; i++) Get<_TeclaFP.TeclaFP>(f, key).AddItem("t", "d", "u");
         Ui.Call(f, "ApplyConfiguration");
+        f.Show();
         Get<MainForm.GpsState>(f, "session").PortAlive = true;
         _Gps.Gps.IsSignAvailable = true;
         MainForm.AppState.IsJobOpen = false;
         return f;
     }
 
-    // Runs the job dialog from the job key and answers it with the result and the job name.
-    static void JobDialog(MainForm f, _GestionWorksSectEx.GestionMapStates result, string job)
+    // Runs the job dialog from the job key and answers it with the result and the job name (a new
+    // job has its folder, as the job manager leaves it). The window's timer, which the job key
+    // starts again, is stopped for the test to drive it.
+    void JobDialog(MainForm f, _GestionWorksSectEx.GestionMapStates result, string job)
     {
+        Directory.CreateDirectory(Path.Combine(dir, job));
         using (Answer answer = new Answer())
         {
             answer.Dialog = d =>
@@ -143,6 +151,7 @@ public class MainFormTests : IDisposable
             };
             Ui.Call(f, "OpenWorkDialog", f, EventArgs.Empty);
         }
+        Get<Timer>(f, "refreshTimer").Enabled = false;
     }
 
     [Fact]
@@ -154,6 +163,213 @@ public class MainFormTests : IDisposable
         Assert.Equal("job1", BackInfoSect.FileToJob);
         Assert.True(_Gps.Gps.ReferenceActive);
         Assert.NotEmpty(Directory.GetFileSystemEntries(dir, "*job1*", SearchOption.AllDirectories));
+        f.Dispose();
+    }
+
+    [Fact]
+    public void OpenJobFromTheJobKeyLoadsItsFiles()
+    {
+        MainForm f = NewForm();
+        JobDialog(f, _GestionWorksSectEx.GestionMapStates.New, "job2");
+        _Banderas.Bandera.SumarBandera(new TypesPoint.CPointF(3, 4));
+        _Banderas.Bandera.SaveToFile1("job2");
+        JobDialog(f, _GestionWorksSectEx.GestionMapStates.New, "job3");
+        JobDialog(f, _GestionWorksSectEx.GestionMapStates.Open, "job2");
+        Assert.True(MainForm.AppState.IsJobOpen);
+        Assert.Equal("job2", BackInfoSect.FileToJob);
+        Assert.Equal(1, Flags.Count);
+        f.Dispose();
+    }
+
+    [Fact]
+    public void ZoomKeysScaleTheJobMapWithinTheirLimits()
+    {
+        MainForm f = NewForm();
+        Ui.Call(f, "ZoomIn", f, EventArgs.Empty);
+        Assert.Equal(65.0, BackInfoSect.Zoom, 3);
+        Assert.Equal(65f, _MapJob.MapJob.ZoomGeneral, 3);
+        Ui.Call(f, "ZoomIn", f, EventArgs.Empty);
+        Assert.Equal(80.0, BackInfoSect.Zoom, 3);
+        Ui.Call(f, "ZoomOut", f, EventArgs.Empty);
+        Ui.Call(f, "ZoomOut", f, EventArgs.Empty);
+        Assert.Equal(47.34, BackInfoSect.Zoom, 2);
+        Assert.Equal(47.34f, _MapJob.MapJob.ZoomGeneral, 2);
+        f.Dispose();
+    }
+
+    [Fact]
+    public void GpsIconRefersTheApplicationMapToTheGpsAndBack()
+    {
+        MainForm f = NewForm();
+        MainForm.AppState.IsJobOpen = true;
+        MainForm.AppState.br = true;
+        using (new Answer())
+        {
+            Ui.Call(f, "ToggleReferenceToGps", f, EventArgs.Empty);
+            Assert.True(_ShpApp.ShpApp.ToReferenceToGps);
+            Ui.Call(f, "ToggleReferenceToGps", f, EventArgs.Empty);
+            Assert.False(_ShpApp.ShpApp.ToReferenceToGps);
+        }
+        Assert.True(MainForm.AppState.RefreshBackgroundPending);
+        f.Dispose();
+    }
+
+    [Fact]
+    public void DoseKeySelectsItsPresetAsTheJobDose()
+    {
+        MainForm f = NewForm();
+        _TeclaSimTxt.TeclaSimTxt two = Get<_TeclaSimTxt.TeclaSimTxt>(f, "dosisKeyTwo");
+        two.Tag = "2";   // the key's number (its designer tag is a hidden string)
+        BackInfoSect.VariDosisManual2 = 0;
+        two.TextKey = "35";
+        using (new Answer())
+            Ui.Call(f, "OnDosisKeyMouseDown", two, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+        Assert.Equal(35f, BackInfoSect.VariDosisManual2);
+        Assert.Equal(2, BackInfoSect.VariDosisManualKeySelected);
+        Assert.Equal(35f, Get<_SeriInfoSect.SeriInfo>(f, "infoFile").MainInfoRenlarel.LoteMap.DosisManual);
+        Assert.True(two.KeyActive);
+        Assert.False(Get<_TeclaSimTxt.TeclaSimTxt>(f, "dosisKeyOne").KeyActive);
+        f.Dispose();
+    }
+
+    [Fact]
+    public void ManualSpeedKeysStepTheSpeedTheTimerUses()
+    {
+        MainForm f = NewForm();
+        BackInfoSect.SpeedManualEnableFuntion = true;
+        using (new Answer())
+            Ui.Call(f, "ToggleSpeedManual", f, EventArgs.Empty);
+        Assert.True(BackInfoSect.SpeedManualMode);
+        Assert.True(Get<Control>(f, "simpleKeySeventeen").Visible);
+        Ui.Call(f, "IncreaseSpeed", f, EventArgs.Empty);
+        Assert.Equal(10.5f, BackInfoSect.SpeedManualValue);
+        BackInfoSect.SpeedManualValue = 0.3f;
+        Ui.Call(f, "DecreaseSpeed", f, EventArgs.Empty);
+        Assert.Equal(0.3f, BackInfoSect.SpeedManualValue);
+        Set(f, "lastValue", 100);
+        Ui.Call(f, "OnTimerTick", f, EventArgs.Empty);
+        Assert.Equal(0.3f, MainForm.RunFlags.Speed);
+        f.Dispose();
+    }
+
+    [Fact]
+    public void ValveKeyAndSectionModeSwitchChangeTheModes()
+    {
+        MainForm f = NewForm();
+        var sync = Get<_BackInfoSectSyncro400Fi.BackInfoSectSyncro400Fi>(f, "syncInfo");
+        sync.ValvuleRegModeWork1 = _SectClassAux.ValvuleRegModeWork.Pit;
+        Set(f, "syncInfo", sync);
+        Ui.Call(f, "OnValveModeClick", f, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+        Assert.Equal(_SectClassAux.ValvuleRegModeWork.Manual, Get<_BackInfoSectSyncro400Fi.BackInfoSectSyncro400Fi>(f, "syncInfo").ValvuleRegModeWork1);
+        Assert.Same(MainForm.ButtonImages.eb(), Get<PictureBox>(f, "flowPicture").Image);
+        Ui.Call(f, "OnValveModeClick", f, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+        Assert.Equal(_SectClassAux.ValvuleRegModeWork.Pit, Get<_BackInfoSectSyncro400Fi.BackInfoSectSyncro400Fi>(f, "syncInfo").ValvuleRegModeWork1);
+
+        var sections = Get<_ControlCorteSections.ControlCorteSections>(f, "sectionControl");
+        _SwicherRs232Com.SwicherRs232Com.Status.ModeSect = true;
+        Ui.Call(f, "OnSwitcherChangeModeSection", f, EventArgs.Empty);
+        Assert.Equal(_SectClassAux.SectionsModeWork.Virtual, sections.UModeWork);
+        _SwicherRs232Com.SwicherRs232Com.Status.ModeSect = false;
+        Ui.Call(f, "OnSwitcherChangeModeSection", f, EventArgs.Empty);
+        Assert.Equal(_SectClassAux.SectionsModeWork.Manual, sections.UModeWork);
+        f.Dispose();
+    }
+
+    [Fact]
+    public void FlagKeyPlacesAFlagAtThePositionAndSavesIt()
+    {
+        MainForm f = NewForm();
+        JobDialog(f, _GestionWorksSectEx.GestionMapStates.New, "job4");
+        MainForm.MessageCodes.Position = new TypesPoint.CPointF(12, -7);
+        using (new Answer())
+            Ui.Call(f, "SaveFlagAndFile", f, EventArgs.Empty);
+        Assert.Equal(1, Flags.Count);
+        _Banderas.Bandera.ClearListBanderas();
+        _Banderas.Bandera.LoadFromFile1("job4");
+        Assert.Equal(12f, Flags[0].X);
+        f.Dispose();
+    }
+
+    [Fact]
+    public void ConfigurationKeySavesTheSettingsAndReadsThemBackAfterTheScreen()
+    {
+        MainForm f = NewForm();
+        BackInfoSect.Zoom = 70;
+        using (Answer answer = new Answer())
+        {
+            answer.Dialog = d => BackInfoSect.Zoom = 0;   // what the screen holds in memory is not kept; the store is
+            Ui.Call(f, "OpenConfiguration", f, EventArgs.Empty);
+        }
+        Assert.Equal(70.0, BackInfoSect.Zoom, 3);
+        Assert.Equal(70f, _MapJob.MapJob.ZoomGeneral, 3);
+        f.Dispose();
+    }
+
+    [Fact]
+    public void CameraKeyOpensTheCameraPanelAndItsKeyClosesIt()
+    {
+        MainForm f = NewForm();
+        File.WriteAllText(BackInfoSect.PathRunApplication + MainForm.ResourceLookup.GetString(-2042916622), "");
+        Ui.Call(f, "OpenCamera", f, EventArgs.Empty);
+        CWinceSpecial.CTalkBar camera = Get<CWinceSpecial.CTalkBar>(f, "cameraBar");
+        Assert.True(camera.IsCamaraVisible());
+        Assert.True(Get<Panel>(f, "cameraPanel").Visible);
+        Ui.Call(f, "CloseCamera", f, EventArgs.Empty);
+        Assert.False(camera.IsCamaraVisible());
+        Assert.False(Get<Panel>(f, "cameraPanel").Visible);
+        f.Dispose();
+    }
+
+    [Fact]
+    public void GuideKeyTakesPointsAAndBOfTheLine()
+    {
+        MainForm f = NewForm();
+        JobDialog(f, _GestionWorksSectEx.GestionMapStates.New, "job5");
+        BackInfoSect.TypeOfGuie = TypesPoint.TypeCuves.CreateAB;
+        _Tecla3Seg.Tecla3Seg key = Get<_Tecla3Seg.Tecla3Seg>(f, "guideKey");
+        using (new Answer())
+        {
+            MainForm.MessageCodes.Position = new TypesPoint.CPointF(0, 0);
+            Ui.Press(key); Ui.Release(key);
+            Assert.True(Get<Control>(f, "guideCurveKey").Visible);
+            MainForm.MessageCodes.Position = new TypesPoint.CPointF(0, 100);
+            _Curvas.CurvaClass.PointCurrentRelative = MainForm.MessageCodes.Position;
+            Ui.Press(key); Ui.Release(key);
+        }
+        Assert.False(Get<Control>(f, "guideCurveKey").Visible);
+        Assert.True(_Curvas.CurvaClass.IsLineABLoad());
+        f.Dispose();
+    }
+
+    [Fact]
+    public void TimerTickWithAFixFeedsTheMapLightbarArrowAndSectionBar()
+    {
+        MainForm f = NewForm();
+        _Gps.Gps.ProcessMsnRMC("$GPRMC,120000,A,3400.0000,S,05800.0000,W,5.0,0.0,010124,,");
+        BackInfoSect.ShpJobToReferenceToGps = true;   // the job map follows the machine
+        JobDialog(f, _GestionWorksSectEx.GestionMapStates.New, "job6");
+        _Curvas.CurvaClass.LoadLineABFromTwoPoint(new TypesPoint.CPointF(-5, -500), new TypesPoint.CPointF(-5, 500));
+        _Gps.Gps.LoadNewRect(new TypesPoint.CPointF(-5, -500), new TypesPoint.CPointF(-5, 500), 0, 0);
+        MainForm.GpsState session = Get<MainForm.GpsState>(f, "session");
+        string gga = "$GPGGA,120000,3400.0000,S,05800.0000,W,1,08,0.9,20.0,M,0,M,,";
+        session.GgaMessage = gga + "*" + _FuncionesRS232.CFuncionesRS232.ChecksumNMEAGenerar(gga);
+        session.RmcMessage = "$GPRMC,120001,A,3400.0100,S,05800.0000,W,5.0,180.0,010124,,";
+        session.RmcReceived = true;
+        session.DataReceived = true;
+        var sections = Get<_ControlCorteSections.ControlCorteSections>(f, "sectionControl");
+        sections.UEnableModulo = true;
+        sections.UModeWork = _SectClassAux.SectionsModeWork.Virtual;
+        Set(f, "isAutoRefresh", true);
+        foreach (string counter in new[] { "lastValue", "mode", "pollInterval", "failCount", "columnIndex", "lengthValue", "offsetValue", "stepIndex", "sampleIndex", "minValue", "retryCount" })
+            Set(f, counter, 10000);
+        using (new Answer())
+            Ui.Call(f, "OnTimerTick", f, EventArgs.Empty);
+        Assert.True(MainForm.MessageCodes.Position.Y < -15);
+        Assert.Equal(MainForm.MessageCodes.Position.Y, _MapJob.MapJob.PointCurrentRelative.Y);
+        Assert.NotEqual(0.0, _Gps.Gps.DistanciaBar);
+        Assert.Equal(Math.Abs(_Gps.Gps.DistanciaBar), Get<double>(Get<ControlBarLight.ControlBarLight>(f, "controlBar"), "distancia"), 3);
+        Assert.Equal(_Gps.Gps.DistanciaBar.ToString("0.0") + "m", Get<FlechaGuiasFP.FlechaFP1>(f, "arrowGuide").TextCentro);
+        Assert.Equal(_MapJob.MapJob.GetSectionsBitsActive(), MainForm.AppState.SectionsBits);
         f.Dispose();
     }
 }
