@@ -1,0 +1,161 @@
+/*
+ * Asks the section module its firmware version over the module's serial port and leaves the
+ * answer in ResuVersion (023's Version layout). The request goes in the frame 009 writes to the
+ * same module, "$PC_ARD,VER,<CR>" with the XOR checksum and "<LF>"; the module answers
+ * "$ARD,VER,S,<image>" with the bytes of its Version structure in hex. No answer after three
+ * requests half a second apart, or a port that does not open, leaves the static Resu.FailComm set,
+ * and the caller then lets the user pick the version.
+ */
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.IO.Ports;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using _FuncionesRS232;
+
+namespace _GetVersionModuleGeneral
+{
+	public class GetVersionModuleGeneral : Form
+	{
+		public enum TypeModule
+		{
+			Pulverizacion,
+		}
+
+		public struct Resu
+		{
+			public static bool FailComm;
+		}
+
+		public _GarlaRel.Version ResuVersion;
+
+		private SerialPort Port;
+		private Timer TimerAsk;
+		private Label labelInfo;
+		private string RxBuffer = string.Empty;
+		private int Tries = 0;
+		private bool ShowInfo;
+
+		/// <summary>
+		/// ShowInfo true shows the code found in a message before the dialog closes.
+		/// </summary>
+		public GetVersionModuleGeneral(string PortModuleNumber, int PortModuleSpeed, int Idioma, bool ShowInfo, TypeModule Type)
+		{
+			InitializeComponent();
+			Resu.FailComm = true;
+			this.ShowInfo = ShowInfo;
+			this.Text = _GetStringIdioma.GetStringIdioma.GetString(Idioma, 149);
+			Port = new SerialPort();
+			Port.PortName = PortModuleNumber;
+			Port.BaudRate = PortModuleSpeed;
+			TimerAsk.Enabled = true;
+		}
+
+		private void InitializeComponent()
+		{
+			this.TimerAsk = new Timer();
+			this.labelInfo = new Label();
+			this.SuspendLayout();
+			this.TimerAsk.Interval = 500;
+			this.TimerAsk.Tick += new EventHandler(this.TimerAsk_Tick);
+			this.labelInfo.ForeColor = Color.White;
+			this.labelInfo.Font = new Font("Arial", 16F, FontStyle.Bold);
+			this.labelInfo.Location = new Point(3, 3);
+			this.labelInfo.Size = new Size(394, 94);
+			this.labelInfo.TextAlign = ContentAlignment.MiddleCenter;
+			this.labelInfo.Text = "Version ...";
+			this.AutoScaleDimensions = new SizeF(96F, 96F);
+			this.AutoScaleMode = AutoScaleMode.Dpi;
+			this.BackColor = Color.Navy;
+			this.ClientSize = new Size(400, 100);
+			this.ControlBox = false;
+			this.StartPosition = FormStartPosition.CenterScreen;
+			this.Controls.Add(this.labelInfo);
+			this.Name = "GetVersionModuleGeneral";
+			this.ResumeLayout(false);
+		}
+
+		/// <summary>
+		/// The first tick opens the port; each tick then reads what came in and, while no answer
+		/// is found, sends the request again until three have gone out.
+		/// </summary>
+		void TimerAsk_Tick(object sender, EventArgs e)
+		{
+			if (!Port.IsOpen)
+			{
+				try
+				{
+					Port.Open();
+					Port.DiscardInBuffer();
+				}
+				catch
+				{
+					Salir();
+					return;
+				}
+			}
+			else if (ReadVersion())
+			{
+				Resu.FailComm = false;
+				Salir();
+				if (ShowInfo)
+				{
+					new CMensajesFP.Mensaje().MostrarOK(this.Text, ResuVersion.Code.ToString());
+				}
+				return;
+			}
+
+			if (Tries == 3)
+			{
+				Salir();
+				return;
+			}
+			Tries++;
+			string Msn = "$PC" + "_ARD" + "," + "VER" + "," + "<CR>";
+			Msn = Msn + CFuncionesRS232.ChecksumNMEAGenerar(Msn) + "<LF>";
+			Port.Write(Msn);
+		}
+
+		bool ReadVersion()
+		{
+			byte[] bBuffer = new byte[Port.BytesToRead];
+			Port.Read(bBuffer, 0, bBuffer.Length);
+			RxBuffer += System.Text.Encoding.ASCII.GetString(bBuffer);
+
+			string[] Lines = RxBuffer.Split('\n');
+			RxBuffer = Lines[Lines.Length - 1];
+			for (int i = 0; i < Lines.Length - 1; i++)
+			{
+				try
+				{
+					string[] s = Lines[i].Split(',');
+					if (s[1] == "VER" && s[2] == "S" && CFuncionesRS232.ChecksumNMEAExtract(Lines[i]) ==
+						byte.Parse(CFuncionesRS232.ChecksumNMEAGenerar(Lines[i]), NumberStyles.HexNumber))
+					{
+						byte[] Image = new byte[Marshal.SizeOf(typeof(_GarlaRel.Version))];
+						for (int j = 0; j < Image.Length; j++)
+						{
+							Image[j] = Convert.ToByte(s[3].Substring(2 * j, 2), 16);
+						}
+						GCHandle h = GCHandle.Alloc(Image, GCHandleType.Pinned);
+						ResuVersion = (_GarlaRel.Version)Marshal.PtrToStructure(h.AddrOfPinnedObject(), typeof(_GarlaRel.Version));
+						h.Free();
+						return true;
+					}
+				}
+				catch
+				{
+				}
+			}
+			return false;
+		}
+
+		void Salir()
+		{
+			TimerAsk.Enabled = false;
+			Port.Close();
+			Close();
+		}
+	}
+}
