@@ -1401,7 +1401,7 @@ namespace _SectConfModule
 			_BackInfoSect.BackInfoSect.FirmwareModulePulve Resu = _BackInfoSect.BackInfoSect.FirmwareModulePulve.Version100;
 
 			_GetVersionModuleGeneral.GetVersionModuleGeneral GV = new _GetVersionModuleGeneral.GetVersionModuleGeneral(_BackInfoSect.BackInfoSect.PortModuleNumber, _BackInfoSect.BackInfoSect.PortModuleSpeed, _BackInfoSect.BackInfoSect.Idioma, false,
-				_GetVersionModuleGeneral.GetVersionModuleGeneral.TypeModule.Puntas);
+				_GetVersionModuleGeneral.GetVersionModuleGeneral.TypeModule.Pulverizacion);
 			GV.ShowDialog();
 
 			// FailComm is read from a static result on GetVersionModuleGeneral, not from the GV
