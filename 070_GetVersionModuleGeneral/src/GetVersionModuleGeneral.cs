@@ -95,7 +95,7 @@ namespace _GetVersionModuleGeneral
 					return;
 				}
 			}
-			else if (ReadVersion())
+			else if (Port.BytesToRead > 0 && ReadVersion())
 			{
 				Resu.FailComm = false;
 				Salir();
