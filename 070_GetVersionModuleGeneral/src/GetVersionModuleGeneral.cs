@@ -7,16 +7,14 @@
  * and the caller then lets the user pick the version.
  */
 using System;
-using System.Drawing;
 using System.Globalization;
 using System.IO.Ports;
 using System.Runtime.InteropServices;
-using System.Windows.Forms;
 using _FuncionesRS232;
 
 namespace _GetVersionModuleGeneral
 {
-	public class GetVersionModuleGeneral : Form
+	public class GetVersionModuleGeneral : ModuleTalkForm
 	{
 		public enum TypeModule
 		{
@@ -31,8 +29,6 @@ namespace _GetVersionModuleGeneral
 		public _GarlaRel.Version ResuVersion;
 
 		private SerialPort Port;
-		private Timer TimerAsk;
-		private Label labelInfo;
 		private string RxBuffer = string.Empty;
 		private int Tries = 0;
 		private bool ShowInfo;
@@ -41,39 +37,15 @@ namespace _GetVersionModuleGeneral
 		/// ShowInfo true shows the code found in a message before the dialog closes.
 		/// </summary>
 		public GetVersionModuleGeneral(string PortModuleNumber, int PortModuleSpeed, int Idioma, bool ShowInfo, TypeModule Type)
+			: base(Idioma, "Version ...", 500)
 		{
-			InitializeComponent();
+			TimerTalk.Tick += new EventHandler(this.TimerAsk_Tick);
 			Resu.FailComm = true;
 			this.ShowInfo = ShowInfo;
-			this.Text = _GetStringIdioma.GetStringIdioma.GetString(Idioma, 149);
 			Port = new SerialPort();
 			Port.PortName = PortModuleNumber;
 			Port.BaudRate = PortModuleSpeed;
-			TimerAsk.Enabled = true;
-		}
-
-		private void InitializeComponent()
-		{
-			this.TimerAsk = new Timer();
-			this.labelInfo = new Label();
-			this.SuspendLayout();
-			this.TimerAsk.Interval = 500;
-			this.TimerAsk.Tick += new EventHandler(this.TimerAsk_Tick);
-			this.labelInfo.ForeColor = Color.White;
-			this.labelInfo.Font = new Font("Arial", 16F, FontStyle.Bold);
-			this.labelInfo.Location = new Point(3, 3);
-			this.labelInfo.Size = new Size(394, 94);
-			this.labelInfo.TextAlign = ContentAlignment.MiddleCenter;
-			this.labelInfo.Text = "Version ...";
-			this.AutoScaleDimensions = new SizeF(96F, 96F);
-			this.AutoScaleMode = AutoScaleMode.Dpi;
-			this.BackColor = Color.Navy;
-			this.ClientSize = new Size(400, 100);
-			this.ControlBox = false;
-			this.StartPosition = FormStartPosition.CenterScreen;
-			this.Controls.Add(this.labelInfo);
-			this.Name = "GetVersionModuleGeneral";
-			this.ResumeLayout(false);
+			TimerTalk.Enabled = true;
 		}
 
 		/// <summary>
@@ -153,7 +125,7 @@ namespace _GetVersionModuleGeneral
 
 		void Salir()
 		{
-			TimerAsk.Enabled = false;
+			TimerTalk.Enabled = false;
 			Port.Close();
 			Close();
 		}

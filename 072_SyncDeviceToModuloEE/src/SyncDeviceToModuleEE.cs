@@ -5,60 +5,32 @@
  * whether the port opened and the frame went out.
  */
 using System;
-using System.Drawing;
 using System.IO.Ports;
-using System.Windows.Forms;
 using _FuncionesRS232;
 
 namespace _SyncDeviceToModuloEE
 {
-	public class SyncDeviceToModuleEE : Form
+	public class SyncDeviceToModuleEE : _GetVersionModuleGeneral.ModuleTalkForm
 	{
 		public bool ResuOk;
 
-		private Timer TimerSend;
-		private Label labelInfo;
 		private string PortModuleNumber;
 		private int PortModuleSpeed;
 		private byte[] Info;
 
 		public SyncDeviceToModuleEE(string PortModuleNumber, int PortModuleSpeed, int Idioma, byte[] Info)
+			: base(Idioma, "Sync ...", 100)
 		{
-			InitializeComponent();
-			this.Text = _GetStringIdioma.GetStringIdioma.GetString(Idioma, 149);
+			TimerTalk.Tick += new EventHandler(this.TimerSend_Tick);
 			this.PortModuleNumber = PortModuleNumber;
 			this.PortModuleSpeed = PortModuleSpeed;
 			this.Info = Info;
-			TimerSend.Enabled = true;
-		}
-
-		private void InitializeComponent()
-		{
-			this.TimerSend = new Timer();
-			this.labelInfo = new Label();
-			this.SuspendLayout();
-			this.TimerSend.Interval = 100;
-			this.TimerSend.Tick += new EventHandler(this.TimerSend_Tick);
-			this.labelInfo.ForeColor = Color.White;
-			this.labelInfo.Font = new Font("Arial", 16F, FontStyle.Bold);
-			this.labelInfo.Location = new Point(3, 3);
-			this.labelInfo.Size = new Size(394, 94);
-			this.labelInfo.TextAlign = ContentAlignment.MiddleCenter;
-			this.labelInfo.Text = "Sync ...";
-			this.AutoScaleDimensions = new SizeF(96F, 96F);
-			this.AutoScaleMode = AutoScaleMode.Dpi;
-			this.BackColor = Color.Navy;
-			this.ClientSize = new Size(400, 100);
-			this.ControlBox = false;
-			this.StartPosition = FormStartPosition.CenterScreen;
-			this.Controls.Add(this.labelInfo);
-			this.Name = "SyncDeviceToModuleEE";
-			this.ResumeLayout(false);
+			TimerTalk.Enabled = true;
 		}
 
 		void TimerSend_Tick(object sender, EventArgs e)
 		{
-			TimerSend.Enabled = false;
+			TimerTalk.Enabled = false;
 			SerialPort Port = new SerialPort();
 			Port.PortName = PortModuleNumber;
 			Port.BaudRate = PortModuleSpeed;
