@@ -254,7 +254,7 @@ namespace _GestionWorksSectEx
         public GestionWorksSectEx(string FolderJob, string FolderApp, bool FileIsOpen)
         {
             this.FolderApp = FolderApp;
-            this.Exepath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);  // Carpeta del código
+            this.Exepath = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);  // Carpeta del código
             this.FolderDataJob = this.Exepath + @"\" + FolderJob + @"\";                                  // Nombre de la carpeta de datos
             this.FolderDataApp = this.Exepath + @"\" + FolderApp + @"\";
             this.SeriInfoJob = new SeriInfo(this.FolderDataJob);
@@ -1586,7 +1586,7 @@ namespace _GestionWorksSectEx
                     SelectFile NewFolder = new SelectFile(BackInfoSect.DriveUSB, ".MapJobV1", ImageResources.FolderOpen, BackInfoSect.Idioma, 232);
                     NewFolder.ShowDialog();
 
-                    if (NewFolder.ResuSelectFileStates == SelectFileStates.Selected)
+                    if (NewFolder.ResuSelectFileStates == SelectFileStates.Open)
                     {
                         try
                         {
@@ -1711,7 +1711,7 @@ namespace _GestionWorksSectEx
         {
             SelectFile NewRange = new SelectFile(this.FolderDataApp, ".shx", ImageResources.FolderRange, BackInfoSect.Idioma, 226);
             NewRange.ShowDialog();
-            if (NewRange.ResuSelectFileStates == SelectFileStates.Selected)
+            if (NewRange.ResuSelectFileStates == SelectFileStates.Open)
             {
                 this.ResuKeyGestionRange = GestionMapStates.Open;
                 this.ResuItemSelectedRange = NewRange.ResuItemSelected;

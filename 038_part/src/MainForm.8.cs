@@ -144,7 +144,7 @@ public sealed partial class MainForm : Form
 					LoadWorkFromFile(jobItem, false, true);
 				}
 				break;
-			case _GestionWorksSectEx.GestionMapStates.Current:
+			case _GestionWorksSectEx.GestionMapStates.Inerte:
 				if (workLoaded)
 				{
 					if (ValidateOperation(false, false, true, true, true, true))
@@ -170,7 +170,7 @@ public sealed partial class MainForm : Form
 		// An Open result loads the app map unreferenced and sets AppState.br, the flag the app
 		// check in ValidateOperation reads. A Current result reloads the existing app map with GPS
 		// reference only if one was already loaded. Any other result leaves the app map unchanged.
-		if (appResult != _GestionWorksSectEx.GestionMapStates.Current)
+		if (appResult != _GestionWorksSectEx.GestionMapStates.Inerte)
 		{
 			if (appResult == _GestionWorksSectEx.GestionMapStates.Open && ValidateOperation(false, false, true, true, true, true))
 			{
