@@ -256,7 +256,7 @@ namespace _GestionWorksSectEx
             this.FolderApp = FolderApp;
             this.Exepath = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);  // Carpeta del código
             this.FolderDataJob = this.Exepath + @"\" + FolderJob + @"\";                                  // Nombre de la carpeta de datos
-            this.FolderDataApp = this.Exepath + @"\" + FolderApp + @"\";
+            this.FolderDataApp = this.Exepath + @"\" + FolderApp + @"\files\";
             this.SeriInfoJob = new SeriInfo(this.FolderDataJob);
             this.ResuKeyGestionApp = GestionMapStates.Inerte;
             this.ResuKeyGestionJob = GestionMapStates.Inerte;
@@ -1322,7 +1322,7 @@ namespace _GestionWorksSectEx
             MapJob.EnableAllScreen = true;
 
             ShpApp.Grf = this.GrfApp;
-            ShpApp.PathWorks = this.FolderDataApp;
+            ShpApp.PathWorks = this.Exepath + @"\" + this.FolderApp + @"\";
             ShpApp.ToReferenceToGps = false;        // Enviar a origen el mapa
             ShpApp.ToReferenceToCentro = true;      // Enviar al centro el mapa
             ShpApp.SizeImage = this.pictureBoxApp.Size;
@@ -1809,7 +1809,7 @@ namespace _GestionWorksSectEx
                     try
                     {
                         ShpApp.MainFileHeader1.ColDosis = Convert.ToInt32(EnterValue.ResuValue);
-                        ShpApp.MainFileHeader1.SaveMainFileHeader(this.FolderDataApp + @"\" + this.listViewApp.Items[this.listViewApp.SelectedIndices[0]].Text + ".MapJobV1");
+                        ShpApp.MainFileHeader1.SaveMainFileHeader(this.FolderDataApp + @"\" + this.listViewApp.Items[this.listViewApp.SelectedIndices[0]].Text + ".shp");
                         if (System.IO.File.Exists(this.FolderDataApp + @"\" + this.listViewApp.Items[this.listViewApp.SelectedIndices[0]].Text + ".shx"))
                         {
                             System.IO.File.Delete(this.FolderDataApp + @"\" + this.listViewApp.Items[this.listViewApp.SelectedIndices[0]].Text + ".shx");
@@ -1996,7 +1996,7 @@ namespace _GestionWorksSectEx
             this.listViewApp.Items.Clear();
             foreach (string Sec in Files)
             {
-                if (Path.GetExtension(Sec) == ".MapJobV1".ToLower() ||
+                if (Path.GetExtension(Sec).ToLower() == ".MapJobV1".ToLower() ||
                     Path.GetExtension(Sec) == ".MapJobV1".ToUpper())
                 {
                     listViewItem1 = new ListViewItem();
@@ -2257,7 +2257,7 @@ namespace _GestionWorksSectEx
             this.listViewJob.Items.Clear();
             foreach (string Sec in Files)
             {
-                if (Path.GetExtension(Sec) == ".MapJobV1".ToLower() ||
+                if (Path.GetExtension(Sec).ToLower() == ".MapJobV1".ToLower() ||
                     Path.GetExtension(Sec) == ".MapJobV1".ToUpper())
                 {
                     listViewItem1 = new ListViewItem();
@@ -2450,6 +2450,10 @@ namespace _GestionWorksSectEx
                     {
                         System.IO.File.Delete(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".shp");
                     }
+                    if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr2"))
+                    {
+                        System.IO.File.Delete(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr2");
+                    }
                     this.UpdateFileList();
                 }
             }
@@ -2514,6 +2518,10 @@ namespace _GestionWorksSectEx
                         if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".shp"))
                         {
                             System.IO.File.Move(this.FolderDataJob + @"\" + LastName + ".shp", this.FolderDataJob + @"\" + texto.TextIn.Text + ".shp");
+                        }
+                        if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr2"))
+                        {
+                            System.IO.File.Move(this.FolderDataJob + @"\" + LastName + ".mbr2", this.FolderDataJob + @"\" + texto.TextIn.Text + ".mbr2");
                         }
                         if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".PunPag"))
                         {
