@@ -1810,10 +1810,6 @@ namespace _GestionWorksSectEx
                     {
                         ShpApp.MainFileHeader1.ColDosis = Convert.ToInt32(EnterValue.ResuValue);
                         ShpApp.MainFileHeader1.SaveMainFileHeader(this.FolderDataApp + @"\" + this.listViewApp.Items[this.listViewApp.SelectedIndices[0]].Text + ".shp");
-                        if (System.IO.File.Exists(this.FolderDataApp + @"\" + this.listViewApp.Items[this.listViewApp.SelectedIndices[0]].Text + ".shx"))
-                        {
-                            System.IO.File.Delete(this.FolderDataApp + @"\" + this.listViewApp.Items[this.listViewApp.SelectedIndices[0]].Text + ".shx");
-                        }
                         this.InfoShowApp(this.listViewApp.Items[this.listViewApp.SelectedIndices[0]].Text);
                     }
                     catch
