@@ -1752,7 +1752,6 @@ namespace _GestionWorksSectEx
                 Area = (float)(Math.Pow((double)(ShpApp.InfoMap.WidthUtmMaxX / this.pictureBoxApp.Width), 2.0) / 10000.0);
                 bmp2 = new Bitmap(this.pictureBoxApp.Image);
                 System.Drawing.Rectangle bmpSize = new System.Drawing.Rectangle(0, 0, this.pictureBoxApp.Width, this.pictureBoxApp.Height);
-                bmp2.LockBits(bmpSize, ImageLockMode.ReadOnly, PixelFormat.Format32bppRgb);
 
                 ShpApp.InfoMapSave.Info.AreaTotal = 0.0f;
                 ShpApp.InfoMapSave.Info.FertilizanteTotal = 0.0f;
