@@ -2108,7 +2108,7 @@ namespace _GestionWorksSectEx
                 ///<summary>
                 /// Información en título
                 ///</summary>   
-                this.lblInfoJob.Text = Name + " " + File.GetCreationTime(this.FolderDataJob + @"\" + Name + ".MapJobV1").ToString();
+                this.lblInfoJob.Text = Name + " " + File.GetCreationTime(this.FolderDataJob + @"\Obras\" + Name + ".mbr").ToString();
                 this.TagLinksDG();      // Mensaje en el título
 
                 ///<summary>
@@ -2248,12 +2248,12 @@ namespace _GestionWorksSectEx
         {
             ListViewItem listViewItem1;
 
-            string[] Files = System.IO.Directory.GetFiles(this.FolderDataJob);
+            string[] Files = System.IO.Directory.GetFiles(System.IO.Directory.CreateDirectory(this.FolderDataJob + @"\Obras").FullName);
             this.listViewJob.Items.Clear();
             foreach (string Sec in Files)
             {
-                if (Path.GetExtension(Sec).ToLower() == ".MapJobV1".ToLower() ||
-                    Path.GetExtension(Sec) == ".MapJobV1".ToUpper())
+                if (Path.GetExtension(Sec) == ".mbr".ToLower() ||
+                    Path.GetExtension(Sec) == ".mbr".ToUpper())
                 {
                     listViewItem1 = new ListViewItem();
                     listViewItem1.Text = Path.GetFileNameWithoutExtension(Sec);
@@ -2288,7 +2288,7 @@ namespace _GestionWorksSectEx
             {
                 CCargarText texto = new CCargarText("Nueva labor", string.Empty);
                 texto.ShowDialog();
-                if (System.IO.File.Exists(this.FolderDataJob + @"\" + texto.TextIn.Text + ".MapJobV1"))
+                if (System.IO.File.Exists(this.FolderDataJob + @"\Obras\" + texto.TextIn.Text + ".mbr"))
                 {
                     this.Mesg.MostrarOK(BackInfoSect.Idioma, 31, 32); // El nombre especificado ya existe...
                 }
@@ -2389,7 +2389,7 @@ namespace _GestionWorksSectEx
             if (this.Mesg.MostrarSiNo(BackInfoSect.Idioma, 231, 28))
             {
                 // Preguntar y si de acuerdo, Borrar todos los archivos de trabajo
-                string[] Files = System.IO.Directory.GetFiles(this.FolderDataJob);
+                string[] Files = System.IO.Directory.GetFiles(this.FolderDataJob, "*", System.IO.SearchOption.AllDirectories);
                 foreach (string Sec in Files)
                 {
                     System.IO.File.Delete(Sec);
@@ -2433,9 +2433,9 @@ namespace _GestionWorksSectEx
                         System.IO.File.Delete(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".CommuInfo");
                     }
                     // Borrar creación de archivo
-                    if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".MapJobV1"))
+                    if (System.IO.File.Exists(this.FolderDataJob + @"\Obras\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr"))
                     {
-                        System.IO.File.Delete(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".MapJobV1");
+                        System.IO.File.Delete(this.FolderDataJob + @"\Obras\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr");
                     }
                     if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".dbf"))
                     {
@@ -2445,9 +2445,9 @@ namespace _GestionWorksSectEx
                     {
                         System.IO.File.Delete(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".shp");
                     }
-                    if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr2"))
+                    if (System.IO.File.Exists(this.FolderDataJob + @"\Obras\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr2"))
                     {
-                        System.IO.File.Delete(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr2");
+                        System.IO.File.Delete(this.FolderDataJob + @"\Obras\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr2");
                     }
                     this.UpdateFileList();
                 }
@@ -2472,7 +2472,7 @@ namespace _GestionWorksSectEx
                     CCargarText texto = new CCargarText("Ingresar el nombre del archivo", LastName); //Ingresar el nombre del archivo
                     texto.ShowDialog();
                     // Preguntar si existe el nuevo archivo
-                    if (System.IO.File.Exists(this.FolderDataJob + @"\" + texto.TextIn.Text + ".MapJobV1"))
+                    if (System.IO.File.Exists(this.FolderDataJob + @"\Obras\" + texto.TextIn.Text + ".mbr"))
                     {
                         this.Mesg.MostrarOK(BackInfoSect.Idioma, 27, 32); // El nombre especificado ya existe...
                     }
@@ -2502,9 +2502,9 @@ namespace _GestionWorksSectEx
                         {
                             System.IO.File.Move(this.FolderDataJob + @"\" + LastName + ".CommuInfo", this.FolderDataJob + @"\" + texto.TextIn.Text + ".CommuInfo");
                         }
-                        if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".MapJobV1"))
+                        if (System.IO.File.Exists(this.FolderDataJob + @"\Obras\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr"))
                         {
-                            System.IO.File.Move(this.FolderDataJob + @"\" + LastName + ".MapJobV1", this.FolderDataJob + @"\" + texto.TextIn.Text + ".MapJobV1");
+                            System.IO.File.Move(this.FolderDataJob + @"\Obras\" + LastName + ".mbr", this.FolderDataJob + @"\Obras\" + texto.TextIn.Text + ".mbr");
                         }
                         if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".dbf"))
                         {
@@ -2514,9 +2514,9 @@ namespace _GestionWorksSectEx
                         {
                             System.IO.File.Move(this.FolderDataJob + @"\" + LastName + ".shp", this.FolderDataJob + @"\" + texto.TextIn.Text + ".shp");
                         }
-                        if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr2"))
+                        if (System.IO.File.Exists(this.FolderDataJob + @"\Obras\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr2"))
                         {
-                            System.IO.File.Move(this.FolderDataJob + @"\" + LastName + ".mbr2", this.FolderDataJob + @"\" + texto.TextIn.Text + ".mbr2");
+                            System.IO.File.Move(this.FolderDataJob + @"\Obras\" + LastName + ".mbr2", this.FolderDataJob + @"\Obras\" + texto.TextIn.Text + ".mbr2");
                         }
                         if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".PunPag"))
                         {
