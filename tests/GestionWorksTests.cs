@@ -269,4 +269,16 @@ public class GestionWorksTests : IDisposable
         Assert.Equal(700f, BackInfoShpApp.MaxDistanceToDrawWork);
         Assert.True(BackInfoShpApp.ModeMapWithOpenGl);
     }
+
+    [Fact]
+    public void ExportPutsTheJobsPictureAndPointsOnTheUsb()
+    {
+        WriteJob("lote");
+        File.WriteAllText(Path.Combine(jobs, "lote.PunPag"), "p");
+        // The info timer's first tick draws the map; the next one (after the second key) takes the picture.
+        List<string> shown = Run(NewDialog(), Key("OnTimerInfoNet"), Select("listViewJob", "lote"),
+            Key("OnExportUsbAppClick"), Key("OnExportUsbAppClick"), Answer("buttonOK"));
+        Assert.Equal(new[] { Text(134) }, shown);
+        Assert.Equal(new[] { "lote.PunPag", "lote.jpg" }, Files(usb));
+    }
 }

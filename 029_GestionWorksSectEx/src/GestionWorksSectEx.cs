@@ -1286,7 +1286,7 @@ namespace _GestionWorksSectEx
         {
             Rectangle ScreenArea = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
             IntPtr DesktopDC = GetDC(System.IntPtr.Zero);
-            Bitmap Bmp = new Bitmap(ScreenArea.Width, ScreenArea.Height, PixelFormat.Format16bppRgb565);
+            Bitmap Bmp = new Bitmap(ScreenArea.Width, ScreenArea.Height, PixelFormat.Format32bppRgb);
             Graphics Grf = Graphics.FromImage(Bmp);
             try
             {
@@ -1301,7 +1301,7 @@ namespace _GestionWorksSectEx
                     Grf.Dispose();
                 }
             }
-            Bmp.Save(FileName + ".jpg", ImageFormat.Jpeg);
+            using (FileStream Fs = File.Create(FileName + ".jpg")) Bmp.Save(Fs, ImageFormat.Jpeg);
             ReleaseDC(System.IntPtr.Zero, DesktopDC);
         }
 
