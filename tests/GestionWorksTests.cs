@@ -58,6 +58,8 @@ public class GestionWorksTests : IDisposable
             k.Close();
         }
         if (newParent) Registry.Users.DeleteSubKeyTree("Software\\quataTro", false);
+        BackInfoSect.ValoresFabrica();
+        BackInfoShpApp.ValoresFabrica();
     }
 
     GestionWorksSectEx NewDialog()
@@ -221,14 +223,16 @@ public class GestionWorksTests : IDisposable
     }
 
     [Fact]
-    public void ImportCopiesAMapFromTheUsbIntoTheMapFolder()
+    public void ImportCopiesAMapFromTheUsbIntoTheMapFolderAndItOpens()
     {
         WriteMap(usb, "mapa");
         GestionWorksSectEx dialog = NewDialog();
         Run(dialog, On<GestionWorksSectEx>(d => Ui.Get<TabControl>(d, "tabControlJob").SelectedIndex = 1), Key("OnImportShp"),
-            On<SelectFile>(p => { ((ListView)p.Controls["listViewFiles"]).Items[0].Selected = true; ((Button)p.Controls["buttonOK"]).PerformClick(); }));
+            On<SelectFile>(p => { ((ListView)p.Controls["listViewFiles"]).Items[0].Selected = true; ((Button)p.Controls["buttonOK"]).PerformClick(); }),
+            Select("listViewApp", "mapa"), Key("OnOpenJob"), Answer("buttonOK"));
         Assert.Equal(Files(usb), Files(maps));
-        Assert.Equal(new[] { "mapa" }, dialog.listViewApp.Items.Cast<ListViewItem>().Select(i => i.Text));
+        Assert.Equal(GestionMapStates.Open, dialog.ResuKeyGestionApp);
+        Assert.Equal("mapa", dialog.ResuItemSelectedApp);
     }
 
     [Fact]
