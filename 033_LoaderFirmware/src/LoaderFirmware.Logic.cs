@@ -90,7 +90,7 @@ namespace _LoaderFirmware
                 string tempReceived = receivedString.Substring(prefixStartIndex, prefixEndIndex - prefixStartIndex);
                 prefixStartIndex = prefixEndIndex + Constants.PROTOCOL_POST_POSTFIX.Length;
 
-                if (tempReceived.StartsWith(Constants.PROTOCOL_INFO_RESPONSE) && CheckAsciiXORWithAsterisc(tempReceived))
+                if (tempReceived.StartsWith(Constants.PROTOCOL_PREFIX + Constants.PROTOCOL_INFO_COMMAND) && CheckAsciiXORWithAsterisc(tempReceived))
                 {
                     result = tempReceived;
                     break;

@@ -40,7 +40,7 @@ namespace _LoaderFirmware
         {
             InitializeComponent();
             this.Location = new System.Drawing.Point((Screen.PrimaryScreen.Bounds.Width - this.Width) / 2, (Screen.PrimaryScreen.Bounds.Height - this.Height) / 2);
-            pathExe = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            pathExe = System.IO.Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
             pathDefaultImage = pathExe + Constants.FIRMWARE_FOLDER;
 
             try

@@ -86,6 +86,7 @@ namespace System.IO.Ports
 
         public int Read(byte[] buffer, int offset, int count)
         {
+            if (count == 0) return 0;
             int error;
             if (!poll_serial(Fd, out error, ReadTimeout)) throw new TimeoutException();
             int n = read_serial(fd, buffer, offset, count);
