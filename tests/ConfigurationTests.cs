@@ -8,15 +8,32 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
+using _BackInfoSect;
+using _OtherConfigurationsSect;
 using CMensajesFP;
+using Microsoft.Win32;
 using Xunit;
 
-// The configuration dialogs: firmware loader (033) and GNSS set-up of the receiver (051). The
-// controller and the receiver are devices: they are played here on the far end of a pty pair made
-// by socat. Modal dialogs are worked by a timer script that presses keys of the topmost form.
+// The configuration screen (080) and the dialogs it opens: firmware loader (033), GNSS set-up of
+// the receiver (051), section widths (034), work mode (044), storage (024), language (043) and the
+// settings backup (042). The controller and the receiver are devices: they are played here on the
+// far end of a pty pair made by socat. Modal dialogs are worked by a timer script that presses keys
+// of the topmost form.
 [Collection("SerialModules")]
-public class ConfigurationTests
+public class ConfigurationTests : IDisposable
 {
+    // Keeps the settings keys as they were and puts them back, with the factory settings, after.
+    readonly SettingsTests keys = new SettingsTests();
+
+    public ConfigurationTests()
+    {
+        BackInfoSect.Idioma = 1;
+        BackInfoSect.SaveToRegistry();
+        _GetStringIdiomaLight.GetStringIdiomaLight.UpdateList(1);
+    }
+
+    public void Dispose() { keys.Dispose(); }
+
     sealed class Pty : IDisposable
     {
         readonly Process socat;
@@ -55,32 +72,20 @@ public class ConfigurationTests
         }
     }
 
-    // Runs its steps one a timer tick, each until it returns true, while modal dialogs are shown;
-    // after ~20 s it closes the topmost form, so a broken dialog fails the test instead of hanging it.
-    sealed class Script : IDisposable
+    // Steps run one a timer tick, each until it returns true, while the configuration screen and
+    // the dialogs it opens are shown; after ~20 s the topmost form is closed, so a broken dialog
+    // fails the test instead of hanging it.
+    sealed class Script
     {
-        readonly Queue<Func<bool>> steps;
-        readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-        int ticks;
+        readonly Queue<Func<bool>> steps = new Queue<Func<bool>>();
         public readonly List<string> Shown = new List<string>();
 
-        public Script(params Func<bool>[] steps)
-        {
-            this.steps = new Queue<Func<bool>>(steps);
-            timer.Tick += delegate
-            {
-                if (++ticks > 400 && Top() != null) { Top().Close(); return; }
-                if (steps.Length > 0 && this.steps.Count > 0 && this.steps.Peek()()) this.steps.Dequeue();
-            };
-            timer.Start();
-        }
-
-        public int Left { get { return steps.Count; } }
+        public Script Until(Func<bool> done) { steps.Enqueue(done); return this; }
 
         // Presses the key named (or captioned) so on the topmost form; a message box's text is kept.
-        public Func<bool> Press(string key)
+        public Script Press(string key)
         {
-            return () =>
+            return Until(() =>
             {
                 Form f = Top();
                 Control c = f == null ? null : Find(f, key);
@@ -93,10 +98,26 @@ public class ConfigurationTests
                     else typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
                 });
                 return true;
-            };
+            });
         }
 
-        public void Dispose() { timer.Stop(); timer.Dispose(); }
+        public Script Set(string combo, int index) { return Until(() => { ((ComboBox)Find(Top(), combo)).SelectedIndex = index; return true; }); }
+
+        // Shows the configuration screen with the steps; returns how many steps were left undone.
+        public int Run()
+        {
+            int ticks = 0;
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                if (++ticks > 400 && Top() != null) Top().Close();
+                else if (steps.Count > 0 && steps.Peek()()) steps.Dequeue();
+            };
+            timer.Start();
+            using (var screen = new ConfigurationMain()) screen.ShowDialog();
+            timer.Dispose();
+            return steps.Count;
+        }
     }
 
     static Form Top()
@@ -121,27 +142,72 @@ public class ConfigurationTests
 
     static string Text(int id) { return _GetStringIdioma.GetStringIdioma.GetString(1, id); }
 
+    // What MainForm does when the screen closes: the settings are read back from the registry.
+    static void Reload() { BackInfoSect.ValoresFabrica(); BackInfoSect.GetInfoFromRegistry(); }
+
+    [Fact]
+    public void EntriesStoreWhatTheirDialogsReturnInTheSettings()
+    {
+        var s = new Script()
+            .Press("btnLoadWidthSections").Set("-160622951", 1).Press("-160622632")
+            .Press("btnSelectModeWorkSect").Press("__field__btnWork")
+            .Press("btnSelectDSK").Set("-1188856207", 2).Press("-1188856228")
+            .Press("btnIdioma").Press("Español")
+            .Press("closeButton");
+        Assert.Equal(0, s.Run());
+        Reload();
+        Assert.Equal(3, BackInfoSect.SectionsCount);
+        Assert.Equal(ModeWorkSystem.MapFlow, BackInfoSect.VariModeWorkSystem);
+        Assert.Equal("-1188856088", BackInfoSect.DriveSD);
+        Assert.Equal(0, BackInfoSect.Idioma);
+    }
+
+    [Fact]
+    public void BackupAndRestoreBringTheSavedSettingsBack()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "ConfigurationTests-" + Guid.NewGuid().ToString("N"));
+        try
+        {
+            BackInfoSect.DriveSD = dir;
+            BackInfoSect.Zoom = 33;
+            BackInfoSect.SaveToRegistry();
+            new _BackInfoSectSyncro400Fi.BackInfoSectSyncro400Fi().SaveToRegistry();
+            var s = new Script().Press("btnBackup")
+                .Until(() => { BackInfoSect.Zoom = 77; BackInfoSect.SaveToRegistry(); return true; })
+                .Press("btnRestore").Press("closeButton");
+            Assert.Equal(0, s.Run());
+            Assert.Empty(s.Shown);
+            Assert.Equal(33, BackInfoSect.Zoom);
+            Reload();
+            Assert.Equal(33, BackInfoSect.Zoom);
+            Assert.True(File.Exists(Path.Combine(dir, "Backup", "Configuracion.BackInfoSectSyncro.txt")));
+        }
+        finally
+        {
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        }
+    }
+
     // ---- Firmware loader (033) ----
 
-    static string ExeDir { get { return Path.GetDirectoryName(new Uri(typeof(_LoaderFirmware.LoaderFirmware).Assembly.CodeBase).LocalPath); } }
-
-    // Ports.txt lists the pty as the main device's RS232 port; Firmware\ holds one hex file of three
-    // data lines and its end line. Both are removed afterwards.
+    // Ports.txt lists the pty as the main device's RS232 port; Firmware\ holds one hex file: its
+    // version line, three data lines and the end line. Both are removed afterwards.
     sealed class FirmwareFolder : IDisposable
     {
         public readonly string[] Lines = { ":10000000000102030405060708090A0B0C0D0E0F78", ":10001000101112131415161718191A1B1C1D1E1F68", ":0400200020212223EE", ":00000001FF" };
 
         public FirmwareFolder(string port)
         {
-            File.WriteAllText(Path.Combine(ExeDir, "Ports.txt"), "# tipo | puerto | descripcion | dispositivos\nRS232 | " + port + " | RS232 " + port + " | MAIN,SECONDARY\n");
-            Directory.CreateDirectory(Path.Combine(ExeDir, "Firmware"));
-            File.WriteAllText(Path.Combine(ExeDir, "Firmware", "Firmware_Sect(LCD7).hex"), ";DG_FSL LD_ID:16909060\r\n" + string.Join("\r\n", Lines) + "\r\n");
+            File.WriteAllText(Path.Combine(Ui.AppDir, "Ports.txt"), "# tipo | puerto | descripcion | dispositivos\nRS232 | " + port + " | RS232 " + port + " | MAIN,SECONDARY\n");
+            Directory.CreateDirectory(Path.Combine(Ui.AppDir, "Firmware"));
+            File.WriteAllText(Path.Combine(Ui.AppDir, "Firmware", "Firmware_Sect(LCD7).hex"), ";DG_FSL LD_ID:16909060\r\n" + string.Join("\r\n", Lines) + "\r\n");
+            BackInfoSect.PortModuleNumber = port;
         }
 
         public void Dispose()
         {
-            File.Delete(Path.Combine(ExeDir, "Ports.txt"));
-            Directory.Delete(Path.Combine(ExeDir, "Firmware"), true);
+            File.Delete(Path.Combine(Ui.AppDir, "Ports.txt"));
+            Directory.Delete(Path.Combine(Ui.AppDir, "Firmware"), true);
         }
     }
 
@@ -166,17 +232,13 @@ public class ConfigurationTests
         }
     }
 
-    // Loads the file through the picker, starts, answers Yes to the question (unless the
-    // controller answers the queries), closes the result box and the loader.
-    static Script FirmwareScript(string file, bool noQuestion = false)
+    // From the screen: loads the file through the picker, starts, answers Yes to the question
+    // (asked when the controller does not answer the queries), closes the result box and the loader.
+    static Script Firmware(bool question)
     {
-        _GetStringIdiomaLight.GetStringIdiomaLight.UpdateList(1);
-        Script s = null;
-        var steps = new List<Func<bool>> { () => s.Press("btnFirmwareCancel")(), () => s.Press(file)(), () => s.Press("buttonOK")(),
-            () => s.Press("btnStartFirmwareUpgrade")(), () => s.Press("buttonOK")(), () => s.Press("buttonOK")(), () => s.Press("btnFirmwareHome")() };
-        if (noQuestion) steps.RemoveAt(4);
-        s = new Script(steps.ToArray());
-        return s;
+        var s = new Script().Press("btnLoaderFirmware").Press("btnFirmwareCancel").Press("Firmware_Sect(LCD7).hex").Press("buttonOK").Press("btnStartFirmwareUpgrade");
+        if (question) s.Press("buttonOK");
+        return s.Press("buttonOK").Press("btnFirmwareHome").Press("closeButton");
     }
 
     [Theory]
@@ -190,13 +252,9 @@ public class ConfigurationTests
             var lines = new List<string>();
             var commands = new List<byte>();
             pty.Play(p => Controller(p, answersQueries, lines, commands));
-            using (Script s = FirmwareScript("Firmware_Sect(LCD7).hex", answersQueries))
-            using (var loader = new _LoaderFirmware.LoaderFirmware(1, pty.PortName, 19200))
-            {
-                loader.ShowDialog();
-                Assert.Equal(0, s.Left);
-                Assert.Equal(answersQueries ? new[] { Text(550) } : new[] { Text(825) + "\n" + Text(826), Text(550) }, s.Shown);
-            }
+            Script s = Firmware(!answersQueries);
+            Assert.Equal(0, s.Run());
+            Assert.Equal(answersQueries ? new[] { Text(550) } : new[] { Text(825) + "\n" + Text(826), Text(550) }, s.Shown);
             Assert.Equal(_LoaderFirmware.LoaderFirmware.UpdateStatus.Done, _LoaderFirmware.LoaderFirmware.updateStatus);
             Assert.Equal(folder.Lines, lines);
             Thread.Sleep(100);
@@ -209,11 +267,9 @@ public class ConfigurationTests
     {
         using (var pty = new Pty())
         using (var folder = new FirmwareFolder(pty.PortName))
-        using (Script s = FirmwareScript("Firmware_Sect(LCD7).hex"))
-        using (var loader = new _LoaderFirmware.LoaderFirmware(1, pty.PortName, 19200))
         {
-            loader.ShowDialog();
-            Assert.Equal(0, s.Left);
+            Script s = Firmware(true);
+            Assert.Equal(0, s.Run());
             Assert.Equal(Text(432), s.Shown.Last());
             Assert.Equal(_LoaderFirmware.LoaderFirmware.UpdateErrorStatus.DeviceDoesNotRespond, _LoaderFirmware.LoaderFirmware.errorStatus);
         }
@@ -221,17 +277,13 @@ public class ConfigurationTests
 
     // ---- GNSS set-up of the receiver (051) ----
 
-    static byte[] Ubx(string hex)
-    {
-        byte[] b = hex.Split(' ').Select(x => Convert.ToByte(x, 16)).ToArray();
-        return b;
-    }
+    static byte[] Bytes(string hex) { return hex.Split(' ').Select(x => Convert.ToByte(x, 16)).ToArray(); }
 
     // The receiver: keeps each UBX frame it gets; answers the CFG-GNSS poll with seven blocks (by
     // gnssId), all enabled but block 5.
     static void Receiver(Pty p, List<string> frames)
     {
-        byte[] reply = Ubx("B5 62 06 3E 3C 00 00 20 20 07 00 04 10 00 01 00 01 00 01 04 10 00 01 00 01 00 02 04 10 00 01 00 01 00 03 04 10 00 01 00 01 00 04 04 10 00 01 00 01 00 05 04 10 00 00 00 01 00 06 04 10 00 01 00 01 00 75 2B");
+        byte[] reply = Bytes("B5 62 06 3E 3C 00 00 20 20 07 00 04 10 00 01 00 01 00 01 04 10 00 01 00 01 00 02 04 10 00 01 00 01 00 03 04 10 00 01 00 01 00 04 04 10 00 01 00 01 00 05 04 10 00 00 00 01 00 06 04 10 00 01 00 01 00 75 2B");
         while (true)
         {
             var f = new List<byte>();
@@ -250,19 +302,21 @@ public class ConfigurationTests
         {
             var frames = new List<string>();
             pty.Play(p => Receiver(p, frames));
-            using (var gnss = new _UbloxConfGnss.UbloxConfGnss(1, pty.PortName, 9600))
-            {
-                bool gps = false, glonass = true;
-                Script s = null;
-                Func<int, Func<bool>> received = n => () => { lock (frames) return frames.Count >= n; };
-                s = new Script(received(3), () => s.Press("btnGpsTest")(),
-                    () => { if (!Find(gnss, "btnGlonassActivar").Enabled) return false; gps = ((CheckBox)Find(gnss, "chkGpsDisable")).Checked; glonass = ((CheckBox)Find(gnss, "chkGlonassDisable")).Checked; return true; },
-                    () => s.Press("btnGlonassActivar")(), received(5), () => s.Press("btnConfig")(), received(6), () => s.Press("Salir")());
-                using (s) gnss.ShowDialog();
-                Assert.Equal(0, s.Left);
-                Assert.True(gps);
-                Assert.False(glonass);
-            }
+            BackInfoSect.PortAntenaNumber = pty.PortName;
+            bool gps = false, glonass = true;
+            Func<int, Func<bool>> received = n => () => { lock (frames) return frames.Count >= n; };
+            var s = new Script().Press("btnUbloxConfGnss").Until(received(3)).Press("btnGpsTest")
+                .Until(() =>
+                {
+                    if (!Find(Top(), "btnGlonassActivar").Enabled) return false;
+                    gps = ((CheckBox)Find(Top(), "chkGpsDisable")).Checked;
+                    glonass = ((CheckBox)Find(Top(), "chkGlonassDisable")).Checked;
+                    return true;
+                })
+                .Press("btnGlonassActivar").Until(received(5)).Press("btnConfig").Until(received(6)).Press("Salir").Press("closeButton");
+            Assert.Equal(0, s.Run());
+            Assert.True(gps);
+            Assert.False(glonass);
             Thread.Sleep(100);
             Assert.Equal(new[]
             {

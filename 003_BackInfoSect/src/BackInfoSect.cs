@@ -217,7 +217,7 @@ namespace _BackInfoSect
         public static bool ModoTrabajoBarra;
         public static bool BarLightWithAntReal;
 
-        private const string KeyRegistry = "Software\\quataTro\\BackInfoSect";
+        internal const string KeyRegistry = "Software\\quataTro\\BackInfoSect";
 
         static BackInfoSect()
         {
