@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using _BackInfoSect;
@@ -34,41 +32,22 @@ public class ConfigurationTests : IDisposable
 
     public void Dispose() { keys.Dispose(); }
 
-    sealed class Pty : IDisposable
+    // The pty pair of the serial tests, read and written here byte by byte as the device (unbuffered:
+    // a buffered stream drops what it has read ahead when it writes).
+    sealed class Pty : SectionModulesTests.Pty
     {
-        readonly Process socat;
-        public readonly string PortName;
-        public readonly FileStream Device;
+        readonly FileStream raw;
 
-        public Pty()
-        {
-            socat = Process.Start(new ProcessStartInfo("socat", "-d -d pty,raw,echo=0 pty,raw,echo=0")
-            { RedirectStandardError = true, UseShellExecute = false });
-            var names = new List<string>();
-            while (names.Count < 2)
-            {
-                Match m = Regex.Match(socat.StandardError.ReadLine() ?? "", @"PTY is (\S+)");
-                if (m.Success) names.Add(m.Groups[1].Value);
-            }
-            PortName = names[0];
-            Device = new FileStream(names[1], FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
-        }
+        public Pty() { raw = new FileStream(Device.SafeFileHandle, FileAccess.ReadWrite, 1); }
 
-        public int Read() { return Device.ReadByte(); }
+        public int Read() { return raw.ReadByte(); }
 
-        public void Write(params byte[] b) { Device.Write(b, 0, b.Length); Device.Flush(); }
+        public void Write(params byte[] b) { raw.Write(b, 0, b.Length); raw.Flush(); }
 
-        // Plays the device in a background thread until the port closes.
+        // Plays the device in a background thread until the pty closes.
         public void Play(Action<Pty> device)
         {
             new Thread(() => { try { device(this); } catch (IOException) { } catch (ObjectDisposedException) { } }) { IsBackground = true }.Start();
-        }
-
-        public void Dispose()
-        {
-            socat.Kill();
-            socat.WaitForExit();
-            Device.Dispose();
         }
     }
 

@@ -22,7 +22,7 @@ using Xunit;
 [Collection("SerialModules")]
 public class SectionModulesTests
 {
-    sealed class Pty : IDisposable
+    internal class Pty : IDisposable
     {
         readonly Process socat;
         public readonly string PortName;
