@@ -228,7 +228,7 @@ public class GestionWorksTests : IDisposable
         WriteMap(usb, "mapa");
         GestionWorksSectEx dialog = NewDialog();
         Run(dialog, On<GestionWorksSectEx>(d => Ui.Get<TabControl>(d, "tabControlJob").SelectedIndex = 1), Key("OnImportShp"),
-            On<SelectFile>(p => { ((ListView)p.Controls["listViewFiles"]).Items[0].Selected = true; ((Button)p.Controls["buttonOK"]).PerformClick(); }),
+            On<SelectFile>(p => { p.Controls.OfType<Button>().First(b => b.Text == "mapa.MapJobV1").PerformClick(); ((Button)p.Controls["buttonOK"]).PerformClick(); }),
             Select("listViewApp", "mapa"), Key("OnOpenJob"), Answer("buttonOK"));
         Assert.Equal(Files(usb), Files(maps));
         Assert.Equal(GestionMapStates.Open, dialog.ResuKeyGestionApp);

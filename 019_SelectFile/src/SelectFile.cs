@@ -1,108 +1,145 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using _GetStringIdioma;
 
 namespace _SelectFile
 {
     /// <summary>
-    /// Selección de un archivo de la carpeta por su extensión. Lista los nombres sin extensión;
-    /// OK con uno marcado deja ResuSelectFileStates en Open y el nombre en ResuItemSelected,
-    /// X cierra dejándolo Inerte.
+    /// Selector de archivo de la pantalla tactil: una tecla por cada archivo de la carpeta con la
+    /// extension dada, o cuyo nombre (sin extension) cumple la expresion regular; la tecla OK acepta
+    /// el marcado (ResuSelectFileStates Open, su nombre y su extension).
     /// </summary>
     public class SelectFile : Form
     {
-        public SelectFileStates ResuSelectFileStates = SelectFileStates.Inerte;
-        public string ResuItemSelected = string.Empty;
+        private System.ComponentModel.IContainer components = null;
 
-        private ListView listViewFiles;
-        private ImageList imageListFiles;
-        private Button buttonOK;
-        private Button buttonNo;
+        List<Button> Buttons;
+        Button buttonOK;
+        _TeclaFPSimple.TeclaFPSimple closeButton;
+        public SelectFileStates ResuSelectFileStates;
+        public string ResuItemSelected;
+        public string ResuItemSelectedExtension;
 
-        /// <param name="Folder">Carpeta de los archivos</param>
-        /// <param name="Extension">Extensión de los archivos a listar</param>
-        /// <param name="ImageFile">Imagen de cada archivo</param>
-        /// <param name="Idioma">Idioma</param>
-        /// <param name="NumText">Número del texto del título</param>
-        public SelectFile(string Folder, string Extension, Image ImageFile, int Idioma, int NumText)
+        public SelectFile(string Folder, string Extension, Image ImageItem, int Idioma, int Title)
+            : this(Folder, file => file.EndsWith(Extension, StringComparison.OrdinalIgnoreCase), ImageItem, Idioma, Title, "OK")
         {
+        }
+
+        public SelectFile(string Folder, string Mask, Image ImageItem, int Idioma, int Title, string TextOK)
+            : this(Folder, file => Regex.IsMatch(Path.GetFileNameWithoutExtension(file), Mask), ImageItem, Idioma, Title, TextOK)
+        {
+        }
+
+        private SelectFile(string Folder, Predicate<string> Match, Image ImageItem, int Idioma, int Title, string TextOK)
+        {
+            Buttons = new List<Button>();
+            ResuSelectFileStates = SelectFileStates.Inerte;
+            ResuItemSelected = string.Empty;
+            ResuItemSelectedExtension = string.Empty;
             InitializeComponent();
-            Text = GetStringIdioma.GetString(Idioma, NumText);
-            imageListFiles.Images.Add(ImageFile);
-            foreach (string Sec in Directory.GetFiles(Folder, "*" + Extension))
+
+            string[] files = Directory.Exists(Folder) ? Directory.GetFiles(Folder) : new string[0];
+            Array.Sort(files);
+            foreach (string file in files)
             {
-                listViewFiles.Items.Add(Path.GetFileNameWithoutExtension(Sec), 0);
+                if (!Match(file))
+                {
+                    continue;
+                }
+                Button btn = new Button();
+                btn.Width = 600;
+                btn.Height = 60;
+                btn.BackColor = Color.White;
+                btn.ForeColor = Color.Navy;
+                btn.Font = new Font("Arial", 16F, FontStyle.Bold);
+                btn.Image = ImageItem;
+                btn.ImageAlign = ContentAlignment.MiddleLeft;
+                btn.Text = Path.GetFileName(file);
+                btn.Tag = file;
+                btn.Location = new Point(3, 3 + 63 * Buttons.Count);
+                btn.Click += new EventHandler(BotClick);
+                Buttons.Add(btn);
+                Controls.Add(btn);
             }
+
+            buttonOK.Text = TextOK;
+            Text = _GetStringIdioma.GetStringIdioma.GetString(Idioma, Title);
+            Location = new Point((Screen.PrimaryScreen.Bounds.Width - Width) / 2, (Screen.PrimaryScreen.Bounds.Height - Height) / 2);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         private void InitializeComponent()
         {
-            this.listViewFiles = new ListView();
-            this.imageListFiles = new ImageList();
-            this.buttonOK = new Button();
-            this.buttonNo = new Button();
+            this.buttonOK = new System.Windows.Forms.Button();
+            this.closeButton = new _TeclaFPSimple.TeclaFPSimple();
             this.SuspendLayout();
             // 
-            // imageListFiles
+            // buttonOK
             // 
-            this.imageListFiles.ImageSize = new Size(50, 50);
-            // 
-            // listViewFiles
-            // 
-            this.listViewFiles.BackColor = Color.White;
-            this.listViewFiles.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Regular);
-            this.listViewFiles.LargeImageList = this.imageListFiles;
-            this.listViewFiles.MultiSelect = false;
-            this.listViewFiles.Location = new Point(3, 3);
-            this.listViewFiles.Size = new Size(470, 300);
-            this.listViewFiles.Name = "listViewFiles";
-            // 
-            // buttonOK, buttonNo
-            // 
-            this.buttonOK.Text = "OK";
+            this.buttonOK.BackColor = System.Drawing.Color.White;
+            this.buttonOK.ForeColor = System.Drawing.Color.Navy;
+            this.buttonOK.Font = new System.Drawing.Font("Arial", 20F, System.Drawing.FontStyle.Bold);
+            this.buttonOK.Location = new System.Drawing.Point(612, 3);
             this.buttonOK.Name = "buttonOK";
-            this.buttonNo.Text = "X";
-            this.buttonNo.Name = "buttonNo";
-            foreach (Button btn in new Button[] { this.buttonOK, this.buttonNo })
-            {
-                btn.BackColor = Color.White;
-                btn.ForeColor = Color.Navy;
-                btn.Font = new Font("Arial", 18F, FontStyle.Bold);
-                btn.Size = new Size(100, 60);
-                btn.Click += new EventHandler(KeyClick);
-            }
-            this.buttonOK.Location = new Point(267, 306);
-            this.buttonNo.Location = new Point(373, 306);
+            this.buttonOK.Size = new System.Drawing.Size(180, 70);
+            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
+            // 
+            // closeButton
+            // 
+            this.closeButton.BackColor = System.Drawing.Color.FromArgb(255, 255, 192);
+            this.closeButton.Location = new System.Drawing.Point(722, 382);
+            this.closeButton.Name = "closeButton";
+            this.closeButton.Size = new System.Drawing.Size(70, 70);
+            this.closeButton.Click += new System.EventHandler(this.closeButton_Click);
             // 
             // SelectFile
             // 
-            this.AutoScaleDimensions = new SizeF(96F, 96F);
-            this.AutoScaleMode = AutoScaleMode.Dpi;
-            this.BackColor = Color.Navy;
-            this.ClientSize = new Size(476, 369);
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.AutoScroll = true;
+            this.BackColor = System.Drawing.Color.Navy;
+            this.ClientSize = new System.Drawing.Size(798, 455);
             this.ControlBox = false;
             this.MinimizeBox = false;
-            this.StartPosition = FormStartPosition.CenterScreen;
-            this.Controls.Add(this.listViewFiles);
             this.Controls.Add(this.buttonOK);
-            this.Controls.Add(this.buttonNo);
+            this.Controls.Add(this.closeButton);
             this.Name = "SelectFile";
             this.ResumeLayout(false);
         }
 
-        void KeyClick(object sender, EventArgs e)
+        void BotClick(object sender, EventArgs e)
         {
-            if (sender == buttonOK)
+            string file = (string)((Button)sender).Tag;
+            ResuItemSelected = Path.GetFileNameWithoutExtension(file);
+            ResuItemSelectedExtension = Path.GetExtension(file);
+            for (int i = 0; i < Buttons.Count; i++)
             {
-                if (listViewFiles.SelectedIndices.Count != 1)
-                {
-                    return;
-                }
-                ResuItemSelected = listViewFiles.SelectedItems[0].Text;
-                ResuSelectFileStates = SelectFileStates.Open;
+                Buttons[i].ForeColor = (Buttons[i] == sender) ? Color.Green : Color.Navy;
             }
+        }
+
+        void buttonOK_Click(object sender, EventArgs e)
+        {
+            if (ResuItemSelected != string.Empty)
+            {
+                ResuSelectFileStates = SelectFileStates.Open;
+                Close();
+            }
+        }
+
+        void closeButton_Click(object sender, EventArgs e)
+        {
             Close();
         }
     }

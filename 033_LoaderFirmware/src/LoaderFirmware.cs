@@ -562,9 +562,9 @@ namespace _LoaderFirmware
             UpdateState.Reset();
             UpdateControllerGUIParams(String.Empty, 0);
 
-            _SelectFileEx.SelectFile SelectFile = new _SelectFileEx.SelectFile(pathDefaultImage, Constants.FIRMWARE_FILES_MASK, global::_LoaderFirmware.Properties.Resources.FileHexa, LanguageToUse, 226, Constants.SELECT_FILE_OK_TEXT);
+            _SelectFile.SelectFile SelectFile = new _SelectFile.SelectFile(pathDefaultImage, Constants.FIRMWARE_FILES_MASK, global::_LoaderFirmware.Properties.Resources.FileHexa, LanguageToUse, 226, Constants.SELECT_FILE_OK_TEXT);
             SelectFile.ShowDialog();
-            if(SelectFile.ResuSelectFileStates == _SelectFileEx.SelectFileStates.USER_CHOICE)
+            if(SelectFile.ResuSelectFileStates == _SelectFile.SelectFileStates.Open)
             {
                 string selectedFilePath = pathDefaultImage + Constants.PATH_SEPATATOR_CHAR + SelectFile.ResuItemSelected + SelectFile.ResuItemSelectedExtension;
 
