@@ -254,9 +254,9 @@ namespace _GestionWorksSectEx
         public GestionWorksSectEx(string FolderJob, string FolderApp, bool FileIsOpen)
         {
             this.FolderApp = FolderApp;
-            this.Exepath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);  // Carpeta del código
+            this.Exepath = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);  // Carpeta del código
             this.FolderDataJob = this.Exepath + @"\" + FolderJob + @"\";                                  // Nombre de la carpeta de datos
-            this.FolderDataApp = this.Exepath + @"\" + FolderApp + @"\";
+            this.FolderDataApp = this.Exepath + @"\" + FolderApp + @"\files\";
             this.SeriInfoJob = new SeriInfo(this.FolderDataJob);
             this.ResuKeyGestionApp = GestionMapStates.Inerte;
             this.ResuKeyGestionJob = GestionMapStates.Inerte;
@@ -1286,7 +1286,7 @@ namespace _GestionWorksSectEx
         {
             Rectangle ScreenArea = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
             IntPtr DesktopDC = GetDC(System.IntPtr.Zero);
-            Bitmap Bmp = new Bitmap(ScreenArea.Width, ScreenArea.Height, PixelFormat.Format16bppRgb565);
+            Bitmap Bmp = new Bitmap(ScreenArea.Width, ScreenArea.Height, PixelFormat.Format32bppRgb);
             Graphics Grf = Graphics.FromImage(Bmp);
             try
             {
@@ -1301,7 +1301,7 @@ namespace _GestionWorksSectEx
                     Grf.Dispose();
                 }
             }
-            Bmp.Save(FileName + ".jpg", ImageFormat.Jpeg);
+            using (FileStream Fs = File.Create(FileName + ".jpg")) Bmp.Save(Fs, ImageFormat.Jpeg);
             ReleaseDC(System.IntPtr.Zero, DesktopDC);
         }
 
@@ -1322,7 +1322,7 @@ namespace _GestionWorksSectEx
             MapJob.EnableAllScreen = true;
 
             ShpApp.Grf = this.GrfApp;
-            ShpApp.PathWorks = this.FolderDataApp;
+            ShpApp.PathWorks = this.Exepath + @"\" + this.FolderApp + @"\";
             ShpApp.ToReferenceToGps = false;        // Enviar a origen el mapa
             ShpApp.ToReferenceToCentro = true;      // Enviar al centro el mapa
             ShpApp.SizeImage = this.pictureBoxApp.Size;
@@ -1586,7 +1586,7 @@ namespace _GestionWorksSectEx
                     SelectFile NewFolder = new SelectFile(BackInfoSect.DriveUSB, ".MapJobV1", ImageResources.FolderOpen, BackInfoSect.Idioma, 232);
                     NewFolder.ShowDialog();
 
-                    if (NewFolder.ResuSelectFileStates == SelectFileStates.Selected)
+                    if (NewFolder.ResuSelectFileStates == SelectFileStates.Open)
                     {
                         try
                         {
@@ -1711,7 +1711,7 @@ namespace _GestionWorksSectEx
         {
             SelectFile NewRange = new SelectFile(this.FolderDataApp, ".shx", ImageResources.FolderRange, BackInfoSect.Idioma, 226);
             NewRange.ShowDialog();
-            if (NewRange.ResuSelectFileStates == SelectFileStates.Selected)
+            if (NewRange.ResuSelectFileStates == SelectFileStates.Open)
             {
                 this.ResuKeyGestionRange = GestionMapStates.Open;
                 this.ResuItemSelectedRange = NewRange.ResuItemSelected;
@@ -1752,7 +1752,6 @@ namespace _GestionWorksSectEx
                 Area = (float)(Math.Pow((double)(ShpApp.InfoMap.WidthUtmMaxX / this.pictureBoxApp.Width), 2.0) / 10000.0);
                 bmp2 = new Bitmap(this.pictureBoxApp.Image);
                 System.Drawing.Rectangle bmpSize = new System.Drawing.Rectangle(0, 0, this.pictureBoxApp.Width, this.pictureBoxApp.Height);
-                bmp2.LockBits(bmpSize, ImageLockMode.ReadOnly, PixelFormat.Format32bppRgb);
 
                 ShpApp.InfoMapSave.Info.AreaTotal = 0.0f;
                 ShpApp.InfoMapSave.Info.FertilizanteTotal = 0.0f;
@@ -1809,11 +1808,7 @@ namespace _GestionWorksSectEx
                     try
                     {
                         ShpApp.MainFileHeader1.ColDosis = Convert.ToInt32(EnterValue.ResuValue);
-                        ShpApp.MainFileHeader1.SaveMainFileHeader(this.FolderDataApp + @"\" + this.listViewApp.Items[this.listViewApp.SelectedIndices[0]].Text + ".MapJobV1");
-                        if (System.IO.File.Exists(this.FolderDataApp + @"\" + this.listViewApp.Items[this.listViewApp.SelectedIndices[0]].Text + ".shx"))
-                        {
-                            System.IO.File.Delete(this.FolderDataApp + @"\" + this.listViewApp.Items[this.listViewApp.SelectedIndices[0]].Text + ".shx");
-                        }
+                        ShpApp.MainFileHeader1.SaveMainFileHeader(this.FolderDataApp + @"\" + this.listViewApp.Items[this.listViewApp.SelectedIndices[0]].Text + ".shp");
                         this.InfoShowApp(this.listViewApp.Items[this.listViewApp.SelectedIndices[0]].Text);
                     }
                     catch
@@ -1957,7 +1952,7 @@ namespace _GestionWorksSectEx
                 this.CounterTimerLoadWorkInfo = 0;
 
                 ShpApp.LoadListsFromFile(Name, false, default(CPointD));
-                if (ShpApp.InfoMap.ErrorsShp == ErrorsShpApp.None)
+                if (ShpApp.InfoMap.ErrorsShp == ErrorsShpApp.OK)
                 {
                     ShpApp.DrawPolygonsGrfLight();
                 }
@@ -1996,7 +1991,7 @@ namespace _GestionWorksSectEx
             this.listViewApp.Items.Clear();
             foreach (string Sec in Files)
             {
-                if (Path.GetExtension(Sec) == ".MapJobV1".ToLower() ||
+                if (Path.GetExtension(Sec).ToLower() == ".MapJobV1".ToLower() ||
                     Path.GetExtension(Sec) == ".MapJobV1".ToUpper())
                 {
                     listViewItem1 = new ListViewItem();
@@ -2036,16 +2031,16 @@ namespace _GestionWorksSectEx
                 case ErrorsShpApp.NotEnoughPoints:
                     Mesg.MostrarOK("Shapefile Error", "El archivo tiene muy pocos puntos "); // Aumentar # de puntos.
                     break;
-                case ErrorsShpApp.NotEachRow:
+                case ErrorsShpApp.ProblemTableDosisVsTablePolygone:
                     Mesg.MostrarOK("Shapefile Error", "El archivo para DGPS presenta piezas fuera de lugar, la aplicación no tiene atributos");
                     break;
-                case ErrorsShpApp.NotLoadType:
+                case ErrorsShpApp.FalloCargaPoligonos:
                     Mesg.MostrarOK("Shapefile Error", "No carga este tipo de shapefile de forma hijo");
                     break;
                 case ErrorsShpApp.PointNotInCuadrante:
                     Mesg.MostrarOK("Shapefile Error", "Todos los puntos de la aplicación no presentan cuadrante");
                     break;
-                case ErrorsShpApp.NullSource:
+                case ErrorsShpApp.NoMatchTypeShape:
                     Mesg.MostrarOK("Shapefile Error", "El archivo no es un polígono de forma hijo");     // El archivo no es un Shapefile de polígonos.
                     break;
             }
@@ -2113,7 +2108,7 @@ namespace _GestionWorksSectEx
                 ///<summary>
                 /// Información en título
                 ///</summary>   
-                this.lblInfoJob.Text = Name + " " + File.GetCreationTime(this.FolderDataJob + @"\" + Name + ".MapJobV1").ToString();
+                this.lblInfoJob.Text = Name + " " + File.GetCreationTime(this.FolderDataJob + @"\Obras\" + Name + ".mbr").ToString();
                 this.TagLinksDG();      // Mensaje en el título
 
                 ///<summary>
@@ -2253,12 +2248,12 @@ namespace _GestionWorksSectEx
         {
             ListViewItem listViewItem1;
 
-            string[] Files = System.IO.Directory.GetFiles(this.FolderDataJob);
+            string[] Files = System.IO.Directory.GetFiles(System.IO.Directory.CreateDirectory(this.FolderDataJob + @"\Obras").FullName);
             this.listViewJob.Items.Clear();
             foreach (string Sec in Files)
             {
-                if (Path.GetExtension(Sec) == ".MapJobV1".ToLower() ||
-                    Path.GetExtension(Sec) == ".MapJobV1".ToUpper())
+                if (Path.GetExtension(Sec) == ".mbr".ToLower() ||
+                    Path.GetExtension(Sec) == ".mbr".ToUpper())
                 {
                     listViewItem1 = new ListViewItem();
                     listViewItem1.Text = Path.GetFileNameWithoutExtension(Sec);
@@ -2293,7 +2288,7 @@ namespace _GestionWorksSectEx
             {
                 CCargarText texto = new CCargarText("Nueva labor", string.Empty);
                 texto.ShowDialog();
-                if (System.IO.File.Exists(this.FolderDataJob + @"\" + texto.TextIn.Text + ".MapJobV1"))
+                if (System.IO.File.Exists(this.FolderDataJob + @"\Obras\" + texto.TextIn.Text + ".mbr"))
                 {
                     this.Mesg.MostrarOK(BackInfoSect.Idioma, 31, 32); // El nombre especificado ya existe...
                 }
@@ -2394,7 +2389,7 @@ namespace _GestionWorksSectEx
             if (this.Mesg.MostrarSiNo(BackInfoSect.Idioma, 231, 28))
             {
                 // Preguntar y si de acuerdo, Borrar todos los archivos de trabajo
-                string[] Files = System.IO.Directory.GetFiles(this.FolderDataJob);
+                string[] Files = System.IO.Directory.GetFiles(this.FolderDataJob, "*", System.IO.SearchOption.AllDirectories);
                 foreach (string Sec in Files)
                 {
                     System.IO.File.Delete(Sec);
@@ -2438,9 +2433,9 @@ namespace _GestionWorksSectEx
                         System.IO.File.Delete(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".CommuInfo");
                     }
                     // Borrar creación de archivo
-                    if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".MapJobV1"))
+                    if (System.IO.File.Exists(this.FolderDataJob + @"\Obras\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr"))
                     {
-                        System.IO.File.Delete(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".MapJobV1");
+                        System.IO.File.Delete(this.FolderDataJob + @"\Obras\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr");
                     }
                     if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".dbf"))
                     {
@@ -2449,6 +2444,10 @@ namespace _GestionWorksSectEx
                     if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".shp"))
                     {
                         System.IO.File.Delete(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".shp");
+                    }
+                    if (System.IO.File.Exists(this.FolderDataJob + @"\Obras\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr2"))
+                    {
+                        System.IO.File.Delete(this.FolderDataJob + @"\Obras\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr2");
                     }
                     this.UpdateFileList();
                 }
@@ -2473,7 +2472,7 @@ namespace _GestionWorksSectEx
                     CCargarText texto = new CCargarText("Ingresar el nombre del archivo", LastName); //Ingresar el nombre del archivo
                     texto.ShowDialog();
                     // Preguntar si existe el nuevo archivo
-                    if (System.IO.File.Exists(this.FolderDataJob + @"\" + texto.TextIn.Text + ".MapJobV1"))
+                    if (System.IO.File.Exists(this.FolderDataJob + @"\Obras\" + texto.TextIn.Text + ".mbr"))
                     {
                         this.Mesg.MostrarOK(BackInfoSect.Idioma, 27, 32); // El nombre especificado ya existe...
                     }
@@ -2503,9 +2502,9 @@ namespace _GestionWorksSectEx
                         {
                             System.IO.File.Move(this.FolderDataJob + @"\" + LastName + ".CommuInfo", this.FolderDataJob + @"\" + texto.TextIn.Text + ".CommuInfo");
                         }
-                        if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".MapJobV1"))
+                        if (System.IO.File.Exists(this.FolderDataJob + @"\Obras\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr"))
                         {
-                            System.IO.File.Move(this.FolderDataJob + @"\" + LastName + ".MapJobV1", this.FolderDataJob + @"\" + texto.TextIn.Text + ".MapJobV1");
+                            System.IO.File.Move(this.FolderDataJob + @"\Obras\" + LastName + ".mbr", this.FolderDataJob + @"\Obras\" + texto.TextIn.Text + ".mbr");
                         }
                         if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".dbf"))
                         {
@@ -2514,6 +2513,10 @@ namespace _GestionWorksSectEx
                         if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".shp"))
                         {
                             System.IO.File.Move(this.FolderDataJob + @"\" + LastName + ".shp", this.FolderDataJob + @"\" + texto.TextIn.Text + ".shp");
+                        }
+                        if (System.IO.File.Exists(this.FolderDataJob + @"\Obras\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".mbr2"))
+                        {
+                            System.IO.File.Move(this.FolderDataJob + @"\Obras\" + LastName + ".mbr2", this.FolderDataJob + @"\Obras\" + texto.TextIn.Text + ".mbr2");
                         }
                         if (System.IO.File.Exists(this.FolderDataJob + @"\" + this.listViewJob.Items[this.listViewJob.SelectedIndices[0]].Text + ".PunPag"))
                         {
