@@ -22,29 +22,16 @@ using Xunit;
 [Collection("SerialModules")]
 public class SectConfModuleTests : IDisposable
 {
-    static readonly string[] Keys = { @"Software\quataTro\BackInfoSect", @"SOFTWARE\ZenraRex\100Facura" };
-    readonly Dictionary<string, Dictionary<string, object>> saved = new Dictionary<string, Dictionary<string, object>>();
+    // Keeps the settings keys as they were and puts them back after.
+    readonly SettingsTests keys = new SettingsTests();
 
     public SectConfModuleTests()
     {
-        foreach (string k in Keys)
-        {
-            using (RegistryKey r = Registry.Users.OpenSubKey(k))
-                if (r != null) saved[k] = r.GetValueNames().ToDictionary(n => n, n => r.GetValue(n));
+        foreach (string k in new[] { @"Software\quataTro\BackInfoSect", @"SOFTWARE\ZenraRex\100Facura" })
             Registry.Users.DeleteSubKeyTree(k, false);
-        }
     }
 
-    public void Dispose()
-    {
-        foreach (string k in Keys)
-        {
-            Registry.Users.DeleteSubKeyTree(k, false);
-            if (saved.ContainsKey(k))
-                using (RegistryKey r = Registry.Users.CreateSubKey(k))
-                    foreach (var v in saved[k]) r.SetValue(v.Key, v.Value);
-        }
-    }
+    public void Dispose() { keys.Dispose(); }
 
     // Clicks the keys of the modal dialogs as they come up, one a timer tick. A step names the
     // dialog and picks its key (null: not yet). Dialogs still up after ~20 s are closed.
