@@ -40,7 +40,7 @@ namespace _LoaderFirmware
         {
             InitializeComponent();
             this.Location = new System.Drawing.Point((Screen.PrimaryScreen.Bounds.Width - this.Width) / 2, (Screen.PrimaryScreen.Bounds.Height - this.Height) / 2);
-            pathExe = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            pathExe = System.IO.Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
             pathDefaultImage = pathExe + Constants.FIRMWARE_FOLDER;
 
             try
@@ -562,9 +562,9 @@ namespace _LoaderFirmware
             UpdateState.Reset();
             UpdateControllerGUIParams(String.Empty, 0);
 
-            _SelectFileEx.SelectFile SelectFile = new _SelectFileEx.SelectFile(pathDefaultImage, Constants.FIRMWARE_FILES_MASK, global::_LoaderFirmware.Properties.Resources.FileHexa, LanguageToUse, 226, Constants.SELECT_FILE_OK_TEXT);
+            _SelectFile.SelectFile SelectFile = new _SelectFile.SelectFile(pathDefaultImage, Constants.FIRMWARE_FILES_MASK, global::_LoaderFirmware.Properties.Resources.FileHexa, LanguageToUse, 226, Constants.SELECT_FILE_OK_TEXT);
             SelectFile.ShowDialog();
-            if(SelectFile.ResuSelectFileStates == _SelectFileEx.SelectFileStates.USER_CHOICE)
+            if(SelectFile.ResuSelectFileStates == _SelectFile.SelectFileStates.Open)
             {
                 string selectedFilePath = pathDefaultImage + Constants.PATH_SEPATATOR_CHAR + SelectFile.ResuItemSelected + SelectFile.ResuItemSelectedExtension;
 
