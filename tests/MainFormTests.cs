@@ -1,4 +1,3 @@
-#if MAINFORM_IN_BUILD // 038 joins the build once 001's dialogs, 029 and the configuration screen land
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -373,4 +372,3 @@ public class MainFormTests : IDisposable
         f.Dispose();
     }
 }
-#endif
