@@ -6,7 +6,6 @@ using System.Runtime.Serialization;
 using System.Windows.Forms;
 using _BackInfoSect;
 using CMensajesFP;
-using Microsoft.Win32;
 using Xunit;
 
 // The main window (038): the start behind the licence check, and each screen action on a window
@@ -15,34 +14,17 @@ using Xunit;
 public class MainFormTests : IDisposable
 {
     const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-    static readonly string[] Keys = { "Software\\quataTro\\BackInfoSect", "Software\\quataTro\\BackInfoShpApp", "SOFTWARE\\ZenraRex\\100Facura" };
-    readonly Dictionary<string, Dictionary<string, object>> saved = new Dictionary<string, Dictionary<string, object>>();
+    readonly SettingsTests keys = new SettingsTests();
     readonly string dir = Path.Combine(Path.GetTempPath(), "mainform" + Guid.NewGuid().ToString("N"));
 
     public MainFormTests()
     {
-        foreach (string key in Keys)
-        {
-            RegistryKey k = Registry.Users.OpenSubKey(key);
-            if (k == null) { saved[key] = null; continue; }
-            saved[key] = new Dictionary<string, object>();
-            foreach (string name in k.GetValueNames()) saved[key][name] = k.GetValue(name);
-            k.Close();
-        }
         Directory.CreateDirectory(dir);
     }
 
     public void Dispose()
     {
-        foreach (var key in saved)
-        {
-            Registry.Users.DeleteSubKeyTree(key.Key, false);
-            if (key.Value == null) continue;
-            RegistryKey k = Registry.Users.CreateSubKey(key.Key);
-            foreach (var v in key.Value) k.SetValue(v.Key, v.Value);
-            k.Close();
-        }
-        BackInfoSect.ValoresFabrica();
+        keys.Dispose();
         Directory.Delete(dir, true);
     }
 
@@ -117,7 +99,7 @@ public class MainFormTests : IDisposable
         Set(f, "isAutoRefresh", true);
         Set(f, "serialLineBuffer", string.Empty);
         BackInfoSect.GetInfoFromRegistry();
-        BackInfoSect.PathRunApplication = dir;
+        BackInfoSect.PathRunApplication = dir + "/";
         BackInfoSect.PathWorksJob = dir;
         BackInfoSect.PathWorksApp = dir;
         Set(f, "startSound", new _Sound.Sound(dir + "a.wav"));
