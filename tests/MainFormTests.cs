@@ -116,12 +116,10 @@ public class MainFormTests : IDisposable
         return f;
     }
 
-    // Runs the job dialog from the job key and answers it with the result and the job name (a new
-    // job has its folder, as the job manager leaves it). The window's timer, which the job key
-    // starts again, is stopped for the test to drive it.
+    // Runs the job dialog from the job key and answers it with the result and the job name. The
+    // window's timer, which the job key starts again, is stopped for the test to drive it.
     void JobDialog(MainForm f, _GestionWorksSectEx.GestionMapStates result, string job)
     {
-        Directory.CreateDirectory(Path.Combine(dir, job));
         using (Answer answer = new Answer())
         {
             answer.Dialog = d =>

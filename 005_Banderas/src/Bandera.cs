@@ -128,6 +128,7 @@ namespace _Banderas
         {
             Bandera.sNameFile = NameFile;
             Bandera.lPoints.Clear();
+            System.IO.Directory.CreateDirectory(sPathWorks + "/" + sNameFile);
         }
 
         public static void ClearListBanderas()
