@@ -12,9 +12,9 @@ using CMensajesFP;
 using Microsoft.Win32;
 using Xunit;
 
-// The configuration screen (080) and the dialogs it opens: firmware loader (033), GNSS set-up of
-// the receiver (051), section widths (034), work mode (044), storage (024), language (043) and the
-// settings backup (042). The controller and the receiver are devices: they are played here on the
+// The configuration screen (080) and the dialogs it opens: section module settings (001), firmware
+// loader (033), GNSS set-up of the receiver (051), section widths (034), work mode (044), storage
+// (024), language (043) and the settings backup (042). The controller and the receiver are devices: they are played here on the
 // far end of a pty pair made by socat. Modal dialogs are worked by a timer script that presses keys
 // of the topmost form.
 [Collection("SerialModules")]
@@ -132,13 +132,19 @@ public class ConfigurationTests : IDisposable
             .Press("btnSelectModeWorkSect").Press("__field__btnWork")
             .Press("btnSelectDSK").Set("-1188856207", 2).Press("-1188856228")
             .Press("btnIdioma").Press("Español")
+            .Press("btnSectConfModule").Press("TeclaConfVerEnBase").Press("FPDisable0")
             .Press("closeButton");
+        var module = new _BackInfoSectSyncro400Fi.BackInfoSectSyncro400Fi();
+        module.ValoresFabrica();
+        module.SaveToRegistry();
         Assert.Equal(0, s.Run());
         Reload();
         Assert.Equal(3, BackInfoSect.SectionsCount);
         Assert.Equal(ModeWorkSystem.MapFlow, BackInfoSect.VariModeWorkSystem);
         Assert.Equal("-1188856088", BackInfoSect.DriveSD);
         Assert.Equal(0, BackInfoSect.Idioma);
+        module.GetInfoFromRegistry();
+        Assert.Equal(11 ^ 0x10, module.ModesJob);   // the key pressed in 001 flips bit 4 of the factory 11
     }
 
     [Fact]

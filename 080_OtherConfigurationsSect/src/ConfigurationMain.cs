@@ -27,6 +27,7 @@ namespace _OtherConfigurationsSect
         {
             InitializeComponent();
             int idioma = BackInfoSect.Idioma;
+            AddKey("btnSectConfModule", GetStringIdioma.GetString(idioma, 75), SectConfModule_Click);
             AddKey("btnLoaderFirmware", GetStringIdioma.GetString(idioma, 431), LoaderFirmware_Click);
             AddKey("btnUbloxConfGnss", GetStringIdioma.GetString(idioma, 36), UbloxConfGnss_Click);
             AddKey("btnLoadWidthSections", GetStringIdioma.GetString(idioma, 151), LoadWidthSections_Click);
@@ -87,6 +88,13 @@ namespace _OtherConfigurationsSect
             btn.Click += click;
             Controls.Add(btn);
             keysCount++;
+        }
+
+        private void SectConfModule_Click(object sender, EventArgs e)
+        {
+            _SectConfModule.SectConfModule module = new _SectConfModule.SectConfModule(BackInfoSect.FirmwareModulePulve1);
+            module.ShowDialog();
+            module.Close();
         }
 
         private void LoaderFirmware_Click(object sender, EventArgs e)
