@@ -62,6 +62,8 @@ public class MainFormTests : IDisposable
     [Fact]
     public void StartShowsTheLicenceNoticeAndEndsWhenTheUserDeclines()
     {
+        // the settings as an earlier start leaves them (the first start also tells of factory values)
+        _BackInfoShpApp.BackInfoShpApp.SaveToRegistry();
         using (Answer answer = new Answer("buttonOK", "buttonNo"))
         {
             typeof(MainForm).Assembly.GetType("Program").GetMethod("Main", Any).Invoke(null, null);
@@ -98,7 +100,7 @@ public class MainFormTests : IDisposable
         Set(f, "messageBox", new Mensaje());
         Set(f, "isAutoRefresh", true);
         Set(f, "serialLineBuffer", string.Empty);
-        BackInfoSect.GetInfoFromRegistry();
+        BackInfoSect.ValoresFabrica();
         BackInfoSect.PathRunApplication = dir + "/";
         BackInfoSect.PathWorksJob = dir;
         BackInfoSect.PathWorksApp = dir;
