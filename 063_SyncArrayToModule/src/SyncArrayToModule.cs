@@ -36,7 +36,7 @@ namespace _SyncArrayToModule
             this.Shown += new EventHandler(this.SyncArrayToModule_Shown);
         }
 
-        private static string Frame(string msnType, byte[] data)
+        internal static string Frame(string msnType, byte[] data)
         {
             StringBuilder hex = new StringBuilder();
             foreach (byte b in data)

@@ -6,7 +6,6 @@
  */
 using System;
 using System.IO.Ports;
-using _FuncionesRS232;
 
 namespace _SyncDeviceToModuloEE
 {
@@ -37,9 +36,7 @@ namespace _SyncDeviceToModuloEE
 			try
 			{
 				Port.Open();
-				string Msn = "$PC" + "_ARD" + "," + "EEW" + "," + string.Format("{0}", Info.Length) + "," + BitConverter.ToString(Info).Replace("-", "") + "," + "<CR>";
-				Msn = Msn + CFuncionesRS232.ChecksumNMEAGenerar(Msn) + "<LF>";
-				Port.Write(Msn);
+				Port.Write(_SyncArrayToModule.SyncArrayToModule.Frame("EEW," + Info.Length, Info));
 				ResuOk = true;
 			}
 			catch
