@@ -71,6 +71,21 @@ public class MainFormTests : IDisposable
         }
     }
 
+    [Fact]
+    public void AnIdTheKeyCheckListsIsNoLicenceInTheFileNorTyped()
+    {
+        string lic = Path.Combine(Ui.AppDir, "Licencia.lic");
+        Ui.WithFile("Licencia.lic", "-1679429259", () => Assert.False(MainForm.FileCheckState.pc()));
+        var load = new _LicenseLoadSpecial.LicenseLoadSpecial(BackInfoSect.Idioma, lic, "id", 0, Ui.AppDir);
+        Get<TextBox>(load, "textCode").Text = "-1679429259";
+        using (Answer answer = new Answer())
+        {
+            Ui.Call(load, "ButtonOK_Click", load, EventArgs.Empty);
+            Assert.Equal(new[] { Text(389) + "|" + Text(14) }, answer.Shown);
+        }
+        Assert.False(File.Exists(lic));
+    }
+
     static void Set(object o, string field, object value)
     {
         for (Type t = o.GetType(); t != null; t = t.BaseType)
@@ -144,6 +159,27 @@ public class MainFormTests : IDisposable
         Assert.Equal("job1", BackInfoSect.FileToJob);
         Assert.True(_Gps.Gps.ReferenceActive);
         Assert.NotEmpty(Directory.GetFileSystemEntries(dir, "*job1*", SearchOption.AllDirectories));
+        f.Dispose();
+    }
+
+    [Fact]
+    public void EachNewJobFromThePlayKeyTakesTheNextFreeName()
+    {
+        MainForm f = NewForm();
+        var names = new List<string>();
+        byte[] firstMap = null;
+        string first = Path.Combine(dir, "Obras", "_Works000.mbr");
+        for (int i = 0; i < 2; i++)
+        {
+            using (new Answer("buttonOK"))   // play: "open a new job?" yes
+                Ui.Call(f, "OnRefreshTick", f, EventArgs.Empty);
+            names.Add(BackInfoSect.FileToJob);
+            Ui.Call(f, "OnRefreshTick", f, EventArgs.Empty);   // stop
+            Ui.Call(f, "CloseMainSession");   // the job is saved and closed
+            if (i == 0) firstMap = File.ReadAllBytes(first);
+        }
+        Assert.Equal(new[] { "_Works000", "_Works001" }, names);
+        Assert.Equal(firstMap, File.ReadAllBytes(first));
         f.Dispose();
     }
 

@@ -38,7 +38,7 @@ options |=(StringTable.StringOptions)16;
 			counter += 549437191;
 		}
 		}
-// Accessors of the hidden strings: each returns the id as text and nothing else (no table is shipped).
+// Accessors of the hidden strings (no table ships): cv gives the id after a blank, so no trimmed licence code equals one.
 internal static partial class StringTable
 {
 	[System.Flags]
@@ -46,7 +46,7 @@ internal static partial class StringTable
 	{
 	}
 
-	internal static string cv(int id) { return id.ToString(); }
+	internal static string cv(int id) { return " " + id; }
 
 	internal static string cc(int id) { return id.ToString(); }
 

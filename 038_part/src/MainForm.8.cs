@@ -208,6 +208,8 @@ public sealed partial class MainForm : Form
 		_MapJob.MapJob.CreateNewWork(_BackInfoSect.BackInfoSect.FileToJob, _Gps.Gps.PointReferenceGrade);
 		_Curvas.CurvaClass.CreateNewWork(_BackInfoSect.BackInfoSect.FileToJob);
 		_Banderas.Bandera.CreateNewWork(_BackInfoSect.BackInfoSect.FileToJob);
+		// The job's Info.xml, in the folder Bandera made, takes its name out of NextFreeJobName's series.
+		System.IO.File.WriteAllText(_BackInfoSect.BackInfoSect.PathWorksJob + "\\" + fileName + "\\Info.xml", "<Info>" + fileName + "</Info>");
 		_Malla.Malla.CheckPoint(MessageCodes.Position, true);
 		_MapCsv.MapCsv.CreateNewWork(_BackInfoSect.BackInfoSect.FileToJob);
 		// Two fixed header lines are written to the job's CSV before any data rows.
