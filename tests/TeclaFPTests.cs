@@ -1,3 +1,5 @@
+using System.ComponentModel;
+using System.Drawing;
 using Xunit;
 
 public class TeclaFPTests
@@ -24,5 +26,27 @@ public class TeclaFPTests
         key.UpdateDato(0, "5", "m2");
         Assert.Equal("5", key.DatoText);
         Assert.Equal("m2", key.Unit0Text);
+    }
+
+    // A key as the main window sets it up (its images from the window's resources), showing its
+    // first item.
+    static _TeclaFP.TeclaFP Key(params string[] titles)
+    {
+        var resources = new ComponentResourceManager(typeof(MainForm));
+        var key = new _TeclaFP.TeclaFP { ImageAux = (Image)resources.GetObject("-2042920611"), ImageBack1 = (Image)resources.GetObject("-2042920590") };
+        foreach (string title in titles) key.AddItem(title, title.Length.ToString(), "u");
+        key.ModoDisplay = true;
+        return key;
+    }
+
+    [Fact]
+    public void FaceAfterAChangeOfItemIsTheFaceOfAFreshKeyShowingThatItem()
+    {
+        var turned = Key("Area", "Speed");
+        turned.RotateItem();
+        Bitmap face = Ui.Get<Bitmap>(turned, "myBitmap"), fresh = Ui.Get<Bitmap>(Key("Speed"), "myBitmap");
+        for (int x = 0; x < face.Width; x++)
+            for (int y = 0; y < face.Height; y++)
+                Assert.Equal(fresh.GetPixel(x, y), face.GetPixel(x, y));
     }
 }
