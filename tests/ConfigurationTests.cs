@@ -148,6 +148,29 @@ public class ConfigurationTests : IDisposable
     }
 
     [Fact]
+    public void SectionKeyOpensTheKeypadOnItsWidthAndTheTypedWidthIsKept()
+    {
+        BackInfoSect.SectionsLength[1] = 1.5f;
+        BackInfoSect.SaveToRegistry();
+        string shown = null;
+        var s = new Script().Press("btnLoadWidthSections")
+            .Until(() =>
+            {
+                Form f = Top();
+                Button key = f is _LoadWidthSections.LoadWidthSections ? Ui.Get<Panel>(f, "sectionsPanel").Controls.OfType<Button>().FirstOrDefault(b => (int)b.Tag == 1) : null;
+                if (key != null) f.BeginInvoke((MethodInvoker)key.PerformClick);
+                return key != null;
+            })
+            .Until(() => Top() is CEnterValue && (shown = Find(Top(), "labelValue").Text) != null)
+            .Press("key2").Press("key" + System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator).Press("key5").Press("keyOK")
+            .Press("-160622632").Press("closeButton");
+        Assert.Equal(0, s.Run());
+        Assert.Equal(1.5f.ToString(), shown);
+        Reload();
+        Assert.Equal(2.5f, BackInfoSect.SectionsLength[1]);
+    }
+
+    [Fact]
     public void BackupAndRestoreBringTheSavedSettingsBack()
     {
         string dir = Path.Combine(Path.GetTempPath(), "ConfigurationTests-" + Guid.NewGuid().ToString("N"));

@@ -148,12 +148,9 @@ public class MensajesTests
             ((ComboBox)Field(form, "sectionsCountCombo")).SelectedIndex = 3;
             Assert.Equal(5, form.ResuSectionsCount);
 
-            // Section key 2: the handler reads the shown width after the key's number and a space
-            // (the key's own label is built from hidden strings).
             Button section = null;
             foreach (Control c in ((Panel)Field(form, "sectionsPanel")).Controls)
                 if (c is Button && (int)c.Tag == 1) section = (Button)c;
-            section.Text = "2 2";
             using (new KeyPresser("key3", Sep, "key5", "keyOK"))
                 Call(form, "SectionButton_Click", section);
             Assert.Equal(3.5f, form.ResuSectionsLength[1]);

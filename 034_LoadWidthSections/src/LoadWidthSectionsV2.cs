@@ -265,7 +265,7 @@ namespace _LoadWidthSections {
 			separators[0] = ' ';
 			var parts = text.Split(separators);
 			section = System.Convert.ToInt32(button.Tag);
-			keypad = (new CMensajesFP.CEnterValue(Crypto.dw(-160623108) + (section + 1).ToString(), parts[1]));
+			keypad = (new CMensajesFP.CEnterValue(Crypto.dw(-160623108) + (section + 1).ToString(), this.ResuSectionsLength[section].ToString()));
 			keypad.ShowDialog();
 			if (keypad.Resu && keypad.ResuValue != string.Empty) {
 				try {
