@@ -154,8 +154,9 @@ public class GpsTests
     {
         Init();
         Gps.AnchoLabor = 0;
-        Gps.Apertura = 90;
-        Gps.ProcessMsnRMC(Rmc(Lat0, Lon0, 10, "0.0"));
+        _BackInfoSect.BackInfoSect.ValoresFabrica();
+        Gps.Apertura = _BackInfoSect.BackInfoSect.iApertura;   // as MainForm applies the settings
+        Gps.ProcessMsnRMC(Rmc(Lat0, Lon0, 10, "10.0"));   // headings a little off the line's way
         Gps.LoadNewRect(new CPointF(0, 0), new CPointF(0, 100), 0f, 0f);
         Assert.True(Gps.GetSignDirection());
 
@@ -168,7 +169,7 @@ public class GpsTests
 
         // Driving B to A, the east of the line is the driver's left.
         Init();
-        Gps.ProcessMsnRMC(Rmc(Lat0, Lon0, 10, "180.0"));
+        Gps.ProcessMsnRMC(Rmc(Lat0, Lon0, 10, "190.0"));
         Assert.False(Gps.GetSignDirection());
         Gps.UpdateDistanceToRectAB0(new CPointF(2, 50));
         Assert.False(Gps.SignBar);

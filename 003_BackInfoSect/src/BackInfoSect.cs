@@ -300,7 +300,7 @@ namespace _BackInfoSect
             GradesAverageCount = 3;
             ReadGradesEnableWithSpeed = true;
             ReadGradesConditionSpeed = 2;
-            iApertura = 0;
+            iApertura = 90;
             DistanceOutReference = 5000;
             SimulatorAutoRef = false;
             SimulatorContinue = false;
