@@ -112,4 +112,20 @@ public class ShpAppTests : IDisposable
         Assert.Equal(12.5f, ShpApp.InfoMapSave.Info.DosisPromedio);
         Assert.Equal(3f, ShpApp.InfoMapSave.Info.AreaTotal);
     }
+
+    [Fact]
+    public void MapSouthAndWestOfZeroIsDrawnInsideItsPicture()
+    {
+        WriteMap("map", new List<CPointD[]> { Square(-58.4, -34.6, 0.0005), Square(-58.3995, -34.6, 0.0005) }, new[] { 120.5f, 80f });
+        ShpApp.PathWorks = dir;
+        ShpApp.SizeImage = new Size(200, 200);
+        ShpApp.PositionMachine = new Point(100, 100);
+        ShpApp.LoadListsFromFile("map", false, default(CPointD));
+        var bmp = new Bitmap(200, 200);
+        ShpApp.Grf = Graphics.FromImage(bmp);
+        ShpApp.DrawPolygonsGrfLight();
+        // the map's centre, between the two squares, is the picture's centre; the map fills its width
+        Assert.Equal(120.5f, ShpApp.GetDosisFromColorV2(bmp.GetPixel(50, 100).ToArgb()), 0);
+        Assert.Equal(80f, ShpApp.GetDosisFromColorV2(bmp.GetPixel(150, 100).ToArgb()), 0);
+    }
 }

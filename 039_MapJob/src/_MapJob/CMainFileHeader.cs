@@ -53,11 +53,6 @@ namespace _MapJob
                 BoundingBoxXmax = ByteConverter.ReadDouble(buf, 52, false);
                 BoundingBoxYmax = ByteConverter.ReadDouble(buf, 60, false);
 
-                BoundingBoxXmin = Math.Abs(BoundingBoxXmin);
-                BoundingBoxYmin = Math.Abs(BoundingBoxYmin);
-                BoundingBoxXmax = Math.Abs(BoundingBoxXmax);
-                BoundingBoxYmax = Math.Abs(BoundingBoxYmax);
-
                 PointCentral.X = (double) ((BoundingBoxXmin + BoundingBoxXmax) / 2);
                 PointCentral.Y = (double) ((BoundingBoxYmin + BoundingBoxYmax) / 2);
                 str.Dispose();
