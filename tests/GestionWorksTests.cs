@@ -284,5 +284,12 @@ public class GestionWorksTests : IDisposable
             Key("OnExportUsbAppClick"), Key("OnExportUsbAppClick"), Answer("buttonOK"));
         Assert.Equal(new[] { Text(134) }, shown);
         Assert.Equal(new[] { "lote.PunPag", "lote.jpg" }, Files(usb));
+        // the picture is the screen with the manager on it, not one colour
+        var colours = new HashSet<int>();
+        using (var picture = new System.Drawing.Bitmap(Path.Combine(usb, "lote.jpg")))
+            for (int x = 0; x < picture.Width; x += 16)
+                for (int y = 0; y < picture.Height; y += 16)
+                    colours.Add(picture.GetPixel(x, y).ToArgb());
+        Assert.True(colours.Count > 1);
     }
 }
