@@ -215,6 +215,23 @@ public class MainFormTests : IDisposable
     }
 
     [Fact]
+    public void RotatingKeyShowsItsFaceFromTheWindowResourcesAndTheSameFaceBackOnItsFirstItem()
+    {
+        MainForm f = NewForm();
+        _TeclaFP.TeclaFP key = Get<_TeclaFP.TeclaFP>(f, "areaTankDisplay");
+        Ui.Call(f, "UpdateDisplays", false);   // the window's timer shows the worked area
+        System.Drawing.Bitmap face = (System.Drawing.Bitmap)Get<System.Drawing.Bitmap>(key, "myBitmap").Clone();
+        Assert.True(Ui.IsColor(face, 0, 0, System.Drawing.Color.FromArgb(128, 128, 128)));
+        for (int i = 0; i < 3; i++) Ui.Call(key, "OnClick", EventArgs.Empty);   // display, next item, first item
+        Assert.Equal(0, key.ItemIndex);
+        System.Drawing.Bitmap back = Get<System.Drawing.Bitmap>(key, "myBitmap");
+        for (int x = 0; x < face.Width; x++)
+            for (int y = 0; y < face.Height; y++)
+                Assert.Equal(face.GetPixel(x, y), back.GetPixel(x, y));
+        f.Dispose();
+    }
+
+    [Fact]
     public void GpsIconRefersTheApplicationMapToTheGpsAndBack()
     {
         MainForm f = NewForm();
