@@ -260,10 +260,6 @@ namespace _LoadWidthSections {
 			CMensajesFP.CEnterValue keypad;
 			int section;
 			System.Windows.Forms.Button button = ((System.Windows.Forms.Button)(sender));
-			string text = button.Text;
-			char[] separators = new char[1];
-			separators[0] = ' ';
-			var parts = text.Split(separators);
 			section = System.Convert.ToInt32(button.Tag);
 			keypad = (new CMensajesFP.CEnterValue(Crypto.dw(-160623108) + (section + 1).ToString(), this.ResuSectionsLength[section].ToString()));
 			keypad.ShowDialog();
