@@ -224,10 +224,7 @@ public class MainFormTests : IDisposable
         Assert.True(Ui.IsColor(face, 0, 0, System.Drawing.Color.FromArgb(128, 128, 128)));
         for (int i = 0; i < 3; i++) Ui.Call(key, "OnClick", EventArgs.Empty);   // display, next item, first item
         Assert.Equal(0, key.ItemIndex);
-        System.Drawing.Bitmap back = Get<System.Drawing.Bitmap>(key, "myBitmap");
-        for (int x = 0; x < face.Width; x++)
-            for (int y = 0; y < face.Height; y++)
-                Assert.Equal(face.GetPixel(x, y), back.GetPixel(x, y));
+        Ui.SamePixels(face, Get<System.Drawing.Bitmap>(key, "myBitmap"));
         f.Dispose();
     }
 

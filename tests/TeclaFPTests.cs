@@ -44,9 +44,6 @@ public class TeclaFPTests
     {
         var turned = Key("Area", "Speed");
         turned.RotateItem();
-        Bitmap face = Ui.Get<Bitmap>(turned, "myBitmap"), fresh = Ui.Get<Bitmap>(Key("Speed"), "myBitmap");
-        for (int x = 0; x < face.Width; x++)
-            for (int y = 0; y < face.Height; y++)
-                Assert.Equal(fresh.GetPixel(x, y), face.GetPixel(x, y));
+        Ui.SamePixels(Ui.Get<Bitmap>(Key("Speed"), "myBitmap"), Ui.Get<Bitmap>(turned, "myBitmap"));
     }
 }

@@ -68,6 +68,13 @@ static class Ui
 
     public static bool IsColor(Bitmap b, int x, int y, Color c) { return b.GetPixel(x, y).ToArgb() == c.ToArgb(); }
 
+    public static void SamePixels(Bitmap expected, Bitmap actual)
+    {
+        for (int x = 0; x < expected.Width; x++)
+            for (int y = 0; y < expected.Height; y++)
+                Xunit.Assert.Equal(expected.GetPixel(x, y), actual.GetPixel(x, y));
+    }
+
     /// <summary>Puts text in a file beside App.exe while the action runs, then puts back what was there.</summary>
     public static void WithFile(string relativePath, string text, Action action)
     {
