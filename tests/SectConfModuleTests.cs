@@ -98,14 +98,16 @@ public class SectConfModuleTests : IDisposable
     public void EditedNumbersReachTheImageWithTheirScale_SaveAndCloseWritesTheChosenFirmwaresImage()
     {
         SectConfModule form = new SectConfModule(BackInfoSect.FirmwareModulePulve.Version400);
-        using (Clicks c = new Clicks().Keypad("1", ".", "2", "5", "OK").Keypad("2", ".", "5", "OK"))
+        using (Clicks c = new Clicks().Keypad("1", ".", "2", "5", "OK").Keypad("2", ".", "5", "OK").Keypad("0", ".", "7", "OK"))
         {
             Key(form, "TeclaConfCoefPropor");
             Key(form, "TeclaConfModoControl");
+            Key(form, "TeclaConfCortesPosComp");
             Assert.Equal(0, c.Left);
         }
         Assert.Equal(125, Image(form).PitKPropor);
         Assert.Equal(25, Image(form).iChangeModeSpeed);
+        Assert.Equal(28, Image(form).cTimeSectionToChange);
         Assert.NotEqual(125, Saved().PitKPropor);
 
         Key(form, "TeclaConfModuloSalir");

@@ -1596,7 +1596,7 @@ namespace _SectConfModule
 				{
 					// Hundredths are kept: 1.25 is stored as 125, and MuetraInfo shows it back as
 					// 1.25.
-					RegFram.PitKPropor = (UInt16)(Convert.ToSingle(TeclaConfVerCoefPartePropor.Dato) * 100);
+					RegFram.PitKPropor = (UInt16)Math.Round(Convert.ToSingle(TeclaConfVerCoefPartePropor.Dato) * 100);
 				}
 				catch
 				{
@@ -1612,7 +1612,7 @@ namespace _SectConfModule
 				try
 				{
 					// This key stores its value into PitKIntegral, on the same hundredths scale.
-					RegFram.PitKIntegral = (UInt16)(Convert.ToSingle(TeclaConfVerPWM.Dato) * 100);
+					RegFram.PitKIntegral = (UInt16)Math.Round(Convert.ToSingle(TeclaConfVerPWM.Dato) * 100);
 				}
 				catch
 				{
@@ -1784,7 +1784,7 @@ namespace _SectConfModule
 			{
 				try
 				{
-					RegFram.AnchoLabor = (UInt16)(Convert.ToSingle(TeclaConfVeranchoLabor.Dato) * 100);
+					RegFram.AnchoLabor = (UInt16)Math.Round(Convert.ToSingle(TeclaConfVeranchoLabor.Dato) * 100);
 				}
 				catch
 				{
@@ -2229,7 +2229,7 @@ namespace _SectConfModule
 					float xx = Convert.ToSingle(TeclaConfVerCortesPosPorDefecto.Dato);
 
 					// Inverse of the display in MuetraInfo: 0.5 gives 0.5 * 4 / 0.1 = 20.
-					RegFram.cTimeSectionToChange = (byte)(xx * 4f / 0.1);
+					RegFram.cTimeSectionToChange = (byte)Math.Round(xx * 4f / 0.1);
 				}
 				catch
 				{
