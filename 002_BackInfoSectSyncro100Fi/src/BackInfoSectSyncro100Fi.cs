@@ -68,9 +68,10 @@ namespace _BackInfoSectSyncro100Fi
 		}
 		public void GetInfoFromRegistry()
 		{
+			RegistryKey keycu = null;
 			try
 			{
-				RegistryKey keycu = Registry.Users;
+				keycu = Registry.Users;
 				keycu = keycu.OpenSubKey("SOFTWARE\\ZenraRex\\100Facura\\");
 				this.FlowPulsesInterLow = Convert.ToByte((string)keycu.GetValue("FlowPulsesInterLow"));
 				this.FlowPulsesInterHight = Convert.ToByte((string)keycu.GetValue("FlowPulsesInterHight"));
@@ -105,6 +106,7 @@ namespace _BackInfoSectSyncro100Fi
 			}
 			catch
 			{
+				if (keycu != null) keycu.Close();
 				CMensajeOK lMensaje = new CMensajeOK("La carga de los valores grabados en Windows no fue posible. Se cargaran los valores de fabrica 1 .",MethodBase.GetCurrentMethod().ReflectedType.FullName);
 				ValoresFabrica();
 				this.SaveToRegistry();
