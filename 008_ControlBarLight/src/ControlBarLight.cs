@@ -60,6 +60,14 @@ namespace ControlBarLight
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                if (brochaCentral != null) brochaCentral.Dispose();
+                if (brochaLedEncendido != null) brochaLedEncendido.Dispose();
+                if (lapiz != null) lapiz.Dispose();
+                if (gr != null) gr.Dispose();
+                if (canvas != null) canvas.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -190,6 +198,7 @@ namespace ControlBarLight
             {
 
                 ColorLedEncendido = value;
+                if (brochaLedEncendido != null) brochaLedEncendido.Dispose();
                 brochaLedEncendido = new SolidBrush(ColorLedEncendido);
                 PaintLeds();
 
@@ -209,6 +218,7 @@ namespace ControlBarLight
 
                 ColorLedCentral = value;
 
+                if (brochaCentral != null) brochaCentral.Dispose();
                 brochaCentral = new SolidBrush(ColorLedCentral);
                 PaintLeds();
 
@@ -311,7 +321,10 @@ namespace ControlBarLight
         {
 
 
-            canvas = new Bitmap(this.Width, this.Height);
+            Bitmap nuevo = new Bitmap(this.Width, this.Height);
+            if (gr != null) gr.Dispose();
+            if (canvas != null) canvas.Dispose();
+            canvas = nuevo;
             gr = Graphics.FromImage(canvas);
             float blockAncho = (float)(this.Width - (margenVertical * (countTotalLed + 1f))) / countTotalLed;
             int blockLargo = this.Height - (margenHorizontal * 2);

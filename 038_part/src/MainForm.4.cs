@@ -23,7 +23,7 @@ public sealed partial class MainForm : Form
     {
         this.components = new System.ComponentModel.Container();
         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
-        this.refreshTimer = new System.Windows.Forms.Timer();
+        this.refreshTimer = new System.Windows.Forms.Timer(this.components);
         this.controlBar = new ControlBarLight.ControlBarLight();
         this.headerLabelOne = new System.Windows.Forms.Label();
         this.headerLabelTwo = new System.Windows.Forms.Label();
