@@ -24,12 +24,12 @@ namespace _ControlCorteSections
             public static int exceptionCount;     //Errores en paquetes
 
             //Flags de llegada de paquetes segun el modo
-            public static bool pendingModuleMsg = false;
-            public static bool pendingMainMsg = false;
-            public static bool pendingSectionMsg = false;
-            public static bool pendingResetMsg = false;
-            public static bool pendingTestMsg = false;
-            public static bool pendingDebugMsg = false;
+            public static volatile bool pendingModuleMsg = false;
+            public static volatile bool pendingMainMsg = false;
+            public static volatile bool pendingSectionMsg = false;
+            public static volatile bool pendingResetMsg = false;
+            public static volatile bool pendingTestMsg = false;
+            public static volatile bool pendingDebugMsg = false;
 
             //Buffer de entrada de datos recibido
             public static string rxBuffer = "";
@@ -344,6 +344,8 @@ namespace _ControlCorteSections
 
                     for (Index = 0; Index < ListStrByte.Length - 1; Index++)
                     {
+                        try
+                        {
 
                         byte bChkscreceived = CFuncionesRS232.ChecksumNMEAExtract(ListStrByte[Index]);
                         byte bchksc = byte.Parse(CFuncionesRS232.ChecksumNMEAGenerar(ListStrByte[Index]), System.Globalization.NumberStyles.HexNumber);
@@ -360,46 +362,51 @@ namespace _ControlCorteSections
 
                             if (MsnType == "EGS" && FrDirMsn == "S")
                             {
-                                ReceivedMessages.pendingMainMsg = true;
                                 ReceivedMessages.mainMsg = ListStrByte[Index];
+                                ReceivedMessages.pendingMainMsg = true;
                                 StatusRs232.NewMsn = true;
                             }
                             else if (MsnType == "FUS" && FrDirMsn == "S")
                             {
-                                ReceivedMessages.pendingModuleMsg = true;
                                 ReceivedMessages.moduleMsg = ListStrByte[Index];
+                                ReceivedMessages.pendingModuleMsg = true;
                                 StatusRs232.NewMsn = true;
                             }
                             else if (MsnType == "EUD" && FrDirMsn == "S")
                             {
-                                ReceivedMessages.pendingSectionMsg = true;
                                 ReceivedMessages.sectionMsg = ListStrByte[Index];
+                                ReceivedMessages.pendingSectionMsg = true;
                                 StatusRs232.NewMsn = true;
                             }
                             else if (MsnType == "EUS" && FrDirMsn == "S")
                             {
-                                ReceivedMessages.pendingResetMsg = true;
                                 ReceivedMessages.resetMsg = ListStrByte[Index];
+                                ReceivedMessages.pendingResetMsg = true;
                                 StatusRs232.NewMsn = true;
 
                                 Status.ResetModuloActive = true;
                             }
                             else if (MsnType == "EFS" && FrDirMsn == "H")
                             {
-                                ReceivedMessages.pendingTestMsg = true;
                                 ReceivedMessages.testMsg = ListStrByte[Index];
+                                ReceivedMessages.pendingTestMsg = true;
                                 StatusRs232.NewMsn = true;
                             }
                             else if (MsnType == "ERH" && FrDirMsn == "H")
                             {
-                                ReceivedMessages.pendingDebugMsg = true;
                                 ReceivedMessages.debugMsg = ListStrByte[Index];
+                                ReceivedMessages.pendingDebugMsg = true;
                                 StatusRs232.NewMsn = true;
                             }
                         }
                         else
                         {
                             ReceivedMessages.checksumErrors++;
+                        }
+                        }
+                        catch
+                        {
+                            ReceivedMessages.exceptionCount++;
                         }
                     }
                 }
@@ -469,8 +476,8 @@ namespace _ControlCorteSections
                         OnChangeModeSections(EventArgs.Empty);
                     }
 
-                    InfoModule.LxM = System.Convert.ToSingle(Values[4]);
-                    InfoModule.LxHa = System.Convert.ToSingle(Values[5]);
+                    InfoModule.LxM = System.Convert.ToSingle(Values[4], System.Globalization.CultureInfo.InvariantCulture);
+                    InfoModule.LxHa = System.Convert.ToSingle(Values[5], System.Globalization.CultureInfo.InvariantCulture);
                     InfoModule.LevelTank = System.Convert.ToUInt16(Values[6], 16);
                 }
                 catch
@@ -486,9 +493,9 @@ namespace _ControlCorteSections
                 Values = ReceivedMessages.mainMsg.Split(',');
                 try
                 {
-                    InfoMain.Ha = System.Convert.ToSingle(Values[3]);
-                    InfoMain.Tn = System.Convert.ToSingle(Values[4]);
-                    InfoMain.Time = System.Convert.ToSingle(Values[5]);
+                    InfoMain.Ha = System.Convert.ToSingle(Values[3], System.Globalization.CultureInfo.InvariantCulture);
+                    InfoMain.Tn = System.Convert.ToSingle(Values[4], System.Globalization.CultureInfo.InvariantCulture);
+                    InfoMain.Time = System.Convert.ToSingle(Values[5], System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -574,12 +581,12 @@ namespace _ControlCorteSections
                 Byte TempByte;
                 try
                 {
-                    InfoTestReceived.LxHa = System.Convert.ToSingle(Values[3]);
-                    InfoTestReceived.Error = System.Convert.ToSingle(Values[4]);
-                    InfoTestReceived.TermProportional = System.Convert.ToSingle(Values[5]);
-                    InfoTestReceived.TermIntegral = System.Convert.ToSingle(Values[6]);
-                    InfoTestReceived.Output = System.Convert.ToSingle(Values[7]);
-                    InfoTestReceived.LxM = System.Convert.ToSingle(Values[8]);
+                    InfoTestReceived.LxHa = System.Convert.ToSingle(Values[3], System.Globalization.CultureInfo.InvariantCulture);
+                    InfoTestReceived.Error = System.Convert.ToSingle(Values[4], System.Globalization.CultureInfo.InvariantCulture);
+                    InfoTestReceived.TermProportional = System.Convert.ToSingle(Values[5], System.Globalization.CultureInfo.InvariantCulture);
+                    InfoTestReceived.TermIntegral = System.Convert.ToSingle(Values[6], System.Globalization.CultureInfo.InvariantCulture);
+                    InfoTestReceived.Output = System.Convert.ToSingle(Values[7], System.Globalization.CultureInfo.InvariantCulture);
+                    InfoTestReceived.LxM = System.Convert.ToSingle(Values[8], System.Globalization.CultureInfo.InvariantCulture);
                     TempByte = System.Convert.ToByte(Values[9], 16);
 
                     InfoModule.PlayExtern = CFuncionesRS232.IsBitSet(TempByte, 0);
@@ -841,7 +848,10 @@ namespace _ControlCorteSections
                 foreach (Control Ctrl in this.Controls.Cast<Control>().ToList())
                 {
                     if (Ctrl is ControlSection)
+                    {
                         this.Controls.Remove(Ctrl);
+                        Ctrl.Dispose();
+                    }
                 }
                 ListSections.Clear();
             }
@@ -860,7 +870,10 @@ namespace _ControlCorteSections
                     foreach (Control Ctrl in this.Controls.Cast<Control>().ToList())
                     {
                         if (Ctrl is ControlSection)
+                        {
                             this.Controls.Remove(Ctrl);
+                            Ctrl.Dispose();
+                        }
                     }
                     ListSections.Clear();
 
@@ -1220,7 +1233,7 @@ namespace _ControlCorteSections
                     ValvuleGroup = (ValvuleGroup & 0xFF);
 
                     Msn = "$"  + "PC_ARD" + "," + "SYN" + "," + string.Format("{0}", TempByte) + "," +
-                    Speed.ToString("0.000") + "," + SetpointLxHa.ToString("0.000") + ",";
+                    Speed.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture) + "," + SetpointLxHa.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture) + ",";
                     Msn = Msn + string.Format("{0}", ValvuleGroup) + "," + "<CR>";
                     break;
 
@@ -1229,7 +1242,7 @@ namespace _ControlCorteSections
                 case FirmwareModulePulve.Version600:
 
                     Msn = "$PC_ARD" + "," + "SYN" + "," + string.Format("{0}", TempByte) + "," +
-                                            Speed.ToString("0.000") + "," + SetpointLxHa.ToString("0.000") + "," +
+                                            Speed.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture) + "," + SetpointLxHa.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture) + "," +
                                             string.Format("{0:D5}", ValvuleGroup) + "," + "<CR>";
                     break;
             }
@@ -1309,7 +1322,7 @@ namespace _ControlCorteSections
                     ValvuleGroup = (ValvuleGroup & 0xFF);
 
                     Msn = "$" + "PC_ARD" + "," + "SYN" + "," + string.Format("{0}", TempByte) + "," +
-                    Speed.ToString("0.000") + "," + SetpointLxHa.ToString("0.000") + ",";
+                    Speed.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture) + "," + SetpointLxHa.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture) + ",";
                     Msn = Msn + string.Format("{0}", ValvuleGroup) + "," + "<CR>";
                     break;
 
@@ -1317,7 +1330,7 @@ namespace _ControlCorteSections
                 case FirmwareModulePulve.Version600:
 
                     Msn = "$PC_ARD" + "," + "SYN" + "," + string.Format("{0}", TempByte) + "," +
-                                            Speed.ToString("0.000") + "," + SetpointLxHa.ToString("0.000") + "," +
+                                            Speed.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture) + "," + SetpointLxHa.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture) + "," +
                                             string.Format("{0:D5}", ValvuleGroup) + "," + "<CR>";
                     break;
             }
@@ -1451,6 +1464,15 @@ namespace _ControlCorteSections
                 //$PC_ARD,SYS,Potencia,Flags,Secciones,1,1,1,1,1,1,1,1,0,0,0,0,0,0,0,0<CR><LF>
                 //Flags
                 //RF RegUp, RB RegDown, S Start, AM Automanual
+                TempByteFlags = 0;
+                if (KeyUpReg)
+                    CFuncionesRS232.BitSet(ref TempByteFlags, 0);
+                if (KeyDownReg)
+                    CFuncionesRS232.BitSet(ref TempByteFlags, 1);
+                if (Play)
+                    CFuncionesRS232.BitSet(ref TempByteFlags, 2);
+                if (ModoReg)
+                    CFuncionesRS232.BitSet(ref TempByteFlags, 3);
 
                 Msn = "$" + "PC_ARD" + "," + "SYS" + "," + string.Format("{0}", Power) + "," + string.Format("{0}", TempByteFlags) + ",";
 

@@ -170,6 +170,8 @@ namespace _SwicherRs232Com {
 		   	   Rs232.FrameBack = Frames[Frames.Length - 1];
 		   	   for(i = 0; i < Frames.Length - 1; i++)
 		   	   {
+		   	   	try
+		   	   	{
 		   	   	byte Checksum = _FuncionesRS232.CFuncionesRS232.ChecksumNMEAExtract(Frames[i]);
 		   	   	if(Checksum == byte.Parse(_FuncionesRS232.CFuncionesRS232.ChecksumNMEAGenerar(Frames[i]), System.Globalization.NumberStyles.HexNumber))
 		   	   	{
@@ -189,6 +191,11 @@ namespace _SwicherRs232Com {
 		   	   	else
 		   	   	{
 		   	   		Rs232.CountErroresChecksum++;
+		   	   	}
+		   	   	}
+		   	   	catch
+		   	   	{
+		   	   		Rs232.CountErroresRs232++;
 		   	   	}
 		   	   }
 		   }
