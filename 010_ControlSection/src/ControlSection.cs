@@ -71,7 +71,9 @@ namespace _ControlSection
         
         public void DrawInfo() {
             try {
-                canvasGraphics.Clear(this.BackColor);
+                if (enableClearBackground) {
+                    canvasGraphics.Clear(this.BackColor);
+                }
                 switch (modeWork) {
                     case _SectClassAux.SectionsModeWork.Auto:
                         
@@ -232,6 +234,16 @@ namespace _ControlSection
                         && (components != null))
                         == true)) {
                 components.Dispose();
+            }
+            if (disposing) {
+                if (canvasGraphics != null) {
+                    canvasGraphics.Dispose();
+                }
+                if (canvasBitmap != null) {
+                    canvasBitmap.Dispose();
+                }
+                sectionBrush.Dispose();
+                textBrush.Dispose();
             }
             base.Dispose(disposing);
         }
