@@ -123,6 +123,7 @@ public class CurvaClassTests : IDisposable
         CurvaClass.ModoGuia = TypeCuves.CreateAB;
         Record(TypePointCuves.StartLine, TypePointCuves.EndLine, new[] { new CPointF(10, 10), new CPointF(10, 60) });
         Record(TypePointCuves.StartHead, TypePointCuves.EndHead, new[] { new CPointF(0, 0), new CPointF(0, 100), new CPointF(0, 200), new CPointF(50, 200), new CPointF(100, 200), new CPointF(100, 100), new CPointF(100, 0), new CPointF(50, 0), new CPointF(0, 0) });
+        Assert.False(CurvaClass.IsProcessEntity);
         CurvaClass.ModoGuia = TypeCuves.CreateAB_Curvy;
         Record(TypePointCuves.StartCurve, TypePointCuves.EndCurve, Arc());
 

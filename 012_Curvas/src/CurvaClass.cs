@@ -65,22 +65,22 @@ namespace _Curvas {
         private static List<CPointF> ListCurveCurrentParallelP1_2 = new List<CPointF>();     //Paralela actual
         private static List<CPointF> ListCurveReferenceParallelP2_2 = new List<CPointF>();   //Paralela siguiente
 
-        private static Pen GuieLinePen = new Pen(System.Drawing.Color.FromArgb(7857585));
-        private static System.Drawing.Color GuieLineColorP1 = System.Drawing.Color.FromArgb(7857585);
+        private static Pen GuieLinePen = new Pen(System.Drawing.Color.FromArgb(255, System.Drawing.Color.FromArgb(7857585)));
+        private static System.Drawing.Color GuieLineColorP1 = System.Drawing.Color.FromArgb(255, System.Drawing.Color.FromArgb(7857585));
         private static float GuieLineAnchoLineP1 = 0.3f;
         private static double GuieLineZoomInfoP1 = 1f;
 
-        private static Pen GuieCurvePen = new Pen(System.Drawing.Color.FromArgb(7857585));
-        private static System.Drawing.Color GuieCurveColorP1 = System.Drawing.Color.FromArgb(7857585);
+        private static Pen GuieCurvePen = new Pen(System.Drawing.Color.FromArgb(255, System.Drawing.Color.FromArgb(7857585)));
+        private static System.Drawing.Color GuieCurveColorP1 = System.Drawing.Color.FromArgb(255, System.Drawing.Color.FromArgb(7857585));
         private static float GuieCurveAnchoLineP1 = 0.3f;
         private static double GuieCurveZoomInfoP1 = 1f;
 
-        private static Pen GuieHeadPen = new Pen(System.Drawing.Color.FromArgb(7857585));
-        private static System.Drawing.Color GuieHeadColorP1 = System.Drawing.Color.FromArgb(7857585);
+        private static Pen GuieHeadPen = new Pen(System.Drawing.Color.FromArgb(255, System.Drawing.Color.FromArgb(7857585)));
+        private static System.Drawing.Color GuieHeadColorP1 = System.Drawing.Color.FromArgb(255, System.Drawing.Color.FromArgb(7857585));
         private static float GuieHeadAnchoLineP1 = 0.6f;
         private static double GuieHeadZoomInfoP1 = 1f;
 
-        private static System.Drawing.Color GuieParallelColorP1 = System.Drawing.Color.FromArgb(7857585);
+        private static System.Drawing.Color GuieParallelColorP1 = System.Drawing.Color.FromArgb(255, System.Drawing.Color.FromArgb(7857585));
         private static float GuieParallelAnchoLineP1 = 0.4f;
         private static double GuieParallelZoomInfoP1 = 1f;
 
@@ -304,7 +304,7 @@ namespace _Curvas {
 
                     if (ddTemp < dMinTempo)
                     {
-                        IDb = IDa;
+                        IDb = i - 1;
                         dMinTempo = ddTemp;
                         IDa = i;
                     }
@@ -340,7 +340,7 @@ namespace _Curvas {
 
                     if (ddTemp < dMinTempo)
                     {
-                        IDb = IDa;
+                        IDb = i - 1;
                         dMinTempo = ddTemp;
                         IDa = i;
                     }
@@ -376,7 +376,7 @@ namespace _Curvas {
 
                     if (ddTemp < dMinTempo)
                     {
-                        IDb = IDa;
+                        IDb = i - 1;
                         dMinTempo = ddTemp;
                         IDa = i;
                     }
@@ -412,7 +412,7 @@ namespace _Curvas {
 
                     if (ddTemp < dMinTempo)
                     {
-                        IDb = IDa;
+                        IDb = i - 1;
                         dMinTempo = ddTemp;
                         IDa = i;
                     }
@@ -469,7 +469,7 @@ namespace _Curvas {
                     if (Infoi3.DistanceMin < Infoi1.DistanceMin && Infoi3.DistanceMin < Infoi2.DistanceMin)
                     {
                         TraceAction = MovementSegment.Out_Of_Work_Area;
-                        if (CurveCurrentBackIndexA != Infoi1.IndexA || CurveCurrentBackIndexB != Infoi1.IndexB)
+                        if (CurveCurrentBackIndexA != Infoi3.IndexA || CurveCurrentBackIndexB != Infoi3.IndexB)
                         {
                             CurveCurrentBackIndexA = Infoi3.IndexA;
                             CurveCurrentBackIndexB = Infoi3.IndexB;
@@ -636,6 +636,10 @@ namespace _Curvas {
                     if (t < ListPointsHead.Count - 1)
                     {
                         PerimetroMetrosP1 += _GarnoRa.GeometryGua.GetDistanceTwoAbsPointF(ListPointsHead[t], ListPointsHead[t + 1]);
+                    }
+                    else
+                    {
+                        PerimetroMetrosP1 += _GarnoRa.GeometryGua.GetDistanceTwoAbsPointF(ListPointsHead[t], ListPointsHead[0]);
                     }
                 }
                 AreaHectareesP1 /= 2.0f;
@@ -1150,6 +1154,10 @@ namespace _Curvas {
                 case TypePointCuves.EndHead:
                     //Desactivar Proceso2
                     IsProcessCreatingHead = false;
+                    if (!IsProcessCreatingCurve && !IsProcessCreatingLine)
+                    {
+                        IsProcessCreatingEntity = false;
+                    }
                     ListPointsHead.Clear();
 
                     ListPointsHead.AddRange(GenerateHeadToWork.ListPoints);
@@ -1571,7 +1579,7 @@ namespace _Curvas {
             }
             if (ListPointsLine.Count == 2)
             {
-                DriftUpdateCurve(Easting, Norting);
+                DriftUpdateLine(Easting, Norting);
             }
         }
         #endregion
