@@ -34,7 +34,7 @@ public class GenerateCurveTests
         GenerateCurve g = Record(TypeReferToGenerateCurve.REFER_IS_DEL_FULL_WITTH, East(0, 20));
 
         // A new vertex only once past UmbralDistanceToPointMax (5 m) from the last one.
-        Assert.Equal(new float[] { 1, 6, 12, 18, 20 }, g.ListPoints.Select(p => p.X).ToArray());
+        Assert.Equal(new float[] { 0, 6, 12, 18, 20 }, g.ListPoints.Select(p => p.X).ToArray());
         Assert.All(g.ListPoints, p => Assert.Equal(0f, p.Y));
 
         // Repeating the same position changes nothing.

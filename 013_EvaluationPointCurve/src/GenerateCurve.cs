@@ -14,7 +14,7 @@ namespace EvaluationPointCurve
 
         private CPointF PListPoints1;
         private CPointF PListPoints2;
-        static CPointF pointCurrent;
+        private CPointF pointCurrent;
         public double UmbralDistanceToRect = .6;        // 0.6
         public double UmbralDistanceToPointMin = 2.5;     //2.5
         public double UmbralDistanceToPointMax = 5;     //5
@@ -123,7 +123,7 @@ namespace EvaluationPointCurve
                         ListPoints.Add(point1);
                         break;
                     case TypeReferToGenerateCurve.REFER_IS_DEL_FULL_WITTH:
-                        ListPoints.Add(pointCurrent);
+                        ListPoints.Add(ListPoints.Count == 0 ? pointTemp : pointCurrent);
                         break;
                     case TypeReferToGenerateCurve.REFER_IS_THE_RESULT_SUBTRACT:
                         ListPoints.Add(point2);
