@@ -91,6 +91,10 @@ namespace _TeclaFPSimple
 
         private void Form1_Resize(object sender, System.EventArgs e)
         {
+            if ( Width <= 0 || Height <= 0 )
+                return;
+            if ( gbmx != null ) gbmx.Dispose ();
+            if ( bmx != null ) bmx.Dispose ();
             bmx = new Bitmap ( Width , Height );
             gbmx = Graphics.FromImage( bmx );
             Redo ( false ); 
@@ -183,6 +187,11 @@ namespace _TeclaFPSimple
             if( disposing && components != null )
             {
                 components.Dispose();
+            }
+            if ( disposing )
+            {
+                if ( gbmx != null ) gbmx.Dispose ();
+                if ( bmx != null ) bmx.Dispose ();
             }
 
             base.Dispose( disposing );
