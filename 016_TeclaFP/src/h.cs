@@ -82,6 +82,22 @@ namespace _TeclaFP
 			{
 				this.components.Dispose();
 			}
+			if (disposing)
+			{
+				if (this.myGraphics != null)
+				{
+					this.myGraphics.Dispose();
+				}
+				if (this.myBitmap != null)
+				{
+					this.myBitmap.Dispose();
+				}
+				this.TextTitleBrush.Dispose();
+				this.TextDatoBrush.Dispose();
+				this.TextUnidadBrush.Dispose();
+				this.TextDatoBrush2.Dispose();
+				this.TextUnidadBrush2.Dispose();
+			}
 			base.Dispose(disposing);
 		}
 
@@ -188,6 +204,7 @@ namespace _TeclaFP
 			set
 			{
 				this._TitleColor = value;
+				this.TextTitleBrush.Dispose();
 				this.TextTitleBrush = new SolidBrush(this._TitleColor);
 				this.MakeTecla();
 			}
@@ -244,6 +261,7 @@ namespace _TeclaFP
 			set
 			{
 				this._DatoColor = value;
+				this.TextDatoBrush.Dispose();
 				this.TextDatoBrush = new SolidBrush(this._DatoColor);
 				this.MakeTecla();
 			}
@@ -258,6 +276,7 @@ namespace _TeclaFP
 			set
 			{
 				this._UnidadColor = value;
+				this.TextUnidadBrush.Dispose();
 				this.TextUnidadBrush = new SolidBrush(this._UnidadColor);
 				this.MakeTecla();
 			}
@@ -342,6 +361,7 @@ namespace _TeclaFP
 			set
 			{
 				this._DatoColor2 = value;
+				this.TextDatoBrush2.Dispose();
 				this.TextDatoBrush2 = new SolidBrush(this._DatoColor2);
 				this.MakeTecla();
 			}
@@ -356,6 +376,7 @@ namespace _TeclaFP
 			set
 			{
 				this._UnidadColor2 = value;
+				this.TextUnidadBrush2.Dispose();
 				this.TextUnidadBrush2 = new SolidBrush(this._UnidadColor2);
 				this.MakeTecla();
 			}
@@ -434,6 +455,7 @@ namespace _TeclaFP
 		public void ClearItems()
 		{
 			this._Items.Clear();
+			this.ItemIndex = 0;
 		}
 
 		public bool ModoDisplay
@@ -537,6 +559,18 @@ namespace _TeclaFP
 
 		private void TeclaFP_Resize(object sender, EventArgs e)
 		{
+			if (base.Width <= 0 || base.Height <= 0)
+			{
+				return;
+			}
+			if (this.myGraphics != null)
+			{
+				this.myGraphics.Dispose();
+			}
+			if (this.myBitmap != null)
+			{
+				this.myBitmap.Dispose();
+			}
 			this.myBitmap = new Bitmap(base.Width, base.Height);
 			this.myGraphics = Graphics.FromImage(this.myBitmap);
 			this.CalculatePositionTexts();
@@ -607,6 +641,7 @@ namespace _TeclaFP
 			{
 				try
 				{
+					this.myGraphics.Clear(this.BackColor);
 					//если не меняем картинку
 					if (!this._SelectImage)
 					{
@@ -620,6 +655,7 @@ namespace _TeclaFP
 						this.myGraphics.DrawImage(this._ImageBack2, base.ClientRectangle, new Rectangle(0, 0, this._ImageBack2.Width, this._ImageBack2.Height), GraphicsUnit.Pixel);
 					}
 					this.myGraphics.DrawString(this._DatoText, this.DatoFont2, this.TextDatoBrush2, this.Pos.DatoX, this.Pos.DatoY);
+					this.myGraphics.DrawString(this._UnidadText2, this.UnidadFont2, this.TextUnidadBrush2, this.Pos.UnidadX, this.Pos.UnidadY);
 					base.Invalidate();
 					return;
 				}
@@ -630,7 +666,14 @@ namespace _TeclaFP
 			}
 			try
 			{
-				this.myGraphics.DrawImage(this._ImageAux, base.ClientRectangle, new Rectangle(0, 0, this._ImageAux.Width, this._ImageAux.Height), GraphicsUnit.Pixel);
+				if (this._ImageAux != null)
+				{
+					this.myGraphics.DrawImage(this._ImageAux, base.ClientRectangle, new Rectangle(0, 0, this._ImageAux.Width, this._ImageAux.Height), GraphicsUnit.Pixel);
+				}
+				else
+				{
+					this.myGraphics.Clear(this.BackColor);
+				}
 				this.myGraphics.DrawString(this._TitleText, this.TitleFont, this.TextTitleBrush, this.Pos2.TitleX, this.Pos2.TitleY);
 				this.myGraphics.DrawString(this._DatoText, this.DatoFont, this.TextDatoBrush, this.Pos2.DatoX, this.Pos2.DatoY);
 				this.myGraphics.DrawString(this._UnidadText, this.UnidadFont, this.TextUnidadBrush, this.Pos2.UnidadX, this.Pos2.UnidadY);
@@ -704,6 +747,8 @@ namespace _TeclaFP
 				else
 				{
 					this._Items[IndexItem].Dato = Dato;
+					this._Items[IndexItem].Titulo = Titulo;
+					this._Items[IndexItem].Unidad = Unit;
 					if (this.ItemIndex == IndexItem)
 					{
 						if (!this._ModoDisplay)
