@@ -215,6 +215,7 @@ public class TeclaConfIbTdLight : UserControl
 		set
 		{
 			mTitle0Color = value;
+			mTitle0Brush.Dispose();
 			mTitle0Brush = new SolidBrush(mTitle0Color);
 			if (mModeEdit)
 			{
@@ -319,6 +320,7 @@ public class TeclaConfIbTdLight : UserControl
 		set
 		{
 			mTitle1Color = value;
+			mTitle1Brush.Dispose();
 			mTitle1Brush = new SolidBrush(mTitle1Color);
 			if (mModeEdit)
 			{
@@ -384,6 +386,7 @@ public class TeclaConfIbTdLight : UserControl
 		set
 		{
 			mDatoColor = value;
+			mDatoBrush.Dispose();
 			mDatoBrush = new SolidBrush(mDatoColor);
 			if (mModeEdit)
 			{
@@ -464,6 +467,7 @@ public class TeclaConfIbTdLight : UserControl
 		set
 		{
 			mUnitColor = value;
+			mUnitBrush.Dispose();
 			mUnitBrush = new SolidBrush(mUnitColor);
 			if (mModeEdit)
 			{
@@ -501,12 +505,27 @@ public class TeclaConfIbTdLight : UserControl
 		{
 			components.Dispose();
 		}
+		if (disposing)
+		{
+			g?.Dispose();
+			bm?.Dispose();
+			mTitle0Brush.Dispose();
+			mTitle1Brush.Dispose();
+			mDatoBrush.Dispose();
+			mUnitBrush.Dispose();
+		}
 		base.Dispose(disposing);
 	}
 
 
 	private void TeclaConfIbTdLight_Resize(object sender, EventArgs e)
 	{
+		if (base.Width <= 0 || base.Height <= 0)
+		{
+			return;
+		}
+		g?.Dispose();
+		bm?.Dispose();
 		bm = new Bitmap(base.Width, base.Height);
 		g = Graphics.FromImage(bm);
 		UpdatePocition();
@@ -531,6 +550,7 @@ public class TeclaConfIbTdLight : UserControl
 		}
 		bool resu = cargarNum.Resu;
 		cargarNum.Close();
+		cargarNum.Dispose();
 		UpdateAll();
 		return resu;
 	}
@@ -584,7 +604,14 @@ public class TeclaConfIbTdLight : UserControl
 	{
 		try
 		{
-			g.DrawImage(mImageBack0, 0, 0);
+			if (mImageBack0 != null)
+			{
+				g.DrawImage(mImageBack0, 0, 0);
+			}
+			else
+			{
+				g.Clear(BackColor);
+			}
 			g.DrawString(mTitle0Text, mTitle0Font, mTitle0Brush, mPositionTexts.Title0X, mTitle0Y);
 			if (mTitle1Enabled)
 			{
