@@ -7,6 +7,7 @@ namespace _Sound {
 	// Windows Mobile PlaySound only.
 	public class Sound {
 		byte[] _Stream;
+		GCHandle _Handle;
 		string _FileName;
 		
 		// PlaySound
@@ -28,7 +29,19 @@ namespace _Sound {
 		// Create a Sound object by memory buffer.
 		public Sound(Stream stream) {
 			_Stream = new byte[stream.Length];
-			stream.Read(_Stream, 0, (int)stream.Length);
+			int offset = 0;
+			while(offset < _Stream.Length) {
+				int read = stream.Read(_Stream, offset, _Stream.Length - offset);
+				if(read <= 0)
+					break;
+				offset += read;
+			}
+			_Handle = GCHandle.Alloc(_Stream, GCHandleType.Pinned);
+		}
+		
+		~Sound() {
+			if(_Handle.IsAllocated)
+				_Handle.Free();
 		}
 		
 		// Plays the sound asynchroneously.
