@@ -15,7 +15,10 @@ namespace _FuncionesRS232
 			byte result;
 			if (flag)
 			{
-				result = byte.Parse(array[1].Substring(0, 2), NumberStyles.HexNumber);
+				if (array[1].Length < 2 || !byte.TryParse(array[1].Substring(0, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out result))
+				{
+					result = 0;
+				}
 			}
 			else
 			{
