@@ -47,6 +47,12 @@ namespace _TeclaSimTxt
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                if (Graficos != null) Graficos.Dispose();
+                if (Impreso != null) Impreso.Dispose();
+                _FontBrush.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -72,6 +78,7 @@ namespace _TeclaSimTxt
         {
             try
             {
+                Graficos.Clear(this.BackColor);
                 if (_Active)
                 {
                     _FontBrush.Color = TextColorActive;
@@ -114,7 +121,10 @@ namespace _TeclaSimTxt
 
         private void TeclaSimTxt_Resize(object sender, EventArgs e)
         {
-            Impreso = new Bitmap(Width, Height);
+            Bitmap nuevo = new Bitmap(Width, Height);
+            if (Graficos != null) Graficos.Dispose();
+            if (Impreso != null) Impreso.Dispose();
+            Impreso = nuevo;
             Graficos = Graphics.FromImage(Impreso);
             _X = (Width - Graficos.MeasureString(_TextKey, _TextFont).Width) / 2;
             _Y = (Height - Graficos.MeasureString(_TextKey, _TextFont).Height) / 2;
@@ -149,7 +159,13 @@ namespace _TeclaSimTxt
         public Font TextFont
         {
             get { return _TextFont; }
-            set { _TextFont = value; NuevoArmado(); }
+            set
+            {
+                _TextFont = value;
+                _X = (Width - Graficos.MeasureString(_TextKey, _TextFont).Width) / 2;
+                _Y = (Height - Graficos.MeasureString(_TextKey, _TextFont).Height) / 2;
+                NuevoArmado();
+            }
         }
         /// <summary>
         /// Color de la letra cuando la tecla queda activada
