@@ -85,6 +85,7 @@ namespace _SelectDSK
 			diskComboBox.Items.Add(StringTable.Get(-1188856108));
 			diskComboBox.Items.Add(StringTable.Get(-1188856088));
 			diskComboBox.Items.Add(StringTable.Get(-1188856068));
+			diskComboBox.Items.Add(StringTable.Get(-1188856080));
 			diskComboBox.Location = new Point(3, 18);
 			diskComboBox.Name = StringTable.Get(-1188856207);
 			diskComboBox.Size = new Size(157, 40);
