@@ -328,7 +328,9 @@ namespace _OpenGL
 
             // Dibuja texto.
             Font fuente2 = (Font)fuente.Clone();
-            gfx.DrawString(texto, fuente2, new SolidBrush(Color.Black), 0, 0);
+            SolidBrush brocha = new SolidBrush(Color.Black);
+            gfx.DrawString(texto, fuente2, brocha, 0, 0);
+            brocha.Dispose();
             SizeF tamaño = gfx.MeasureString(texto, fuente);
             fuente2.Dispose();
             gfx.Dispose();
@@ -344,6 +346,7 @@ namespace _OpenGL
             finally
             {
                 imageStream.Dispose();
+                bmp.Dispose();
             }
 
             #endregion
@@ -388,8 +391,8 @@ namespace _OpenGL
         public static unsafe void DibujarLinea(float[] puntos, Color color, float Alfa)
         {
             // Sube puntos a OpenGL.
-            float[] PointsList = new float[puntos.Length * 3];
-            float[] ColorsList = new float[puntos.Length * 4];
+            float[] PointsList = new float[puntos.Length / 2 * 3];
+            float[] ColorsList = new float[puntos.Length / 2 * 4];
             int ColoresCtr = 0, ActualPoint = 0;
             for (int c = 0; c < puntos.Length; c += 2)
             {
@@ -398,9 +401,9 @@ namespace _OpenGL
                 PointsList[ColoresCtr + 2] = 0f;
                 ColoresCtr += 3;
                 // Almacena valores.
-                ColorsList[ActualPoint] = color.R;
-                ColorsList[ActualPoint + 1] = color.G;
-                ColorsList[ActualPoint + 2] = color.B;
+                ColorsList[ActualPoint] = (float)(color.R / 255.999);
+                ColorsList[ActualPoint + 1] = (float)(color.G / 255.999);
+                ColorsList[ActualPoint + 2] = (float)(color.B / 255.999);
                 ColorsList[ActualPoint + 3] = Alfa;
                 ActualPoint += 4;
             }
@@ -441,9 +444,9 @@ namespace _OpenGL
                 PointsList[ColoresCtr + 2] = 0f;
                 ColoresCtr += 3;
                 // Almacena valores.
-                ColorsList[ActualPoint] = color.R;
-                ColorsList[ActualPoint + 1] = color.G;
-                ColorsList[ActualPoint + 2] = color.B;
+                ColorsList[ActualPoint] = (float)(color.R / 255.999);
+                ColorsList[ActualPoint + 1] = (float)(color.G / 255.999);
+                ColorsList[ActualPoint + 2] = (float)(color.B / 255.999);
                 ColorsList[ActualPoint + 3] = Alfa;
                 ActualPoint += 4;
             }
