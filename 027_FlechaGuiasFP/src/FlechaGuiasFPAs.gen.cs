@@ -46,6 +46,15 @@ namespace FlechaGuiasFP
         {
             if (disposing && (components != null))
                 components.Dispose();
+            if (disposing)
+            {
+                if (this.myGraph != null)
+                    this.myGraph.Dispose();
+                if (this.dibujoDestino != null)
+                    this.dibujoDestino.Dispose();
+                if (this.myBrush != null)
+                    this.myBrush.Dispose();
+            }
             base.Dispose(disposing);
         }
         private void InitializeComponent()
@@ -84,8 +93,14 @@ namespace FlechaGuiasFP
         private void FlechaFP_Resize(object sender, System.EventArgs e)
         {
             //Actualizar propiedades de tamaño de bitmap y graphics
+            System.Drawing.Bitmap oldBitmap = this.dibujoDestino;
+            System.Drawing.Graphics oldGraph = this.myGraph;
             this.dibujoDestino = new System.Drawing.Bitmap(this.Width, this.Height);
             this.myGraph = System.Drawing.Graphics.FromImage(this.dibujoDestino);
+            if (oldGraph != null)
+                oldGraph.Dispose();
+            if (oldBitmap != null)
+                oldBitmap.Dispose();
 
             ObtenerPosiciones();
             this.DoDibujo();
@@ -119,7 +134,10 @@ namespace FlechaGuiasFP
             set
             {
                 this.textColor = value;
+                System.Drawing.SolidBrush oldBrush = this.myBrush;
                 this.myBrush = new System.Drawing.SolidBrush(textColor);
+                if (oldBrush != null)
+                    oldBrush.Dispose();
                 this.DoDibujo();
             }
         }
@@ -246,12 +264,14 @@ namespace FlechaGuiasFP
         {
             this.directionArrow = Sign;
             this.textCentro = Distance.ToString("0.0") + "m";
+            this.ObtenerPosiciones();
             this.DoDibujo();
         }
         private void DoDibujo()
         {
             try
             {
+                myGraph.Clear(this.BackColor);
                 if (this.imageBack != null)
                     myGraph.DrawImage(this.imageBack,
                         this.ClientRectangle,
