@@ -29,6 +29,12 @@ namespace _GarnoRa {
                 float x = (B2 * C1 - B1 * C2) / det;
                 float y = (A1 * C2 - A2 * C1) / det;
 
+                // en segmentos alineados con los ejes se usa la coordenada exacta
+                if (B1 == 0) x = p1.X;
+                if (A1 == 0) y = p1.Y;
+                if (B2 == 0) x = p2.X;
+                if (A2 == 0) y = p2.Y;
+
                 if (x < Math.Min(p1.X, q1.X) || x > Math.Max(p1.X, q1.X))
                 {
                     return false;
