@@ -194,6 +194,11 @@ namespace _KeyImg2Txt
 				{
 					IComponentContainer.Dispose();
 				}
+				if (mGraphics != null)
+					mGraphics.Dispose();
+				if (mBitmap != null)
+					mBitmap.Dispose();
+				Brs.Dispose();
 			}
 			base.Dispose(disposing);
 		}
@@ -301,7 +306,12 @@ namespace _KeyImg2Txt
 
 		private void Ev_Resize(Object sender, System.EventArgs e)
 		{
-			mBitmap = new Bitmap(Width, Height);
+			Bitmap nuevo = new Bitmap(Width, Height);
+			if (mGraphics != null)
+				mGraphics.Dispose();
+			if (mBitmap != null)
+				mBitmap.Dispose();
+			mBitmap = nuevo;
 			mGraphics = Graphics.FromImage(mBitmap);
 
 			UpdateBitmapFromForm(false);
@@ -320,6 +330,7 @@ namespace _KeyImg2Txt
 		{
 			PropDaUno = PropCurrent;
 			PropActiveFlag = true;
+			PropDifference = 0;
 			UpdateBitmapFromForm(true);
 		}
 
@@ -329,7 +340,7 @@ namespace _KeyImg2Txt
 			PropActiveFlag = false;
 			UpdateBitmapFromForm(false);
 
-			if (PropDifference < PropTimerSetMs || PropDifference > 3000)
+			if (PropDifference < PropTimerSetMs)
 			{
 				OnEvent1Sec(EventArgs.Empty);
 			}
