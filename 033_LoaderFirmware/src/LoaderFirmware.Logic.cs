@@ -358,7 +358,15 @@ namespace _LoaderFirmware
         /// </summary>
         void ExecuteFirmwareThread()
         {
-            StartFirmware();
+            try
+            {
+                StartFirmware();
+            }
+            catch (Exception)
+            {
+                SetUpdateErrorStatus(UpdateErrorStatus.CommuncationLost);
+                SetUpdateStatus(UpdateStatus.Error);
+            }
         }
         #region FT_RS232 methods
 
