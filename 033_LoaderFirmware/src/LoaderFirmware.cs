@@ -533,6 +533,7 @@ namespace _LoaderFirmware
                         }
                     }
                     UpdateState.tempPackageReady = true;
+                    UpdateState.tempHexFile = auxFileName2;
                     UpdateState.tempHexReady = true;
                     BuildFirmwareFromHexaLoading(auxFileName1);
                 }
@@ -759,6 +760,10 @@ namespace _LoaderFirmware
             }
 
             //send the command to the serial port
+            if (cbxSelectedPort.SelectedIndex < 0)
+            {
+                return;
+            }
             string PortType = cbxSelectedPort.Items[cbxSelectedPort.SelectedIndex].ToString();
 
             if (PortType.StartsWith(Constants.PORT_RS232_STRING))   //Corresponde a RS232
