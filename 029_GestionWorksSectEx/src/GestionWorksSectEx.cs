@@ -1816,6 +1816,7 @@ namespace _GestionWorksSectEx
                     }
                 }
                 EnterValue.Close();
+                EnterValue.Dispose();
             }
             else
             {

@@ -275,6 +275,7 @@ namespace _LoadWidthSections {
 				this.UpdateTotalWidth();
 			}
 			keypad.Close();
+			keypad.Dispose();
 		}
 
 		private void OverPercentButton_Click(object sender, System.EventArgs e) {
@@ -302,6 +303,7 @@ namespace _LoadWidthSections {
 				}
 			}
 			keypad.Close();
+			keypad.Dispose();
 			this.overPercentButton.Text = this.ResuSectionsOverPorcent.ToString(Crypto.dw(-160623148)) + Crypto.dw(-160623138);
 		}
 

@@ -446,6 +446,7 @@ public sealed partial class MainForm : Form
 				}
 			}
 			enterValue.Close();
+			enterValue.Dispose();
 		}
 	}
 
@@ -637,6 +638,7 @@ public sealed partial class MainForm : Form
 			}
 		}
 		enterValue.Close();
+		enterValue.Dispose();
 		// The settings are saved whether or not the entry was accepted.
 		_BackInfoSect.BackInfoSect.SaveToRegistry();
 	}

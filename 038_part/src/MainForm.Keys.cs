@@ -261,6 +261,7 @@ public sealed partial class MainForm
 			}
 		}
 		enterValue.Close();
+		enterValue.Dispose();
 	}
 
 	/// <summary>

@@ -88,6 +88,7 @@ namespace _ConfShpApp
                 }
             }
             EnterValue.Close();
+            EnterValue.Dispose();
             Keys[i].Text = Names[i] + ": " + Values[i];
         }
 
