@@ -90,6 +90,7 @@ namespace _MachinesFP
     static TypesPoint.CPointF[] scaledRearRightWheel = new CPointF[4];
     static TypesPoint.CPointF[] scaledHitchTriangle = new CPointF[3];
     static TypesPoint.CPointF[] scaledBar = new CPointF[4];
+    static TypesPoint.CPointF[] scaledSection = new CPointF[4];
 
     private static float factorCorrection = 1.428f;
 
@@ -139,12 +140,12 @@ namespace _MachinesFP
           OpenGLES.gl.Rotatef(-anguloBar, 0, 0, 1);
           for (int j = 0; j < 4; j++)
           {
-            scaledBar[j] = matCut[i, j];
+            scaledSection[j] = matCut[i, j];
           }
           if (i % 2 == 0)
-          { _OpenGL.OpenGl.DibujarPoligono(scaledBar, colorBarA, alfaBar); }
+          { _OpenGL.OpenGl.DibujarPoligono(scaledSection, colorBarA, alfaBar); }
           else
-          { _OpenGL.OpenGl.DibujarPoligono(scaledBar, colorBarB, alfaBar); }
+          { _OpenGL.OpenGl.DibujarPoligono(scaledSection, colorBarB, alfaBar); }
         }
       }
     }
