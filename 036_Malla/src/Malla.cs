@@ -139,7 +139,7 @@ namespace _Malla
             
             ListLineHorizontal.Clear();
             ListLineVertical.Clear();
-			for (int i = 0; i < CantLine/2; i++)///filas
+			for (int i = 0; i <= CantLine/2; i++)///filas
 				{
 
 				ListLineHorizontal.Add(new LineSegment(new TypesPoint.CPointF(-(Zise / 2), SquareZise*i), new TypesPoint.CPointF(Zise / 2, SquareZise*i)));//linea principal +
@@ -149,7 +149,7 @@ namespace _Malla
 				}
 			}
 
-			for (int i = 0; i < CantLine/2;i++)///columnas
+			for (int i = 0; i <= CantLine/2;i++)///columnas
 			{
 
 				ListLineVertical.Add(new LineSegment(new TypesPoint.CPointF(SquareZise*i, -Zise/2), new TypesPoint.CPointF(SquareZise*i, Zise/2)));//linea principal +
