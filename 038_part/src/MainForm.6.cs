@@ -209,7 +209,14 @@ public sealed partial class MainForm : System.Windows.Forms.Form {
         // A new bitmap the size of the picture box is created on every run. Its Graphics object is
         // cleared to light gray and handed to the application map, which draws onto it through
         // Grf. The canvas has to exist before Grf is assigned.
+        if (this.canvas != null) {
+            this.canvas.Dispose();
+        }
+        Image oldMapImage = this.appMapPicture.Image;
         this.appMapPicture.Image = new Bitmap(this.appMapPicture.Width, this.appMapPicture.Height);
+        if (oldMapImage != null) {
+            oldMapImage.Dispose();
+        }
         this.canvas = Graphics.FromImage(this.appMapPicture.Image);
         this.canvas.Clear(System.Drawing.Color.LightGray);
         _ShpApp.ShpApp.Grf = this.canvas;
