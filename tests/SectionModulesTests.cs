@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -132,7 +133,11 @@ public class SectionModulesTests
 
             Raise(bar.ListSections[1], "OnMouseDown", tap);
             Assert.Equal(2, bar.UpdateGetSectionsManual());
-            bar.SendMsnToSyncroManual(true, false, false, 8.5f, 120f);
+            // Dot decimals in the frame on a comma-decimal system too.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("es-ES");
+            try { bar.SendMsnToSyncroManual(true, false, false, 8.5f, 120f); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
             Assert.Contains("$PC_ARD,SYN,0,8.500,120.000,00002,<CR>", pty.ReadUntil("<LF>"));
 
             Raise(bar.ListSections[1], "OnMouseDown", tap);
@@ -171,13 +176,22 @@ public class SectionModulesTests
             WaitFor(() => MasterFlowRs232Com.Rs232.Frame_27_02_New);
             MasterFlowRs232Com.Rs232.Frame_27_02_New = false;
             mf.ProcessMsn27_02();
-            mf.serialPort1.Close();
 
             // 0xC8 = 200 tenths of pulses a second over 50 pulses a litre, at 10 km/h on 20 m.
             Assert.Equal(24f, MasterFlowRs232Com.Status.LxM, 3);
             Assert.Equal(72f, MasterFlowRs232Com.Status.LxHa, 3);
             Assert.True(MasterFlowRs232Com.Status.Master);
             Assert.Equal(1, masterChanges);
+
+            // Standing still, the last litre in the tank flows out (50 pulses: 0x3E8 -> 0x41A).
+            mf.UpdateSpeed(0);
+            mf.UpdateLevelTank(1);
+            pty.Send("$MF,27,02,1,00C8,041A,");
+            WaitFor(() => MasterFlowRs232Com.Rs232.Frame_27_02_New);
+            mf.ProcessMsn27_02();
+            mf.serialPort1.Close();
+            Assert.Equal(0, MasterFlowRs232Com.Status.LevelTank);
+            Assert.Equal(0f, MasterFlowRs232Com.Status.LxHa);
         }
     }
 

@@ -116,6 +116,8 @@ namespace _MasterFlowRs232Com
                     //vamos a revisar las tramas de tal forma que procesamo solo tramas con formato correcto.
                     for (int i = 0; i < TrameBack.Length - 1; i++)
                     {
+                        try
+                        {
                         //calculamos el checksum de la cadena
                         byte vChkSum = _FuncionesRS232.CFuncionesRS232.ChecksumNMEAExtract(TrameBack[i]);
                         if (vChkSum == byte.Parse(_FuncionesRS232.CFuncionesRS232.ChecksumNMEAGenerar(TrameBack[i]), System.Globalization.NumberStyles.HexNumber))
@@ -138,6 +140,11 @@ namespace _MasterFlowRs232Com
                         {
                             MasterFlowRs232Com.Rs232.CountErroresChecksum++;
                         }
+                        }
+                        catch
+                        {
+                            MasterFlowRs232Com.Rs232.CountErroresRs232++;
+                        }
                     }
                 }
             }
@@ -153,8 +160,6 @@ namespace _MasterFlowRs232Com
 
             try
             {
-                MasterFlowRs232Com.Status.FailComm = false;
-                FailCom = 0;
                 #region 1 Volumen del Tanque
                 string Volumen = MasterFlowRs232Com.Rs232.Frame_27_02_String.Substring(17, 4);
 
@@ -165,7 +170,7 @@ namespace _MasterFlowRs232Com
                 
                             if (volumen < Volumen27_02)
                             {
-                                increment = (ushort)((65535- Volumen27_02) + volumen);
+                                increment = (ushort)((65536- Volumen27_02) + volumen);
                                 
                             }
                             else
@@ -176,6 +181,10 @@ namespace _MasterFlowRs232Com
                             if (LevelTank32 > increment)
                             {
                                 LevelTank32 -= increment;
+                            }
+                            else
+                            {
+                                LevelTank32 = 0;
                             }
 
 
@@ -211,7 +220,14 @@ namespace _MasterFlowRs232Com
 
                 // Velocidad trabajo Lts/Has
 
-                MasterFlowRs232Com.Status.LxHa = ((MasterFlowRs232Com.Status.LxM*600) / (VelMPH*AnchoLabor));
+                if (VelMPH * AnchoLabor > 0)
+                {
+                    MasterFlowRs232Com.Status.LxHa = ((MasterFlowRs232Com.Status.LxM*600) / (VelMPH*AnchoLabor));
+                }
+                else
+                {
+                    MasterFlowRs232Com.Status.LxHa = 0;
+                }
 
                 #endregion
 
@@ -239,8 +255,13 @@ namespace _MasterFlowRs232Com
                     OnChangeMaster (System.EventArgs.Empty);
                 }
                 #endregion
+                MasterFlowRs232Com.Status.FailComm = false;
+                FailCom = 0;
             }
-            catch { }
+            catch
+            {
+                UpdateFailComm();
+            }
         }
 
         public void ProcessMsn27_01()
@@ -249,8 +270,6 @@ namespace _MasterFlowRs232Com
             
             try
             {
-                MasterFlowRs232Com.Status.FailComm = false;
-                FailCom = 0;
                 if (MasterFlowRs232Com.Rs232.Frame_27_01_String[10] == '0')
                 {
                     if (MasterFlowRs232Com.Status.Master == true)
@@ -271,8 +290,13 @@ namespace _MasterFlowRs232Com
                 {
                     OnChangeMaster(System.EventArgs.Empty);
                 }
+                MasterFlowRs232Com.Status.FailComm = false;
+                FailCom = 0;
             }
-            catch { }
+            catch
+            {
+                UpdateFailComm();
+            }
         }
 
        
