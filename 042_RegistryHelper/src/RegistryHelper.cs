@@ -11,16 +11,19 @@ namespace _RegistryHelper
             string ValueReg = string.Empty;
             RegistryKey Reg = registry;
             Reg = Reg.OpenSubKey(KeyReg);
+            if (Reg == null)
+                return ValueReg;
             string[] ReadValues = Reg.GetValueNames();
 
             for (int i = 0; i < ReadValues.Length; i++)
             {
                 if (ReadValues[i] == Value)
                 {
-                    ValueReg = (string)Reg.GetValue(ReadValues[i]);
+                    ValueReg = Reg.GetValue(ReadValues[i]) as string ?? string.Empty;
                     break;
                 }
             }
+            Reg.Close();
             return ValueReg;
         }
 
@@ -43,11 +46,14 @@ namespace _RegistryHelper
 
                 for (i = 0; i < ReadValues.Length; i++)
                 {
-                    string ValueReg1 = (string)Reg.GetValue(ReadValues[i]);
+                    string ValueReg1 = Reg.GetValue(ReadValues[i]) as string;
+                    if (ValueReg1 == null)
+                        continue;
 
                     fileWrite.WriteLine(ReadValues[i] + "\t" + ValueReg1);
                 }
 
+            Reg.Close();
         }
 
         public static void SaveFileToRegistry(string FileNameFull, string KeyReg)
@@ -65,10 +71,13 @@ namespace _RegistryHelper
                 {
                     string ffr = line;
                     Lines = ffr.Split(new char[] { '\t' });
+                    if (Lines.Length < 2)
+                        continue;
 
                     Reg.SetValue(Lines[0], Lines[1]);
                 }
             }
+            Reg.Close();
         }
 
         public static void SaveFileToRegistry(string[] KeyRegistry, string[] ExtensionFile, string FileName)
@@ -90,10 +99,13 @@ namespace _RegistryHelper
                         {
                             string ffr = line;
                             Lines = ffr.Split(new char[] { '\t' });
+                            if (Lines.Length < 2)
+                                continue;
 
                             Reg.SetValue(Lines[0], Lines[1]);
                         }
                     }
+                    Reg.Close();
                 }
             }
         }
@@ -116,10 +128,13 @@ namespace _RegistryHelper
 
                     for (i = 0; i < ReadValues.Length; i++)
                     {
-                        string ValueReg1 = (string)Reg.GetValue(ReadValues[i]);
+                        string ValueReg1 = Reg.GetValue(ReadValues[i]) as string;
+                        if (ValueReg1 == null)
+                            continue;
 
                         fileWrite.WriteLine(ReadValues[i] + "\t" + ValueReg1);
                     }
+                Reg.Close();
             }
         }
     }
