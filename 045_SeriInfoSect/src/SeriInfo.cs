@@ -86,10 +86,12 @@ namespace _SeriInfoSect
             {
                 System.Runtime.InteropServices.Marshal.StructureToPtr(MainInfoRenlarel, ptr, false);
                 System.Runtime.InteropServices.Marshal.Copy(ptr, buffer, 0, System.Runtime.InteropServices.Marshal.SizeOf(MainInfoRenlarel));
-                FileStream stream = new FileStream(pathWorks + StringTable.cv(1953587897).ToString() + nameFile + StringTable.cv(1953587841).ToString(), FileMode.Create, FileAccess.Write);
-                stream.Seek(0L, SeekOrigin.Begin);
-                stream.Write(buffer, 0, buffer.Length);
-                stream.Close();
+                using (FileStream stream = new FileStream(pathWorks + StringTable.cv(1953587897).ToString() + nameFile + StringTable.cv(1953587841).ToString(), FileMode.Create, FileAccess.Write))
+                {
+                    stream.Seek(0L, SeekOrigin.Begin);
+                    stream.Write(buffer, 0, buffer.Length);
+                    stream.Close();
+                }
             }
             finally
             {
@@ -105,10 +107,12 @@ namespace _SeriInfoSect
                 IntPtr ptr = System.Runtime.InteropServices.Marshal.AllocHGlobal(buffer.Length);
                 try
                 {
-                    FileStream stream = new FileStream(pathWorks + StringTable.cv(1953587897).ToString() + nameFile + StringTable.cv(1953587841).ToString(), FileMode.Open, FileAccess.Read);
-                    stream.Seek(0L, SeekOrigin.Begin);
-                    stream.Read(buffer, 0, buffer.Length);
-                    stream.Close();
+                    using (FileStream stream = new FileStream(pathWorks + StringTable.cv(1953587897).ToString() + nameFile + StringTable.cv(1953587841).ToString(), FileMode.Open, FileAccess.Read))
+                    {
+                        stream.Seek(0L, SeekOrigin.Begin);
+                        stream.Read(buffer, 0, buffer.Length);
+                        stream.Close();
+                    }
                     System.Runtime.InteropServices.Marshal.Copy(buffer, 0, ptr, buffer.Length);
                     MainInfoRenlarel = (TMainInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(ptr, typeof(TMainInfo));
                 }

@@ -60,6 +60,7 @@ namespace _MapJob
             }
             catch
             {
+                if (str != null) str.Dispose();
                 return -1;
             }
         }

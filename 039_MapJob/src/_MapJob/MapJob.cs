@@ -1766,6 +1766,8 @@ namespace _MapJob
 
                     FileStream Fs2 = new FileStream(FileNameFullPath + ".mbr2", FileMode.Append, FileAccess.Write);
                     BinaryWriter bw2 = new BinaryWriter(Fs2);
+                    try
+                    {
                     bw.Seek(0, SeekOrigin.End);
                     bw2.Seek(0, SeekOrigin.End);
 
@@ -1803,8 +1805,12 @@ namespace _MapJob
                         bw2.Write(ByteConverter.ReadInt32(System.BitConverter.GetBytes(TotalBytesWords), 0, true));//'grabar la longitud del segmento en ese segmento 
                     }
 
+                    }
+                    finally
+                    {
                     bw.Close();
                     bw2.Close();
+                    }
                     DataGetShape();
                 }
             }
@@ -1868,6 +1874,8 @@ namespace _MapJob
 
             FileStream Fs = new FileStream(FileNameFullPath + ".mbr", FileMode.OpenOrCreate, FileAccess.Write);
             BinaryWriter bw = new BinaryWriter(Fs);
+            try
+            {
             Fs.Seek(0, SeekOrigin.Begin);
             bw.Write(ByteConverter.ReadInt32(System.BitConverter.GetBytes(MainFileHeader.iFileCode), 0, true));
             bw.Write(ByteConverter.ReadInt32(System.BitConverter.GetBytes(MainFileHeader.TypeFile), 0, true));
@@ -1883,10 +1891,16 @@ namespace _MapJob
             bw.Write(MainFileHeader.BoundingBoxZMax);
             bw.Write(MainFileHeader.BoundingBoxMMin);
             bw.Write(MainFileHeader.BoundingBoxMMax);
+            }
+            finally
+            {
             bw.Close();
+            }
 
             FileStream Fs1 = new FileStream(FileNameFullPath + ".mbr2", FileMode.OpenOrCreate, FileAccess.Write);
             BinaryWriter bw1 = new BinaryWriter(Fs1);//Se abre un nuevo puntero
+            try
+            {
             bw1.Seek(0, SeekOrigin.Begin);
             bw1.Write(ByteConverter.ReadInt32(System.BitConverter.GetBytes(MainFileHeader.iFileCode), 0, true));
             bw1.Seek(24, SeekOrigin.Begin);
@@ -1901,7 +1915,11 @@ namespace _MapJob
             bw1.Write(MainFileHeader.BoundingBoxZMax);
             bw1.Write(MainFileHeader.BoundingBoxMMin);
             bw1.Write(MainFileHeader.BoundingBoxMMax);
+            }
+            finally
+            {
             bw1.Close();
+            }
         }
 
         ///<summary>Obtiene el Main De todos los puntos y calcula los semidor - Xmax+Xmin/2</summary>
