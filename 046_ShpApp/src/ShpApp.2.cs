@@ -26,10 +26,12 @@ namespace _ShpApp
                     Marshal.StructureToPtr(Info, temppoin, false);
                     Marshal.Copy(temppoin, buffer, 0, Marshal.SizeOf(Info));
 
-                    FileStream FilCon = new FileStream(path + @"files/" + nameFile + @".pos", FileMode.Create, FileAccess.Write); //creates a file for writing only
-                    FilCon.Seek(0, SeekOrigin.Begin);
-                    FilCon.Write(buffer, 0, buffer.Length);
-                    FilCon.Close();
+                    using (FileStream FilCon = new FileStream(path + @"files/" + nameFile + @".pos", FileMode.Create, FileAccess.Write)) //creates a file for writing only
+                    {
+                        FilCon.Seek(0, SeekOrigin.Begin);
+                        FilCon.Write(buffer, 0, buffer.Length);
+                        FilCon.Close();
+                    }
                 }
                 finally
                 {
@@ -48,10 +50,12 @@ namespace _ShpApp
                     IntPtr temppoin = Marshal.AllocHGlobal(buffer.Length);
                     try
                     {
-                        FileStream FilCon = new FileStream(path + @"files/" + nameFile + @".pos", FileMode.Open, FileAccess.Read);
-                        FilCon.Seek(0, SeekOrigin.Begin);
-                        FilCon.Read(buffer, 0, buffer.Length);
-                        FilCon.Close();
+                        using (FileStream FilCon = new FileStream(path + @"files/" + nameFile + @".pos", FileMode.Open, FileAccess.Read))
+                        {
+                            FilCon.Seek(0, SeekOrigin.Begin);
+                            FilCon.Read(buffer, 0, buffer.Length);
+                            FilCon.Close();
+                        }
 
                         Marshal.Copy(buffer, 0, temppoin, buffer.Length);
                         Info = (TInfo)Marshal.PtrToStructure(temppoin, typeof(TInfo));
