@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using TypesPoint;
 using Xunit;
 using _ShpApp;
@@ -72,6 +74,14 @@ public class ShpAppTests : IDisposable
         Assert.Equal(10f, DoseAt(new CPointD(2.00025, 41.00025)), 1);
         Assert.Equal(20f, DoseAt(new CPointD(2.00075, 41.00025)), 1);
         Assert.Equal(-1f, DoseAt(new CPointD(2.00050, 41.00090)), 1);
+
+        // A decimal dose reads the same on a comma-decimal system.
+        WriteMap("map", new List<CPointD[]> { Square(2.0, 41.0, 0.0005), Square(2.0005, 41.0, 0.0005) }, new[] { 10.5f, 20f });
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("es-ES");
+        try { ShpApp.LoadListsFromFile("map", false, default(CPointD)); }
+        finally { Thread.CurrentThread.CurrentCulture = culture; }
+        Assert.Equal(10.5f, ShpApp.InfoMap.DoseMin);
     }
 
     [Fact]

@@ -190,6 +190,10 @@ namespace _ShpApp
                     else
                     {
                         InfoMap.ErrorsShp = ErrorsShpApp.NoMatchTypeShape;
+                        my_ListTotal.Clear();
+                        my_ListStartPos.Clear();
+                        my_ListAbs_Allpoints.Clear();
+                        InfoMap.CountShapes = 0;
                     }
                 }
 
@@ -200,7 +204,7 @@ namespace _ShpApp
             }
             
 
-            if (ListDosis.Count != InfoMap.CountShapes)
+            if ((InfoMap.ErrorsShp == ErrorsShpApp.OK || InfoMap.ErrorsShp == ErrorsShpApp.ProblemTablaDosis) && ListDosis.Count != InfoMap.CountShapes)
             {
                 InfoMap.ErrorsShp=ErrorsShpApp.ProblemTableDosisVsTablePolygone;
             }
@@ -340,7 +344,7 @@ namespace _ShpApp
                                 sTempDosis = strsht[0] + '.' + strsht[1];
                             else sTempDosis = strsht[0];
 
-                            Dosis = Convert.ToSingle(sTempDosis);
+                            Dosis = Convert.ToSingle(sTempDosis, System.Globalization.CultureInfo.InvariantCulture);
 
                             if (FirstDose)
                             {
@@ -548,7 +552,7 @@ namespace _ShpApp
             if (ColorDif <= ColorMediad)
             {
                 red = 255;
-                green = (uint)((ColorDif / ColorMediad) * 255);
+                green = ColorMediad > 0 ? (uint)((ColorDif / ColorMediad) * 255) : 0;
             }
             else
             {
