@@ -70,7 +70,7 @@ namespace _TeclaConfIbTdCoLight
         int _UnitNum = 1;
         Font _UnitFont = new Font("Arial", 14, FontStyle.Bold);
         SolidBrush _UnitBrush = new SolidBrush(Color.White);
-        Color _UnitColor = Color.Black;
+        Color _UnitColor = Color.White;
 
         // Icono
         bool _ImageIconoEnabled;
@@ -99,6 +99,15 @@ namespace _TeclaConfIbTdCoLight
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                if (_CanvasTemporal != null) _CanvasTemporal.Dispose();
+                if (_Temporal != null) _Temporal.Dispose();
+                _Title0Brush.Dispose();
+                _Title1Brush.Dispose();
+                _DatoBrush.Dispose();
+                _UnitBrush.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -131,8 +140,12 @@ namespace _TeclaConfIbTdCoLight
 
         private void TeclaConfIbTdCoLight_Resize(object sender, EventArgs e)
         {
+            Bitmap oldTemporal = _Temporal;
+            Graphics oldCanvas = _CanvasTemporal;
             _Temporal = new Bitmap(Width, Height);
             _CanvasTemporal = Graphics.FromImage(_Temporal);
+            if (oldCanvas != null) oldCanvas.Dispose();
+            if (oldTemporal != null) oldTemporal.Dispose();
 
             CalcPosition();
             Repaint();
@@ -158,6 +171,7 @@ namespace _TeclaConfIbTdCoLight
             bool sonido = edit.Resu;
 
             edit.Close();
+            edit.Dispose();
 
             return sonido;
         }
@@ -210,7 +224,14 @@ namespace _TeclaConfIbTdCoLight
             try
             {
                 // Background
-                _CanvasTemporal.DrawImage(_ImageBack0, 0, 0);
+                if (_ImageBack0 != null)
+                {
+                    _CanvasTemporal.DrawImage(_ImageBack0, 0, 0);
+                }
+                else
+                {
+                    _CanvasTemporal.Clear(BackColor);
+                }
 
                 // Icono
                 if (_ImageIconoEnabled)
@@ -322,6 +343,7 @@ namespace _TeclaConfIbTdCoLight
             set
             {
                 _Title0Color = value;
+                _Title0Brush.Dispose();
                 _Title0Brush = new SolidBrush(_Title0Color);
                 if (_ModeEdit)
                 {
@@ -412,6 +434,7 @@ namespace _TeclaConfIbTdCoLight
             set
             {
                 _Title1Color = value;
+                _Title1Brush.Dispose();
                 _Title1Brush = new SolidBrush(_Title1Color);
                 if (_ModeEdit)
                 {
@@ -467,6 +490,7 @@ namespace _TeclaConfIbTdCoLight
             set
             {
                 _DatoColor = value;
+                _DatoBrush.Dispose();
                 _DatoBrush = new SolidBrush(_DatoColor);
                 if (_ModeEdit)
                 {
@@ -531,6 +555,7 @@ namespace _TeclaConfIbTdCoLight
             set
             {
                 _UnitColor = value;
+                _UnitBrush.Dispose();
                 _UnitBrush = new SolidBrush(_UnitColor);
                 if (_ModeEdit)
                 {
@@ -583,6 +608,7 @@ namespace _TeclaConfIbTdCoLight
             set
             {
                 _ImageIcono0 = value;
+                CalcPosition();
                 if (_ModeEdit)
                 {
                     Repaint();
