@@ -105,6 +105,7 @@ namespace _TeclaFP_B_V1
             set
             {
                 this._BackColor = value;
+                if (SolidBrushBackColor != null) SolidBrushBackColor.Dispose();
                 SolidBrushBackColor = new System.Drawing.SolidBrush(_BackColor);
                 DibujarControl();
             }
@@ -122,7 +123,7 @@ namespace _TeclaFP_B_V1
         public Color URotuloColor
         {
             get { return _URotuloColor; }
-            set { this._URotuloColor = value; SolidBrushURotuloColor = new SolidBrush(_URotuloColor); DibujarControl(); }
+            set { this._URotuloColor = value; SolidBrushURotuloColor.Dispose(); SolidBrushURotuloColor = new SolidBrush(_URotuloColor); DibujarControl(); }
         }
 
         public string UTitleText
@@ -136,6 +137,10 @@ namespace _TeclaFP_B_V1
             set
             {
                 this._UTitleNum = value;
+                if (this._UTitleNum != -1)
+                {
+                    this._UTitleText = loadTranslation(this._UTitleNum);
+                }
                 this.PosicionTextos();
                 DibujarControl();
             }
@@ -168,7 +173,7 @@ namespace _TeclaFP_B_V1
         public Color UTitleColor
         {
             get { return _UTitleColor; }
-            set { this._UTitleColor = value; this.SolidBrushTitleColor = new System.Drawing.SolidBrush(_UTitleColor); DibujarControl(); }
+            set { this._UTitleColor = value; this.SolidBrushTitleColor.Dispose(); this.SolidBrushTitleColor = new System.Drawing.SolidBrush(_UTitleColor); DibujarControl(); }
         }
 
         public string UDato
@@ -184,7 +189,7 @@ namespace _TeclaFP_B_V1
         public Color UDatoColor
         {
             get { return _UDatoColor; }
-            set { this._UDatoColor = value; this.SolidBrushDatoColor = new System.Drawing.SolidBrush(_UDatoColor); DibujarControl(); }
+            set { this._UDatoColor = value; this.SolidBrushDatoColor.Dispose(); this.SolidBrushDatoColor = new System.Drawing.SolidBrush(_UDatoColor); DibujarControl(); }
         }
 
         public string UUnitText
@@ -198,6 +203,10 @@ namespace _TeclaFP_B_V1
             set
             {
                 this._UUnitNum = value;
+                if (this._UUnitNum != -1)
+                {
+                    this._UUnitText = loadTranslation(this._UUnitNum);
+                }
                 this.PosicionTextos();
                 DibujarControl();
             }
@@ -210,11 +219,14 @@ namespace _TeclaFP_B_V1
         public Color UUnitColor
         {
             get { return _UUnitColor; }
-            set { this._UUnitColor = value; this.SolidBrushUnitColor = new System.Drawing.SolidBrush(_UUnitColor); DibujarControl(); }
+            set { this._UUnitColor = value; this.SolidBrushUnitColor.Dispose(); this.SolidBrushUnitColor = new System.Drawing.SolidBrush(_UUnitColor); DibujarControl(); }
         }
 
         private void TeclaFPB_Resize(object sender, EventArgs e)
         {
+            if (this.Width <= 0 || this.Height <= 0) return;
+            if (GraphicsPrimaria != null) GraphicsPrimaria.Dispose();
+            if (ImPrimaria != null) ImPrimaria.Dispose();
             ImPrimaria = new System.Drawing.Bitmap(this.Width, this.Height);
             GraphicsPrimaria = System.Drawing.Graphics.FromImage(ImPrimaria);
             PosicionTextos();
@@ -322,6 +334,16 @@ namespace _TeclaFP_B_V1
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                if (GraphicsPrimaria != null) GraphicsPrimaria.Dispose();
+                if (ImPrimaria != null) ImPrimaria.Dispose();
+                if (SolidBrushBackColor != null) SolidBrushBackColor.Dispose();
+                if (SolidBrushURotuloColor != null) SolidBrushURotuloColor.Dispose();
+                if (SolidBrushTitleColor != null) SolidBrushTitleColor.Dispose();
+                if (SolidBrushDatoColor != null) SolidBrushDatoColor.Dispose();
+                if (SolidBrushUnitColor != null) SolidBrushUnitColor.Dispose();
             }
             base.Dispose(disposing);
         }
