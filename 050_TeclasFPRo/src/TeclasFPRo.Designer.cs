@@ -18,6 +18,13 @@ namespace _TeclasFPRo
                 {
                     this.components.Dispose();
                 }
+                if (g != null) g.Dispose();
+                if (PanelBuffer != null) PanelBuffer.Dispose();
+                _TitleBrush_1.Dispose();
+                _DatoBrush_1.Dispose();
+                _UnidadBrush_1.Dispose();
+                _DatoBrush_0.Dispose();
+                _UnidadBrush_0.Dispose();
             }
             base.Dispose(disposing);
         }

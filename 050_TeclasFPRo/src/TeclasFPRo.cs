@@ -92,6 +92,7 @@ namespace _TeclasFPRo
             set
             {
                 _TitleColor_1 = value;
+                _TitleBrush_1.Dispose();
                 _TitleBrush_1 = new SolidBrush(_TitleColor_1);
                 RepaintBuffer();
             }
@@ -136,6 +137,7 @@ namespace _TeclasFPRo
             set
             {
                 _DatoColor_1 = value;
+                _DatoBrush_1.Dispose();
                 _DatoBrush_1 = new SolidBrush(_DatoColor_1);
                 RepaintBuffer();
             }
@@ -147,6 +149,7 @@ namespace _TeclasFPRo
             set
             {
                 _UnidadColor_1 = value;
+                _UnidadBrush_1.Dispose();
                 _UnidadBrush_1 = new SolidBrush(_UnidadColor_1);
                 RepaintBuffer();
             }
@@ -213,6 +216,7 @@ namespace _TeclasFPRo
             set
             {
                 _DatoColor_0 = value;
+                _DatoBrush_0.Dispose();
                 _DatoBrush_0 = new SolidBrush(_DatoColor_0);
                 RepaintBuffer();
             }
@@ -224,6 +228,7 @@ namespace _TeclasFPRo
             set
             {
                 _UnidadColor_0 = value;
+                _UnidadBrush_0.Dispose();
                 _UnidadBrush_0 = new SolidBrush(_UnidadColor_0);
                 RepaintBuffer();
             }
@@ -310,9 +315,10 @@ namespace _TeclasFPRo
 
         private void RepaintRoteName()
         {
+            if (ImageRotName == null) return;
             g.DrawImage(ImageRotName, 0, this.Height - ImageRotName.Height);
             g.DrawString(_DatoText, _DatoFont_0, _DatoBrush_0, DisplayNormal.DatoX, DisplayNormal.DatoY);
-            Invalidate(new Rectangle(0, this.Height - 21, ImageRotName.Width, ImageRotName.Height));
+            Invalidate(new Rectangle(0, this.Height - ImageRotName.Height, ImageRotName.Width, ImageRotName.Height));
         }
 
         public bool EnabledTurnText
@@ -425,7 +431,10 @@ namespace _TeclasFPRo
 
         private void ResizeControl(object sender, EventArgs e)
         {
-            PanelBuffer = new Bitmap(this.Width, this.Height);
+            Bitmap nuevo = new Bitmap(this.Width, this.Height);
+            if (g != null) g.Dispose();
+            if (PanelBuffer != null) PanelBuffer.Dispose();
+            PanelBuffer = nuevo;
             g = Graphics.FromImage(PanelBuffer);
             ActualizeDisplay();
             RepaintBuffer();
@@ -447,6 +456,8 @@ namespace _TeclasFPRo
             {
                 try
                 {
+                    DisplayNormal.DatoWidth = g.MeasureString(_DatoText, _DatoFont_0).Width;
+                    DisplayNormal.UnidadWidth = g.MeasureString(_UnidadText_0, _UnidadFont_0).Width;
                     DisplayNormal.DatoY = Dato0OrigenY;
                     if (!roteText)
                     {
