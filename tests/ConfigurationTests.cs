@@ -324,7 +324,7 @@ public class ConfigurationTests : IDisposable
                 .Press("btnGlonassActivar").Until(received(5)).Press("btnConfig").Until(received(6)).Press("Salir").Press("closeButton");
             Assert.Equal(0, s.Run());
             Assert.True(gps);
-            Assert.False(glonass);
+            Assert.True(glonass);
             Thread.Sleep(100);
             Assert.Equal(new[]
             {
@@ -332,8 +332,8 @@ public class ConfigurationTests : IDisposable
                 "B5 62 06 01 03 00 F0 00 00 FA 0F", "B5 62 06 01 03 00 F0 02 00 FC 13", "B5 62 06 01 03 00 F0 04 00 FE 17",
                 // CFG-GNSS poll
                 "B5 62 06 3E 00 00 44 D2",
-                // Activate: the one block (6) of the reply, enabled
-                "B5 62 06 3E 0C 00 00 20 20 01 06 04 10 00 01 00 01 00 AD 05",
+                // Activate: the GPS block (gnssId 0) of the reply, enabled
+                "B5 62 06 3E 0C 00 00 20 20 01 00 04 10 00 01 00 01 00 A7 D5",
                 // Save: CFG-CFG, navigation and receiver settings to flash
                 "B5 62 06 09 0D 00 00 00 00 00 18 04 00 00 18 04 00 00 17 6B 50",
                 // NMEA back on exit: GGA and GSA every 5 s, RMC every second

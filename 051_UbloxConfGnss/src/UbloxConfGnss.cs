@@ -57,6 +57,9 @@ namespace _UbloxConfGnss
             catch
             {
                 MessageBox.Show("Error al abrir el puerto");
+                _timer1 = false;
+                btnGpsTest.Enabled = false;
+                btnConfig.Enabled = false;
             }
 
         }
@@ -453,20 +456,23 @@ namespace _UbloxConfGnss
                     _contador = 0;
                     if (serialPort1.IsOpen == true)
                     {
-                        int numDatosIn = serialPort1.BytesToRead;
+                        int numDatosIn = Math.Min(serialPort1.BytesToRead, BufferGpsOut.WorkBuffer.Length - BufferGpsOut.SequenceNumber);
                         // leo los datos del serial
                         serialPort1.Read(BufferGpsOut.WorkBuffer, BufferGpsOut.SequenceNumber, numDatosIn);
 
                         // Actualizo el Contador de bytes
                         BufferGpsOut.SequenceNumber = numDatosIn;
-                        if (BufferGpsOut.SequenceNumber > 0)
+                        int ini = BuscarInicioUbx(numDatosIn);
+                        if (ini >= 0)
                         {
+                            numDatosIn -= ini;
+                            Array.Copy(BufferGpsOut.WorkBuffer, ini, BufferGpsOut.WorkBuffer, 0, numDatosIn);
 
                             BufferGpsOut.GnssConfig.msgVer = BufferGpsOut.WorkBuffer[6];
                             BufferGpsOut.GnssConfig.numTrkChHw = BufferGpsOut.WorkBuffer[7];
                             BufferGpsOut.GnssConfig.numTrkChUse = BufferGpsOut.WorkBuffer[8];
                             BufferGpsOut.GnssConfig.numConfigBlocks = BufferGpsOut.WorkBuffer[9];
-                            for (int j = 0; j < BufferGpsOut.GnssConfig.numConfigBlocks; j++)
+                            for (int j = 0; j < BufferGpsOut.GnssConfig.numConfigBlocks && j < BufferGpsOut.GnssConfig.BlockGnss1.Length && 16 + (j * 8) < numDatosIn; j++)
                             {
                                 BufferGpsOut.GnssConfig.BlockGnss1[j].gnssId = BufferGpsOut.WorkBuffer[10 + (j * 8)];
                                 BufferGpsOut.GnssConfig.BlockGnss1[j].resTrkCh = BufferGpsOut.WorkBuffer[11 + (j * 8)];
@@ -475,11 +481,11 @@ namespace _UbloxConfGnss
                                 BufferGpsOut.GnssConfig.BlockGnss1[j].flagsEnable = BufferGpsOut.WorkBuffer[14 + (j * 8)];
                                 BufferGpsOut.GnssConfig.BlockGnss1[j].flagsSigCfgMask = BufferGpsOut.WorkBuffer[16 + (j * 8)];
                             }
-                            if (BufferGpsOut.GnssConfig.BlockGnss1[6].flagsEnable == 1)
+                            if (BufferGpsOut.GnssConfig.BlockGnss1[0].flagsEnable == 1)
                                 chkGpsDisable.Checked = true;
                             else
                                 chkGpsDisable.Checked = false;
-                            if (BufferGpsOut.GnssConfig.BlockGnss1[5].flagsEnable == 1)
+                            if (BufferGpsOut.GnssConfig.BlockGnss1[6].flagsEnable == 1)
                                 chkGlonassDisable.Checked = true;
                             else
                                 chkGlonassDisable.Checked = false;
@@ -495,6 +501,16 @@ namespace _UbloxConfGnss
 
         }
         #endregion timer1_Tick
+        private int BuscarInicioUbx(int numDatos)
+        {
+            for (int i = 0; i + 9 < numDatos; i++)
+            {
+                if (BufferGpsOut.WorkBuffer[i] == 0xB5 && BufferGpsOut.WorkBuffer[i + 1] == 0x62 &&
+                    BufferGpsOut.WorkBuffer[i + 2] == 0x06 && BufferGpsOut.WorkBuffer[i + 3] == (byte)UbxMessageId.GNSS)
+                    return i;
+            }
+            return -1;
+        }
         #region Salir_Click
         private void Salir_Click(object sender, EventArgs e)
         {
@@ -539,17 +555,17 @@ namespace _UbloxConfGnss
             this.BufferGpsOut.TxBuffer[7] = BufferGpsOut.GnssConfig.numTrkChHw;
             this.BufferGpsOut.TxBuffer[8] = BufferGpsOut.GnssConfig.numTrkChUse;
             this.BufferGpsOut.TxBuffer[9] = 1;
-            this.BufferGpsOut.TxBuffer[10] = BufferGpsOut.GnssConfig.BlockGnss1[6].gnssId;
-            this.BufferGpsOut.TxBuffer[11] = BufferGpsOut.GnssConfig.BlockGnss1[6].resTrkCh;
-            this.BufferGpsOut.TxBuffer[12] = BufferGpsOut.GnssConfig.BlockGnss1[6].maxTrkCh;
-            this.BufferGpsOut.TxBuffer[13] = BufferGpsOut.GnssConfig.BlockGnss1[6].reserved1;
+            this.BufferGpsOut.TxBuffer[10] = BufferGpsOut.GnssConfig.BlockGnss1[0].gnssId;
+            this.BufferGpsOut.TxBuffer[11] = BufferGpsOut.GnssConfig.BlockGnss1[0].resTrkCh;
+            this.BufferGpsOut.TxBuffer[12] = BufferGpsOut.GnssConfig.BlockGnss1[0].maxTrkCh;
+            this.BufferGpsOut.TxBuffer[13] = BufferGpsOut.GnssConfig.BlockGnss1[0].reserved1;
             // Habilitar o deshabilitar GPS según la casilla
             if (chkGpsDisable.Checked)
                 this.BufferGpsOut.TxBuffer[14] = 0x01;
             else
                 this.BufferGpsOut.TxBuffer[14] = 0x00;
             this.BufferGpsOut.TxBuffer[15] = 0x00;
-            this.BufferGpsOut.TxBuffer[16] = BufferGpsOut.GnssConfig.BlockGnss1[6].flagsSigCfgMask;
+            this.BufferGpsOut.TxBuffer[16] = BufferGpsOut.GnssConfig.BlockGnss1[0].flagsSigCfgMask;
             this.BufferGpsOut.TxBuffer[17] = 0x00;
             // Calcular la trama de verificación de protocolo UBX
             BufferGpsOut.SetChecksum();
@@ -575,14 +591,14 @@ namespace _UbloxConfGnss
             this.BufferGpsOut.TxBuffer[7] = BufferGpsOut.GnssConfig.numTrkChHw;
             this.BufferGpsOut.TxBuffer[8] = BufferGpsOut.GnssConfig.numTrkChUse;
             this.BufferGpsOut.TxBuffer[9] = 1;
-            this.BufferGpsOut.TxBuffer[10] = BufferGpsOut.GnssConfig.BlockGnss1[6].gnssId;
-            this.BufferGpsOut.TxBuffer[11] = BufferGpsOut.GnssConfig.BlockGnss1[6].resTrkCh;
-            this.BufferGpsOut.TxBuffer[12] = BufferGpsOut.GnssConfig.BlockGnss1[6].maxTrkCh;
-            this.BufferGpsOut.TxBuffer[13] = BufferGpsOut.GnssConfig.BlockGnss1[6].reserved1;
+            this.BufferGpsOut.TxBuffer[10] = BufferGpsOut.GnssConfig.BlockGnss1[0].gnssId;
+            this.BufferGpsOut.TxBuffer[11] = BufferGpsOut.GnssConfig.BlockGnss1[0].resTrkCh;
+            this.BufferGpsOut.TxBuffer[12] = BufferGpsOut.GnssConfig.BlockGnss1[0].maxTrkCh;
+            this.BufferGpsOut.TxBuffer[13] = BufferGpsOut.GnssConfig.BlockGnss1[0].reserved1;
             // Deshabilitar GPS
             this.BufferGpsOut.TxBuffer[14] = 0x00;
             this.BufferGpsOut.TxBuffer[15] = 0x00;
-            this.BufferGpsOut.TxBuffer[16] = BufferGpsOut.GnssConfig.BlockGnss1[6].flagsSigCfgMask;
+            this.BufferGpsOut.TxBuffer[16] = BufferGpsOut.GnssConfig.BlockGnss1[0].flagsSigCfgMask;
             this.BufferGpsOut.TxBuffer[17] = 0x00;
             // Calcular la trama de verificación de protocolo UBX
             BufferGpsOut.SetChecksum();
@@ -608,10 +624,10 @@ namespace _UbloxConfGnss
             this.BufferGpsOut.TxBuffer[7] = BufferGpsOut.GnssConfig.numTrkChHw;
             this.BufferGpsOut.TxBuffer[8] = BufferGpsOut.GnssConfig.numTrkChUse;
             this.BufferGpsOut.TxBuffer[9] = 1;
-            this.BufferGpsOut.TxBuffer[10] = BufferGpsOut.GnssConfig.BlockGnss1[5].gnssId;
-            this.BufferGpsOut.TxBuffer[11] = BufferGpsOut.GnssConfig.BlockGnss1[5].resTrkCh;
-            this.BufferGpsOut.TxBuffer[12] = BufferGpsOut.GnssConfig.BlockGnss1[5].maxTrkCh;
-            this.BufferGpsOut.TxBuffer[13] = BufferGpsOut.GnssConfig.BlockGnss1[5].reserved1;
+            this.BufferGpsOut.TxBuffer[10] = BufferGpsOut.GnssConfig.BlockGnss1[6].gnssId;
+            this.BufferGpsOut.TxBuffer[11] = BufferGpsOut.GnssConfig.BlockGnss1[6].resTrkCh;
+            this.BufferGpsOut.TxBuffer[12] = BufferGpsOut.GnssConfig.BlockGnss1[6].maxTrkCh;
+            this.BufferGpsOut.TxBuffer[13] = BufferGpsOut.GnssConfig.BlockGnss1[6].reserved1;
             // Habilitar o deshabilitar Glonass según la casilla
             if (chkGlonassDisable.Checked)
                 this.BufferGpsOut.TxBuffer[14] = 0x01;
@@ -619,7 +635,7 @@ namespace _UbloxConfGnss
                 this.BufferGpsOut.TxBuffer[14] = 0x00;
 
             this.BufferGpsOut.TxBuffer[15] = 0x00;
-            this.BufferGpsOut.TxBuffer[16] = BufferGpsOut.GnssConfig.BlockGnss1[5].flagsSigCfgMask;
+            this.BufferGpsOut.TxBuffer[16] = BufferGpsOut.GnssConfig.BlockGnss1[6].flagsSigCfgMask;
             this.BufferGpsOut.TxBuffer[17] = 0x00;
             // Calcular la trama de verificación de protocolo UBX
             BufferGpsOut.SetChecksum();
@@ -646,15 +662,15 @@ namespace _UbloxConfGnss
             this.BufferGpsOut.TxBuffer[7] = BufferGpsOut.GnssConfig.numTrkChHw;
             this.BufferGpsOut.TxBuffer[8] = BufferGpsOut.GnssConfig.numTrkChUse;
             this.BufferGpsOut.TxBuffer[9] = 1;
-            this.BufferGpsOut.TxBuffer[10] = BufferGpsOut.GnssConfig.BlockGnss1[5].gnssId;
-            this.BufferGpsOut.TxBuffer[11] = BufferGpsOut.GnssConfig.BlockGnss1[5].resTrkCh;
-            this.BufferGpsOut.TxBuffer[12] = BufferGpsOut.GnssConfig.BlockGnss1[5].maxTrkCh;
-            this.BufferGpsOut.TxBuffer[13] = BufferGpsOut.GnssConfig.BlockGnss1[5].reserved1;
+            this.BufferGpsOut.TxBuffer[10] = BufferGpsOut.GnssConfig.BlockGnss1[6].gnssId;
+            this.BufferGpsOut.TxBuffer[11] = BufferGpsOut.GnssConfig.BlockGnss1[6].resTrkCh;
+            this.BufferGpsOut.TxBuffer[12] = BufferGpsOut.GnssConfig.BlockGnss1[6].maxTrkCh;
+            this.BufferGpsOut.TxBuffer[13] = BufferGpsOut.GnssConfig.BlockGnss1[6].reserved1;
             // Deshabilitar Glonass
             this.BufferGpsOut.TxBuffer[14] = 0x00;
 
             this.BufferGpsOut.TxBuffer[15] = 0x00;
-            this.BufferGpsOut.TxBuffer[16] = BufferGpsOut.GnssConfig.BlockGnss1[5].flagsSigCfgMask;
+            this.BufferGpsOut.TxBuffer[16] = BufferGpsOut.GnssConfig.BlockGnss1[6].flagsSigCfgMask;
             this.BufferGpsOut.TxBuffer[17] = 0x00;
             // Calcular la trama de verificación de protocolo UBX
             BufferGpsOut.SetChecksum();
