@@ -1,6 +1,6 @@
 /*
  * Asks the section module its firmware version over the module's serial port and leaves the
- * answer in ResuVersion (023's Version layout). The request goes in the frame 009 writes to the
+ * answer in ResuVersion (_GarlaRel's Version layout). The request goes in the frame ControlCorteSections writes to the
  * same module, "$PC_ARD,VER,<CR>" with the XOR checksum and "<LF>"; the module answers
  * "$ARD,VER,S,<image>" with the bytes of its Version structure in hex. No answer after three
  * requests half a second apart, or a port that does not open, leaves the static Resu.FailComm set,

@@ -1,7 +1,7 @@
 /*
  * Sends a byte array to the section module over its own port and closes: the dialog shows the
  * text while the frame goes out. The frame is the module's own form,
- * "$PC_ARD,<type>,<data in hex>,<CR>" with the XOR checksum of 020 and "<LF>", as 009 writes its
+ * "$PC_ARD,<type>,<data in hex>,<CR>" with the XOR checksum of CFuncionesRS232 and "<LF>", as ControlCorteSections writes its
  * messages. Ok tells whether the frame went out.
  */
 using System;

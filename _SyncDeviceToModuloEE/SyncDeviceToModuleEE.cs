@@ -1,6 +1,6 @@
 /*
  * Sends the section module's settings image (the bytes marshalled from its settings structure)
- * to the module over the module's serial port, in the frame 009 writes to the same module:
+ * to the module over the module's serial port, in the frame ControlCorteSections writes to the same module:
  * "$PC_ARD,EEW,<byte count>,<bytes in hex>,<CR>" with the XOR checksum and "<LF>". ResuOk tells
  * whether the port opened and the frame went out.
  */

@@ -1,7 +1,7 @@
 // Stand-in for the managed EGL binding of the device (namespace OpenGLES, class egl and
 // ConfigAttrib): only the calls the program makes, handed on to Mesa's libEGL.so.1. The handle
-// structs are 025's. The display is the default one (the X display here); the Windows CE device
-// context that 025 hands in has no meaning on X.
+// structs are those of OpenGLES/EglTypes.cs. The display is the default one (the X display here); the Windows CE device
+// context that the program hands in has no meaning on X.
 using System;
 using System.Runtime.InteropServices;
 
