@@ -90,7 +90,6 @@ namespace _SeriInfoSect
                 {
                     stream.Seek(0L, SeekOrigin.Begin);
                     stream.Write(buffer, 0, buffer.Length);
-                    stream.Close();
                 }
             }
             finally
@@ -111,7 +110,6 @@ namespace _SeriInfoSect
                     {
                         stream.Seek(0L, SeekOrigin.Begin);
                         stream.Read(buffer, 0, buffer.Length);
-                        stream.Close();
                     }
                     System.Runtime.InteropServices.Marshal.Copy(buffer, 0, ptr, buffer.Length);
                     MainInfoRenlarel = (TMainInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(ptr, typeof(TMainInfo));

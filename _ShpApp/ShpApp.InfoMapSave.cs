@@ -30,7 +30,6 @@ namespace _ShpApp
                     {
                         FilCon.Seek(0, SeekOrigin.Begin);
                         FilCon.Write(buffer, 0, buffer.Length);
-                        FilCon.Close();
                     }
                 }
                 finally
@@ -54,7 +53,6 @@ namespace _ShpApp
                         {
                             FilCon.Seek(0, SeekOrigin.Begin);
                             FilCon.Read(buffer, 0, buffer.Length);
-                            FilCon.Close();
                         }
 
                         Marshal.Copy(buffer, 0, temppoin, buffer.Length);
