@@ -462,8 +462,8 @@ public sealed partial class MainForm:Form
 
           string Long_G,Lat_G;
           float WidthToIgnore;
-          Long_G= _Gps.Gps.PointCurrentGradesAbolute.X.ToString ("F14");
-          Lat_G = _Gps.Gps.PointCurrentGradesAbolute.Y.ToString ("F14");
+          Long_G= _Gps.Gps.PointCurrentGradesAbolute.X.ToString ("F14", System.Globalization.CultureInfo.InvariantCulture);
+          Lat_G = _Gps.Gps.PointCurrentGradesAbolute.Y.ToString ("F14", System.Globalization.CultureInfo.InvariantCulture);
 
           // The width counts only the sections whose bit is set. For example, bits 0b101 with
           // lengths 2, 3 and 2 give a width of 4.0. Without bit mode, the full working width is
@@ -486,7 +486,7 @@ public sealed partial class MainForm:Form
           if (WidthToIgnore< 0.1)
             { WidthToIgnore = 0.05f ;}
 
-          _MapCsv.MapCsv.AddLine(Long_G + "," + Lat_G + "," + startTime.ToString() + "," + RunFlags.Speed.ToString( "F0" ) + "," + WidthToIgnore.ToString( "F2" ) + "," + AppState.LoteAppDosisGlobalM3Ha.ToString("F1"));
+          _MapCsv.MapCsv.AddLine(Long_G + "," + Lat_G + "," + startTime.ToString() + "," + RunFlags.Speed.ToString( "F0", System.Globalization.CultureInfo.InvariantCulture ) + "," + WidthToIgnore.ToString( "F2", System.Globalization.CultureInfo.InvariantCulture ) + "," + AppState.LoteAppDosisGlobalM3Ha.ToString("F1", System.Globalization.CultureInfo.InvariantCulture));
         }
       }
     }

@@ -232,7 +232,10 @@ namespace _GarnoRa
                     AngleAbsM2 = GetGradesFromTwoPoint(Arr[k], Arr[k + 1]);
                     AngleAbsM1 = GetGradesFromTwoPoint(Arr[k + 1], Arr[k + 2]);
 
-                    SumaRad = SumaRad + (AngleAbsM1 - AngleAbsM2);
+                    float DeltaRad = AngleAbsM1 - AngleAbsM2;
+                    if (DeltaRad > 180) DeltaRad = DeltaRad - 360;
+                    else if (DeltaRad < -180) DeltaRad = DeltaRad + 360;
+                    SumaRad = SumaRad + DeltaRad;
                     if (Math.Abs(SumaRad) > AngleRef)
                     {
                         Res = true;

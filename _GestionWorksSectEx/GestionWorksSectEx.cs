@@ -721,6 +721,7 @@ namespace _GestionWorksSectEx
             this.rbGuiaSem4.TabIndex = 14;
             this.rbGuiaSem4.TabStop = false;
             this.rbGuiaSem4.Text = "Guia 4";
+            this.rbGuiaSem4.CheckedChanged += new EventHandler(this.rbSem4CheckedChanged);
             // 
             // rbGuiaSem3
             // 
@@ -1381,6 +1382,19 @@ namespace _GestionWorksSectEx
             if (this.rbGuiaSem3.Checked)
             {
                 this.VarGuiaSem = TypeCuves.CreateAB_Curvy;                          // Definir a linea activa
+                MapJob.MainFileHeader.TypeGuie = (int)this.VarGuiaSem;      // Cargar en la cabecera del archivo
+                MapJob.SaveListsToFileV1(false);                            // Guardar cabecera
+            }
+        }
+
+        /// <summary>
+        /// evento radioButton4
+        /// </summary>
+        private void rbSem4CheckedChanged(object sender, EventArgs e)
+        {
+            if (this.rbGuiaSem4.Checked)
+            {
+                this.VarGuiaSem = TypeCuves.ParallelLine;                       // Definir a linea activa
                 MapJob.MainFileHeader.TypeGuie = (int)this.VarGuiaSem;      // Cargar en la cabecera del archivo
                 MapJob.SaveListsToFileV1(false);                            // Guardar cabecera
             }

@@ -636,10 +636,6 @@ namespace _MapJob
             {
                 List<TypesPoint.CPointF> Sa = new List<TypesPoint.CPointF>();
 
-                if(!ToReferenceToGps)
-                {
-                    PointRelative = PointCentralUtmShape;
-                }
                 for (int i = 0; i < QuantityDiscrActive; i++)
                 {
                     Sa.Clear();
@@ -669,11 +665,6 @@ namespace _MapJob
         /// </summary>
         private static void DrawAllPolygonesGl1()
         {
-            if (!ToReferenceToGps)
-            {
-                PointRelative = PointCentralUtmShape;
-            }
-
             for (int i = 0; i < MapJob.ProcessSects.TrackUse.Count; i++)
             {
                 if (MapJob.ProcessSects.TrackUse[i].Points.Count > 2)
@@ -1484,7 +1475,7 @@ namespace _MapJob
             }
             catch
             {
-                ;
+                Errors = ErrorsMap.ErrorAlCrearArchivos;
             }
 
             try
@@ -1500,7 +1491,7 @@ namespace _MapJob
             }
             catch
             {
-                ;
+                Errors = ErrorsMap.ErrorAlCrearArchivos;
             }
         }
 
@@ -1566,9 +1557,13 @@ namespace _MapJob
                         #endregion recorrido por todos los puntos en XY
                     }
                 }
-                catch
+                catch (EndOfStreamException)
                 {
                     ;
+                }
+                catch
+                {
+                    return false;
                 }
 
                 try//Number points for Poligono
@@ -1730,7 +1725,7 @@ namespace _MapJob
             NumberRecord = (int)(Len - 100) / 8;
 
             if (NumberRecord < 0)
-                NumberRecord = -1;
+                NumberRecord = 0;
 
             if (NumberRecord == 0)
             {
@@ -2015,7 +2010,7 @@ namespace _MapJob
         {
             try
             {
-                if (MapJob.ProcessSects.TrackUse[IndexTrack].Points.Count > 1)
+                if (MapJob.ProcessSects.TrackUse[IndexTrack].Points.Count > 1 && !LimitCapacityReached)
                 {
                     GeometryGua.GetFourPointBoundAndCenterFromArray(
                         MapJob.ProcessSects.TrackUse[IndexTrack].Points.ToArray(),
@@ -2163,6 +2158,7 @@ namespace _MapJob
                 ArYMinMax[i] = ArYMinMax[i] + Norting;
                 
             }
+            GetImage4Points();
 
             //update all point in memory... desplace todo 
             #endregion realizar la actualización

@@ -72,7 +72,7 @@ namespace _TeclaFP_B_V1
 
         #region Unidad
         private string _UUnitText = "Unidades";
-        private int _UUnitNum = 1;
+        private int _UUnitNum = -1;
         private System.Drawing.SolidBrush SolidBrushUnitColor = new SolidBrush(Color.White);
         private Color _UUnitColor = Color.White;
         private Font _UUnitFont = new Font("Arial", 14, FontStyle.Bold);

@@ -74,6 +74,13 @@ public class GeometryTests
         float[] buf = new float[15];
         GeometryGua.Angle.AverageRadian360(buf, 2, twoPi - 0.1f);
         Assert.Equal(0f, Math.Sin(GeometryGua.Angle.AverageRadian360(buf, 2, 0.1f)), 3);
+
+        // The mapped track weaving 1 degree either side of north is no turn.
+        CPointF[] track = new CPointF[6];
+        track[0] = new CPointF(0, 0);
+        for (int i = 1; i < track.Length; i++)
+            track[i] = new CPointF(track[i - 1].X + (i % 2 == 0 ? 0.02f : -0.02f), track[i - 1].Y + 1);
+        Assert.False(GeometryGua.GetChangeGradeformArrayV1(track, 10f));
     }
 
     [Fact]

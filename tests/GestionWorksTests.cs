@@ -167,6 +167,18 @@ public class GestionWorksTests : IDisposable
     }
 
     [Fact]
+    public void GuideTypeChosenForASelectedJobIsSavedInItsMap()
+    {
+        WriteJob("lote");
+        Run(NewDialog(), Select("listViewJob", "lote"), On<GestionWorksSectEx>(d => Ui.Get<RadioButton>(d, "rbGuiaSem4").Checked = true));
+        using (BinaryReader r = new BinaryReader(File.OpenRead(Path.Combine(Obras, "lote.mbr"))))
+        {
+            r.ReadInt32();
+            Assert.Equal((int)TypeCuves.ParallelLine, r.ReadInt32());
+        }
+    }
+
+    [Fact]
     public void RenameMovesEveryFileOfTheJob()
     {
         WriteJob("lote");

@@ -377,7 +377,7 @@ public class MainFormTests : IDisposable
     {
         MainForm f = NewForm();
         _Gps.Gps.ProcessMsnRMC("$GPRMC,120000,A,3400.0000,S,05800.0000,W,5.0,0.0,010124,,");
-        BackInfoSect.ShpJobToReferenceToGps = true;   // the job map follows the machine
+        BackInfoSect.ShpJobToReferenceToGps = false;   // the job map is drawn whole
         JobDialog(f, _GestionWorksSectEx.GestionMapStates.New, "job6");
         _Curvas.CurvaClass.LoadLineABFromTwoPoint(new TypesPoint.CPointF(-5, -500), new TypesPoint.CPointF(-5, 500));
         _Gps.Gps.LoadNewRect(new TypesPoint.CPointF(-5, -500), new TypesPoint.CPointF(-5, 500), 0, 0);
@@ -393,14 +393,24 @@ public class MainFormTests : IDisposable
         Set(f, "isAutoRefresh", true);
         foreach (string counter in new[] { "lastValue", "mode", "pollInterval", "failCount", "columnIndex", "lengthValue", "offsetValue", "stepIndex", "sampleIndex", "minValue", "retryCount" })
             Set(f, counter, 10000);
-        using (new Answer())
-            Ui.Call(f, "OnTimerTick", f, EventArgs.Empty);
-        Assert.True(MainForm.MessageCodes.Position.Y < -15);
-        Assert.Equal(MainForm.MessageCodes.Position.Y, _MapJob.MapJob.PointCurrentRelative.Y);
-        Assert.NotEqual(0.0, _Gps.Gps.DistanciaBar);
-        Assert.Equal(Math.Abs(_Gps.Gps.DistanciaBar), Get<double>(Get<ControlBarLight.ControlBarLight>(f, "controlBar"), "distancia"), 3);
-        Assert.Equal(_Gps.Gps.DistanciaBar.ToString("0.0") + "m", Get<FlechaGuiasFP.FlechaFP1>(f, "arrowGuide").TextCentro);
-        Assert.Equal(_MapJob.MapJob.GetSectionsBitsActive(), MainForm.AppState.SectionsBits);
+        _MapJob.MapJob.NewDataWasAdded = true;
+        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("es-ES");
+        try
+        {
+            using (new Answer())
+                Ui.Call(f, "OnTimerTick", f, EventArgs.Empty);
+            Assert.True(MainForm.MessageCodes.Position.Y < -15);
+            Assert.Equal(MainForm.MessageCodes.Position.Y, _MapJob.MapJob.PointCurrentRelative.Y);
+            Assert.NotEqual(0.0, _Gps.Gps.DistanciaBar);
+            Assert.Equal(Math.Abs(_Gps.Gps.DistanciaBar), Get<double>(Get<ControlBarLight.ControlBarLight>(f, "controlBar"), "distancia"), 3);
+            Assert.Equal(_Gps.Gps.DistanciaBar.ToString("0.0") + "m", Get<FlechaGuiasFP.FlechaFP1>(f, "arrowGuide").TextCentro);
+            Assert.Equal(_MapJob.MapJob.GetSectionsBitsActive(), MainForm.AppState.SectionsBits);
+            // the work log row keeps its six columns on a comma-decimal system
+            string[] log = File.ReadAllLines(Path.Combine(dir, "job6.csv"));
+            Assert.Equal(6, log[log.Length - 1].Split(',').Length);
+        }
+        finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
         f.Dispose();
     }
 }

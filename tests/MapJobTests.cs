@@ -150,6 +150,39 @@ public class MapJobTests : IDisposable
             new[] { loaded.BoundingBoxXmin, loaded.BoundingBoxYmin, loaded.BoundingBoxXmax, loaded.BoundingBoxYmax });
         Assert.Equal(reference.X, MapJob.PointReference.X);
         Assert.Equal(reference.Y, MapJob.PointReference.Y);
+
+        // a map whose main file can't be read is no empty map, and a save that can't write says so
+        using (File.Open(Path.Combine(dir, "Obras", "job.mbr"), FileMode.Open, FileAccess.Read, FileShare.None))
+        {
+            Assert.False(MapJob.LoadListsFromFileV1("job"));
+            MapJob.SaveListsToFileV1(true);
+            Assert.Equal(ErrorsMap.ErrorAlCrearArchivos, MapJob.Errors);
+        }
+    }
+
+    [Fact]
+    public void WorkedAreaShiftedByADriftStillTurnsTheSectionsOff()
+    {
+        PassNorth(0);
+        MapJob.PlayMapeo = false;
+        MapJob.PlayMapeo = true;
+        MapJob.DriftUpdate(40, 0);
+        int overWorked = -1;
+        for (int y = 100; y >= 0; y--)
+        {
+            Tick(40, y, 180);
+            if (y == 50) overWorked = bits;
+        }
+        Assert.Equal(0, overWorked);
+    }
+
+    [Fact]
+    public void SectionTogglesPastTheCapacityStoreNoMorePolygons()
+    {
+        PassNorth(0);
+        for (int i = 0; i < 5200; i++) MapJob.ProcessSects.UpdateSectionsPaint(i % 2 == 0 ? 0 : 31);
+        Assert.True(MapJob.LimitCapacityReached);
+        Assert.Equal(2497, MapJob.DiscrPolygonAll);
     }
 
     [Fact]

@@ -16,6 +16,12 @@ public class TeclaFPBTests
             Assert.Equal("mph", panel.UUnitText);
             panel.UIdioma = 5;
             Assert.Equal("Incorrect Translation", panel.UTitleText);
+
+            // a unit written directly stays when the language is set
+            var plain = new TeclaFPB();
+            plain.UUnitText = "ha";
+            plain.UIdioma = 1;
+            Assert.Equal("ha", plain.UUnitText);
         });
     }
 }
