@@ -394,9 +394,7 @@ public class MainFormTests : IDisposable
         foreach (string counter in new[] { "lastValue", "mode", "pollInterval", "failCount", "columnIndex", "lengthValue", "offsetValue", "stepIndex", "sampleIndex", "minValue", "retryCount" })
             Set(f, counter, 10000);
         _MapJob.MapJob.NewDataWasAdded = true;
-        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("es-ES");
-        try
+        Ui.OnCommaDecimals(() =>
         {
             using (new Answer())
                 Ui.Call(f, "OnTimerTick", f, EventArgs.Empty);
@@ -409,8 +407,7 @@ public class MainFormTests : IDisposable
             // the work log row keeps its six columns on a comma-decimal system
             string[] log = File.ReadAllLines(Path.Combine(dir, "job6.csv"));
             Assert.Equal(6, log[log.Length - 1].Split(',').Length);
-        }
-        finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        });
         f.Dispose();
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -134,10 +133,7 @@ public class SectionModulesTests
             Raise(bar.ListSections[1], "OnMouseDown", tap);
             Assert.Equal(2, bar.UpdateGetSectionsManual());
             // Dot decimals in the frame on a comma-decimal system too.
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("es-ES");
-            try { bar.SendMsnToSyncroManual(true, false, false, 8.5f, 120f); }
-            finally { Thread.CurrentThread.CurrentCulture = culture; }
+            Ui.OnCommaDecimals(() => bar.SendMsnToSyncroManual(true, false, false, 8.5f, 120f));
             Assert.Contains("$PC_ARD,SYN,0,8.500,120.000,00002,<CR>", pty.ReadUntil("<LF>"));
 
             Raise(bar.ListSections[1], "OnMouseDown", tap);

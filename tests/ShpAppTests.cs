@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using TypesPoint;
 using Xunit;
 using _ShpApp;
@@ -77,10 +75,7 @@ public class ShpAppTests : IDisposable
 
         // A decimal dose reads the same on a comma-decimal system.
         WriteMap("map", new List<CPointD[]> { Square(2.0, 41.0, 0.0005), Square(2.0005, 41.0, 0.0005) }, new[] { 10.5f, 20f });
-        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-        Thread.CurrentThread.CurrentCulture = new CultureInfo("es-ES");
-        try { ShpApp.LoadListsFromFile("map", false, default(CPointD)); }
-        finally { Thread.CurrentThread.CurrentCulture = culture; }
+        Ui.OnCommaDecimals(() => ShpApp.LoadListsFromFile("map", false, default(CPointD)));
         Assert.Equal(10.5f, ShpApp.InfoMap.DoseMin);
     }
 

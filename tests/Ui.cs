@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 
 /// <summary>What the tests share: a press on a control, private state, plain images, a file beside
-/// App.exe for the time of a test, and a modal dialog closed by a click on one of its keys.</summary>
+/// App.exe or a comma-decimal system for the time of a test, and a modal dialog closed by a click on one of its keys.</summary>
 static class Ui
 {
     const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
@@ -91,6 +91,14 @@ static class Ui
             else File.Delete(path);
             if (newDir) Directory.Delete(dir);
         }
+    }
+
+    public static void OnCommaDecimals(Action action)
+    {
+        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("es-ES");
+        try { action(); }
+        finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
     }
 
     /// <summary>Shows the form modally and clicks the key once it is up; closes it on the next tick
