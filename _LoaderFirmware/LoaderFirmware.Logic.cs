@@ -195,8 +195,8 @@ namespace _LoaderFirmware
 
                         if (timeout > Constants.CONTROLLER_FAULT_TIMEOUT_MS) //Espera a que el controlador responda
                         {
-                            SetUpdateStatus(UpdateStatus.Error);
                             SetUpdateErrorStatus(UpdateErrorStatus.DeviceDoesNotRespond);
+                            SetUpdateStatus(UpdateStatus.Error);
                             return false;
                         }
 
